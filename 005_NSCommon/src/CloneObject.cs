@@ -1,0 +1,10 @@
+namespace NSCommon
+{
+    public class CloneObject
+    {
+        public virtual object Clone()
+        {
+            return null;
+        }
+    }
+}
