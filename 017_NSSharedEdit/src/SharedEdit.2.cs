@@ -133,6 +133,15 @@ namespace NSSharedEdit
         LineThickness,
     };
 
+    /// <summary>
+    /// SEARCH_AND_REPLACE_INFO.Operation: 0 finds, anything else replaces (SharedEdit.SearchAndReplace).
+    /// </summary>
+    public enum SEARCH_AND_REPLACE_OPERATION
+    {
+        Search = 0,
+        Replace = 1,
+    };
+
     public struct SEARCH_AND_REPLACE_INFO
     {
         /// <summary>
