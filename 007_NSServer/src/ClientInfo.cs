@@ -99,7 +99,7 @@ namespace NSServer
             NSSharedRun.ModuleDB dbModule   = NSSharedRun.ModuleDB.getInstance();
             // Takes one snapshot of all tag values for the whole loop; a name counts as lost when
             // missing or mapped to null.
-            SortedList listTags = (SortedList)dbModule.moduleCommand((int)NSSharedRun.MODULE_DB_COMMAND.GET_ALL_TAGVALUES, null);
+            SortedList listTags = (SortedList)dbModule.moduleCommand((int)NSSharedRun.PARAM_CODE_DB.GetDBList, null);
 
             for (int i = 0; i < nCount; i++)
             {

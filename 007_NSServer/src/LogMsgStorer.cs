@@ -44,7 +44,7 @@ namespace NSServer
 			}
             catch (Exception ex)
 			{
-				String strErr = String.Format("{0}({1})", ex.Message, NSSharedRun.EXCEPTION_CODE.EID_LOG2FILE_FAIL);
+				String strErr = String.Format("{0}({1})", ex.Message, NSSharedRun.EXCEPTION_CODE.ServerLog);
 			}
 		}
 

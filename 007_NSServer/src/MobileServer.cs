@@ -179,9 +179,9 @@ namespace NSServer
                             string pmlPath = string.Format("{0}{1}\\{1}.pml", directory, projectName);
                             object[] param = new object[] { directory };
 
-                            moduleProject.moduleCommand((int)moduleActCodes.CHANGED_BASE_DIRECTORY, param);
+                            moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.SetRootProjectPath, param);
                             param = new object[] { projectName };
-                            moduleProject.moduleCommand((int)moduleActCodes.OPEN_PROJECT, param);
+                            moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.SetProjectName, param);
                             updateUI(m_EnglishCulture);
                             if (language != null && language.Length > 0 && language == m_KoreanCulture.ToString())
                             {
@@ -193,7 +193,7 @@ namespace NSServer
                     }
                     catch (Exception e)
                     {
-                        string msg = string.Format("{0}({1})", e.Message, EXCEPTION_CODE.M_INIT_FAIL_INIT_FILE);
+                        string msg = string.Format("{0}({1})", e.Message, EXCEPTION_CODE.ReadInitFile);
                         MessageBox.Show(msg);
                     }
                     finally
@@ -216,9 +216,9 @@ namespace NSServer
                         string pmlPath = string.Format("{0}{1}\\{1}.pml", directory, projectName);
                         object[] param = new object[] { directory };
 
-                        moduleProject.moduleCommand((int)moduleActCodes.CHANGED_BASE_DIRECTORY, param);
+                        moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.SetRootProjectPath, param);
                         param = new object[] { projectName };
-                        moduleProject.moduleCommand((int)moduleActCodes.OPEN_PROJECT, param);
+                        moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.SetProjectName, param);
                         updateUI(m_EnglishCulture);
                         strBuffer = new StringBuilder(255);
                         nRetVal = Common.GetPrivateProfileString(Common.StartSection, Common.LanguageKey, "", strBuffer, 255, initFilePath);
@@ -239,9 +239,9 @@ namespace NSServer
             {
                 updateUI(m_EnglishCulture);
                 object[] param = new object[] { "" };
-                moduleProject.moduleCommand((int)moduleActCodes.CHANGED_BASE_DIRECTORY, param);
+                moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.SetRootProjectPath, param);
                 param = new object[] { "" };
-                moduleProject.moduleCommand((int)moduleActCodes.OPEN_PROJECT, param);                
+                moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.SetProjectName, param);                
             }
 
             return retVal;
@@ -266,12 +266,12 @@ namespace NSServer
         public bool initServer()
         {
             ModuleProject moduleProject = ModuleProject.getInstance();
-            string baseDir = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_BASE_DIRECTORY, null);
-            string projectName = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_PROJECT_NAME, null);
+            string baseDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string projectName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (projectName == null || projectName == "" || baseDir == null || baseDir == "")
             {
-                insertLogMsg(ResourceClass.rcManager.GetString("NOT_OPEN_PROJECT"), (int)logTypes.ALERT);
+                insertLogMsg(ResourceClass.rcManager.GetString("NOT_OPEN_PROJECT"), (int)MSGTYPE.Alert);
                 return false;
             }
 
@@ -280,10 +280,10 @@ namespace NSServer
             try
             {
                 ModuleNetwork moduleNetwork = ModuleNetwork.getInstance();
-                string hmiIpAddress = (string)moduleNetwork.moduleCommand((int)moduleActCodes.GET_HMI_IP_ADDRESS, null);
-                int hmiPortNumber = (int)moduleNetwork.moduleCommand((int)moduleActCodes.GET_HMI_PORT_NUMBER, null);
-                string selectIpAddress = (string)moduleNetwork.moduleCommand((int)moduleActCodes.GET_SELECTED_IP, null);
-                int mobilePortNumber = (int)moduleNetwork.moduleCommand((int)moduleActCodes.GET_PORT_NUMBER, null);
+                string hmiIpAddress = (string)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetIPAddress, null);
+                int hmiPortNumber = (int)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
+                string selectIpAddress = (string)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetDownIPAddress, null);
+                int mobilePortNumber = (int)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetDownPortOffset, null);
 
                 IPAddress tryIpAddress = null;
                 string msg = "";
@@ -291,7 +291,7 @@ namespace NSServer
                 if (hmiPortNumber != -1 && !IPAddress.TryParse(hmiIpAddress, out tryIpAddress))
                 {
                     msg = string.Format(ResourceClass.rcManager.GetString("INVALID_IP_ADDRESS"), hmiIpAddress);
-                    insertLogMsg(msg, (int)logTypes.ALERT);
+                    insertLogMsg(msg, (int)MSGTYPE.Alert);
                     return false;
                 }
 
@@ -299,7 +299,7 @@ namespace NSServer
                 if (!IPAddress.TryParse(selectIpAddress, out bindAddr))
                 {
                     msg = string.Format(ResourceClass.rcManager.GetString("INVALID_DOWN_IP_ADDRESS"), selectIpAddress);
-                    insertLogMsg(msg, (int)logTypes.ALERT);
+                    insertLogMsg(msg, (int)MSGTYPE.Alert);
                     return false;
                 }
 
@@ -312,7 +312,7 @@ namespace NSServer
             }
             catch (SocketException e)
             {
-                insertLogMsg(e.Message + "(" + EXCEPTION_CODE.M_INIT_FAIL_BIND + ")", (int)logTypes.ALERT);
+                insertLogMsg(e.Message + "(" + EXCEPTION_CODE.ServerSocket + ")", (int)MSGTYPE.Alert);
                 if (m_UdpServerSocket.IsBound) m_UdpServerSocket.Shutdown(SocketShutdown.Both);
                 m_UdpServerSocket.Close();
                 return false;
@@ -328,7 +328,7 @@ namespace NSServer
             m_IsFormLoaded = true;
             ModuleServer moduleServer = ModuleServer.getInstance();
             object[] param = new object[] { this };
-            moduleServer.moduleCommand((int)moduleActCodes.INIT_DIALOG, param);
+            moduleServer.moduleCommand((int)PARAM_CODE_SERVER.SetMobileServer, param);
 
             if (m_CanExecuteServer == true)
                 m_CanExecuteServer = SharedRun.initModule();
@@ -367,7 +367,7 @@ namespace NSServer
             else
             {
                 msg = ResourceClass.rcManager.GetString("SERVER_STOP");
-                insertLogMsg(msg, (int)logTypes.ALERT);
+                insertLogMsg(msg, (int)MSGTYPE.Alert);
             }
         }
         #endregion
@@ -422,14 +422,14 @@ namespace NSServer
             string type = "";
             switch (ntype)
             {
-                case (int)logTypes.NOTIFICATION:
+                case (int)MSGTYPE.Notification:
                     type = ResourceClass.rcManager.GetString("NOTIFICATION");
                     break;
-                case (int)logTypes.WARNNING:
+                case (int)MSGTYPE.Warming:
                     type = ResourceClass.rcManager.GetString("WARMMING");
                     fColor = Color.Green;
                     break;
-                case (int)logTypes.ALERT:
+                case (int)MSGTYPE.Alert:
                     type = ResourceClass.rcManager.GetString("ALERT");
                     fColor = Color.Red;
                     break;
@@ -471,11 +471,11 @@ namespace NSServer
                     {
                         if (m_KeyFailCount == 0)
                         {
-                            insertLogMsg(ResourceClass.rcManager.GetString("MSG_CANNOT_EXECUTE_SERVER_BECAUSE_CANNOT_READ_KEYLOCK"), (int)logTypes.ALERT);
+                            insertLogMsg(ResourceClass.rcManager.GetString("MSG_CANNOT_EXECUTE_SERVER_BECAUSE_CANNOT_READ_KEYLOCK"), (int)MSGTYPE.Alert);
                         }
                         else if (m_KeyFailCount > 49 && m_CommThread != null)
                         {
-                            insertLogMsg(ResourceClass.rcManager.GetString("STOP_SERVER_FOR_KEY"), (int)logTypes.ALERT);
+                            insertLogMsg(ResourceClass.rcManager.GetString("STOP_SERVER_FOR_KEY"), (int)MSGTYPE.Alert);
                             m_CommThread.Abort();
                             m_CommThread = null;                            
                         }
@@ -507,8 +507,8 @@ namespace NSServer
                 }
                 catch (Exception e)
                 {
-                    string msg = e.Message + "(" + EXCEPTION_CODE.M_CHK_KEY_LOCK + ")";
-                    insertLogMsg(msg, (int)logTypes.ALERT);
+                    string msg = e.Message + "(" + EXCEPTION_CODE.ReadKey + ")";
+                    insertLogMsg(msg, (int)MSGTYPE.Alert);
                 }
                 Thread.Sleep(300000);
             }
@@ -520,17 +520,17 @@ namespace NSServer
         {
             SharedRun.startModules();
             ModuleProject moduleProject = ModuleProject.getInstance();
-            string baseDir = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_BASE_DIRECTORY, null);
-            string projectName = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_PROJECT_NAME, null);
+            string baseDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string projectName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
             bool fExit = false;
             string msg = "";
             ModuleNetwork moduleNetwork = ModuleNetwork.getInstance();           
-            int mobilePortNumber = (int)moduleNetwork.moduleCommand((int)moduleActCodes.GET_PORT_NUMBER, null);
-            int hmiPortNumber = (int)moduleNetwork.moduleCommand((int)moduleActCodes.GET_HMI_PORT_NUMBER, null);
+            int mobilePortNumber = (int)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetDownPortOffset, null);
+            int hmiPortNumber = (int)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
             if (hmiPortNumber != -1)
-                insertLogMsg(ResourceClass.rcManager.GetString("SERVER_START_FEP"), (int)logTypes.NOTIFICATION);
+                insertLogMsg(ResourceClass.rcManager.GetString("SERVER_START_FEP"), (int)MSGTYPE.Notification);
             else
-                insertLogMsg(ResourceClass.rcManager.GetString("SERVER_START"), (int)logTypes.NOTIFICATION);
+                insertLogMsg(ResourceClass.rcManager.GetString("SERVER_START"), (int)MSGTYPE.Notification);
 
             while (fExit == false)
             {
@@ -547,10 +547,10 @@ namespace NSServer
                     if (chkSum != m_ReceiveBuffer[1023])
                     {
                         msg = string.Format(ResourceClass.rcManager.GetString("INVALID_FRAME_CHKSUM"), ((IPEndPoint)remoteEP).Address);
-                        insertLogMsg(msg, (int)logTypes.WARNNING);
+                        insertLogMsg(msg, (int)MSGTYPE.Warming);
                         continue;
                     }
-                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
 
                     int offset;
                     string dataFrame;
@@ -580,7 +580,7 @@ namespace NSServer
                                 DownAlarmFileProc(dataFrame, recvSize, remoteEP);
                                 break;
                             default:
-                                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_CMD_CODE"), (int)logTypes.WARNNING);
+                                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_CMD_CODE"), (int)MSGTYPE.Warming);
                                 break;
                         }
                     }
@@ -632,9 +632,9 @@ namespace NSServer
                                 m_ReceiveBuffer[0] = 0x06;
                             }
                             ModuleDB moduleDB = ModuleDB.getInstance();
-                            bool status = (bool)moduleDB.moduleCommand((int)moduleActCodes.GENERAL_SERVER_STATUS, null);
+                            bool status = (bool)moduleDB.moduleCommand((int)PARAM_CODE_DB.GetBusy, null);
                             m_ReceiveBuffer[1] = (status) ? (byte)0x77 : (byte)0x73;
-                            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+                            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
                             chkSum = 0;
                             for (i = 0; i < 1023; i++)
                                 chkSum += m_ReceiveBuffer[i];
@@ -653,8 +653,8 @@ namespace NSServer
 
                     if (se == null || (se.SocketErrorCode != SocketError.ConnectionReset))
                     {
-                        msg = ex.Message + "\r\n" + ex.StackTrace + "(" + EXCEPTION_CODE.M_COMM + ")";
-                        insertLogMsg(msg, (int)logTypes.ALERT);
+                        msg = ex.Message + "\r\n" + ex.StackTrace + "(" + EXCEPTION_CODE.CommThread + ")";
+                        insertLogMsg(msg, (int)MSGTYPE.Alert);
                     }
                 }
                 Thread.Sleep(1);
@@ -667,7 +667,7 @@ namespace NSServer
         private void DownPingProc(string strDataFrame, int recvSize, EndPoint remoteEP)
         {
             string msg = string.Format(ResourceClass.rcManager.GetString("CLIENT_CONNECTED"), ((IPEndPoint)remoteEP).Address);
-            insertLogMsg(msg, (int)logTypes.NOTIFICATION);
+            insertLogMsg(msg, (int)MSGTYPE.Notification);
 
             string[] token = strDataFrame.Split('\0');
             string projectName = token[0];            
@@ -677,15 +677,15 @@ namespace NSServer
             int nPort = ((IPEndPoint)remoteEP).Port;
             string strKey = string.Format("{0}", ipAddress.ToString());
             object[] param = new object[] { projectName, strKey, nPort };
-            if ((bool)moduleNetwork.moduleCommand((int)moduleActCodes.IS_REGIST_POINT, param) == false)   // 등록 되지 않은 노드일 경우
+            if ((bool)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.IsValidNode, param) == false)   // 등록 되지 않은 노드일 경우
             {
-                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_NODE"), (int)logTypes.WARNNING);
+                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_NODE"), (int)MSGTYPE.Warming);
                 m_ReceiveBuffer[2] = 0x04;      // NAK(로그인 실패)로 간주하게 코드를 반환한다.
             }
             else
                 m_ReceiveBuffer[3] = 0x07;
 
-            Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+            Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
             byte chkSum = 0;
             for (int i = 0; i < 1023; i++)
                 chkSum += m_ReceiveBuffer[i];
@@ -700,12 +700,12 @@ namespace NSServer
             string[] tokens = strDataFrame.Split(',');
             if (tokens.Length < 3)      // ID, 패스워드, 프로젝트명 식으로 넘어와야 한다.
             {
-                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_FRAME_TYPE"), (int)logTypes.WARNNING);
+                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_FRAME_TYPE"), (int)MSGTYPE.Warming);
                 return;
             }
 
             int passLength = -1;
-            insertLogMsg(ResourceClass.rcManager.GetString("TRY_LOGIN"), (int)logTypes.NOTIFICATION);
+            insertLogMsg(ResourceClass.rcManager.GetString("TRY_LOGIN"), (int)MSGTYPE.Notification);
             string passWord = tokens[1];
             if (tokens.Length > 3)
             {
@@ -718,12 +718,12 @@ namespace NSServer
             LoginInfo loginInfo = new LoginInfo();
             object[] param = new object[] { tokens[0], passWord, loginInfo };
             ModuleSecurity moduleSecurity = ModuleSecurity.getInstance();
-            passLength = (int)moduleSecurity.moduleCommand((int)moduleActCodes.TRY_LOGIN, param);
+            passLength = (int)moduleSecurity.moduleCommand((int)PARAM_CODE_SECURITY.Login, param);
             if (passLength != -1)
             {
                 Encoding eucEncoding = Common.getEUCKREncoding();
                 ModuleProject moduleProject = ModuleProject.getInstance();
-                string projectName = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_PROJECT_NAME, null);
+                string projectName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
                 int offset = 3;
                 byte[] data = eucEncoding.GetBytes(projectName);
                 int dataLength = data.Length;
@@ -749,7 +749,7 @@ namespace NSServer
                 else
                     m_ReceiveBuffer[offset++] = 0x2C;
 
-                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
                 byte chkSum = 0;
                 for (int i = 0; i < 1023; i++)
                     chkSum += m_ReceiveBuffer[i];
@@ -757,18 +757,18 @@ namespace NSServer
                 nRstCode = m_UdpServerSocket.SendTo(m_ReceiveBuffer, recvSize, SocketFlags.None, remoteEP);
 
                 string msg = string.Format(ResourceClass.rcManager.GetString("OK_LOGIN"), tokens[0]);
-                insertLogMsg(msg, (int)logTypes.NOTIFICATION);
+                insertLogMsg(msg, (int)MSGTYPE.Notification);
             }
             else
             {
                 m_ReceiveBuffer[2] = 0x04;
-                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
                 byte chkSum = 0;
                 for (int i = 0; i < 1023; i++)
                     chkSum += m_ReceiveBuffer[i];
                 m_ReceiveBuffer[1023] = chkSum;
                 nRstCode = m_UdpServerSocket.SendTo(m_ReceiveBuffer, recvSize, SocketFlags.None, remoteEP);
-                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_USER"), (int)logTypes.ALERT);
+                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_USER"), (int)MSGTYPE.Alert);
             }
         }
         #endregion
@@ -777,10 +777,10 @@ namespace NSServer
         private void DownFileListProc(int recvSize, EndPoint remoteEP)
         {
             Encoding eucEncoding = Common.getEUCKREncoding();            
-            insertLogMsg(ResourceClass.rcManager.GetString("REQUEST_FILE_LIST"), (int)logTypes.NOTIFICATION);
+            insertLogMsg(ResourceClass.rcManager.GetString("REQUEST_FILE_LIST"), (int)MSGTYPE.Notification);
             ModuleProject moduleProject = ModuleProject.getInstance();
-            string baseDir = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_BASE_DIRECTORY, null);
-            string projectName = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_PROJECT_NAME, null);
+            string baseDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string projectName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
             DirectoryInfo dirInfo = new DirectoryInfo(baseDir + projectName);
             FileInfo[] files = dirInfo.GetFiles();
             bool[] encodingCheck = new bool[files.Length];
@@ -797,7 +797,7 @@ namespace NSServer
                 {
                     encodingCheck[i] = false;
                     string msg = string.Format(ResourceClass.rcManager.GetString("IGNORE_INVALID_FILE_NAME"), fileName);
-                    insertLogMsg(msg, (int)logTypes.WARNNING);
+                    insertLogMsg(msg, (int)MSGTYPE.Warming);
                     continue;
                 }
                 else
@@ -817,12 +817,12 @@ namespace NSServer
             if (foundPml == false || nFileCount == 0)
             {
                 m_ReceiveBuffer[2] = 0x04;
-                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
                 for (int i = 0; i < (1023); i++)
                     chkSum += m_ReceiveBuffer[i];
                 m_ReceiveBuffer[1023] = chkSum;
                 nRstCode = m_UdpServerSocket.SendTo(m_ReceiveBuffer, recvSize, SocketFlags.None, remoteEP);
-                insertLogMsg(ResourceClass.rcManager.GetString("NO_FILES"), (int)logTypes.WARNNING);
+                insertLogMsg(ResourceClass.rcManager.GetString("NO_FILES"), (int)MSGTYPE.Warming);
                 return;
             }
 
@@ -856,7 +856,7 @@ namespace NSServer
 
             if ((m_ReceiveBuffer[offset] != 0x00) && (m_ReceiveBuffer[offset] != nFrameTotCount))
             {
-                insertLogMsg(ResourceClass.rcManager.GetString("MISSMATCH_FRAME_INFO"), (int)logTypes.WARNNING);
+                insertLogMsg(ResourceClass.rcManager.GetString("MISSMATCH_FRAME_INFO"), (int)MSGTYPE.Warming);
                 return;
             }
             m_ReceiveBuffer[offset++] = nFrameTotCount;
@@ -889,7 +889,7 @@ namespace NSServer
                 Array.Copy(buToSendBuffer, (nCurSeqCount * frameSize), m_ReceiveBuffer, offset, frameSize);
             }
 
-            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
             for (int i = 0; i < (1023); i++)
                 chkSum += m_ReceiveBuffer[i];
             m_ReceiveBuffer[1023] = chkSum;
@@ -901,8 +901,8 @@ namespace NSServer
         private void DownFileProc(string strDataFrame, int recvSize, EndPoint remoteEP)
         {
             ModuleProject moduleProject = ModuleProject.getInstance();
-            string baseDir = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_BASE_DIRECTORY, null);
-            string projectName = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_PROJECT_NAME, null);
+            string baseDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string projectName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             string[] reqTokens = strDataFrame.Split(',');
             if (reqTokens.Length <= 1)
@@ -933,7 +933,7 @@ namespace NSServer
                     if (nTotalCount != nFraCount)
                     {
                         msg = string.Format(ResourceClass.rcManager.GetString("INVALID_FRAME_LENGTH"), reqTokens[0]);
-                        insertLogMsg(msg, (int)logTypes.WARNNING);
+                        insertLogMsg(msg, (int)MSGTYPE.Warming);
                         throw (new IOException());
                     }
 
@@ -953,7 +953,7 @@ namespace NSServer
                     }
                     msg = string.Format("클라이언트로부터 받은 프레임: {0},{1},{2}", reqTokens[0], nTotalCount, nReqSeqCount );
 
-                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
                     for (int i = 0; i < (1023); i++)
                         chkSum += m_ReceiveBuffer[i];
                     m_ReceiveBuffer[1023] = chkSum;
@@ -970,7 +970,7 @@ namespace NSServer
             else
             {
                 string msg = string.Format(ResourceClass.rcManager.GetString("CANNOT_FIND_FILE"), strFilePath);
-                insertLogMsg(msg, (int)logTypes.WARNNING);
+                insertLogMsg(msg, (int)MSGTYPE.Warming);
             }
         }       
         #endregion
@@ -979,10 +979,10 @@ namespace NSServer
         private void DownAlarmFileListProc(int recvSize, EndPoint remoteEP)
         {
             Encoding eucEncoding = Common.getEUCKREncoding();
-            insertLogMsg(ResourceClass.rcManager.GetString("REQUEST_ALARM_FILE_LIST"), (int)logTypes.NOTIFICATION);
+            insertLogMsg(ResourceClass.rcManager.GetString("REQUEST_ALARM_FILE_LIST"), (int)MSGTYPE.Notification);
             ModuleProject moduleProject = ModuleProject.getInstance();
-            string baseDir = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_BASE_DIRECTORY, null);
-            string projectName = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_PROJECT_NAME, null);
+            string baseDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string projectName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
             DateTime now = DateTime.Now;
             // alm 파일 요청에 대한 처리
             string alrLogPath = string.Format("{0}{1}\\ALMLOG", baseDir, projectName);
@@ -1015,12 +1015,12 @@ namespace NSServer
             if (nFileCount == 0)
             {
                 m_ReceiveBuffer[2] = 0x04;
-                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
                 for (int i = 0; i < (1023); i++)
                     chkSum += m_ReceiveBuffer[i];
                 m_ReceiveBuffer[1023] = chkSum;
                 nRstCode = m_UdpServerSocket.SendTo(m_ReceiveBuffer, recvSize, SocketFlags.None, remoteEP);
-                insertLogMsg(ResourceClass.rcManager.GetString("NO_FILES"), (int)logTypes.WARNNING);
+                insertLogMsg(ResourceClass.rcManager.GetString("NO_FILES"), (int)MSGTYPE.Warming);
                 return;
             }
 
@@ -1047,7 +1047,7 @@ namespace NSServer
 
             if ((m_ReceiveBuffer[offset] != 0x00) && (m_ReceiveBuffer[offset] != nFrameTotCount))
             {
-                insertLogMsg(ResourceClass.rcManager.GetString("MISSMATCH_FRAME_INFO"), (int)logTypes.WARNNING);
+                insertLogMsg(ResourceClass.rcManager.GetString("MISSMATCH_FRAME_INFO"), (int)MSGTYPE.Warming);
                 return;
             }
             m_ReceiveBuffer[offset++] = nFrameTotCount;
@@ -1077,7 +1077,7 @@ namespace NSServer
                 Array.Copy(buToSendBuffer, (nCurSeqCount * frameSize), m_ReceiveBuffer, offset, frameSize);
             }
 
-            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
             for (int i = 0; i < (1023); i++)
                 chkSum += m_ReceiveBuffer[i];
             m_ReceiveBuffer[1023] = chkSum;
@@ -1089,8 +1089,8 @@ namespace NSServer
         private void DownAlarmFileProc(string strDataFrame, int recvSize, EndPoint remoteEP)
         {            
             ModuleProject moduleProject = ModuleProject.getInstance();
-            string baseDir = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_BASE_DIRECTORY, null);
-            string projectName = (string)moduleProject.moduleCommand((int)moduleActCodes.GET_PROJECT_NAME, null);
+            string baseDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string projectName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
             string[] reqTokens = strDataFrame.Split(',');
             // ALM
             string reqFilePath = string.Format("{0}{1}\\ALMLOG\\{2}.aog", baseDir, projectName, reqTokens[0]);            
@@ -1119,7 +1119,7 @@ namespace NSServer
                     if (nTotalCount != nFraCount)
                     {
                         msg = string.Format(ResourceClass.rcManager.GetString("INVALID_FRAME_LENGTH"), reqTokens[0]);
-                        insertLogMsg(msg, (int)logTypes.WARNNING);
+                        insertLogMsg(msg, (int)MSGTYPE.Warming);
                         return;
                     }
 
@@ -1138,7 +1138,7 @@ namespace NSServer
                         Array.Copy(fileData, (nReqSeqCount * frameSize), m_ReceiveBuffer, offset + 2, frameSize);
                     }
 
-                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
+                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
                     for (int i = 0; i < (1023); i++)
                         chkSum += m_ReceiveBuffer[i];
                     m_ReceiveBuffer[1023] = chkSum;
@@ -1159,7 +1159,7 @@ namespace NSServer
             else
             {
                 string msg = string.Format(ResourceClass.rcManager.GetString("CANNOT_FIND_FILE"), Path.GetFileName(reqFilePath));
-                insertLogMsg(msg, (int)logTypes.WARNNING);
+                insertLogMsg(msg, (int)MSGTYPE.Warming);
             }
         }
         #endregion
@@ -1175,7 +1175,7 @@ namespace NSServer
             Array.Copy(m_ReceiveBuffer, 0, frameBuffer, 0, FRAME_TOTAL_BYTES);
             object[] param = new object[] { frameBuffer };
             ModuleDB moduleDB = ModuleDB.getInstance();
-            byte[] nakFrame = (byte[])moduleDB.moduleCommand((int)moduleActCodes.SET_TAG_VALUE, param);
+            byte[] nakFrame = (byte[])moduleDB.moduleCommand((int)PARAM_CODE_DB.WriteTags, param);
             if (nakFrame != null)
                 Array.Copy(nakFrame, 0, m_ReceiveBuffer, 0, nakFrame.Length);
             else
@@ -1327,7 +1327,7 @@ namespace NSServer
 
             ModuleNetwork moduleNetwork = ModuleNetwork.getInstance();
             object[] param = new object[] { projectName, strIP, nPort };
-            if ((bool)moduleNetwork.moduleCommand((int)moduleActCodes.IS_REGIST_POINT, param))
+            if ((bool)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.IsValidNode, param))
             {
                 if (m_clientList.ContainsKey(strIP) == false)
                 {
@@ -1337,7 +1337,7 @@ namespace NSServer
             }
             else
             {
-                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_NODE"), (int)logTypes.WARNNING);
+                insertLogMsg(ResourceClass.rcManager.GetString("INVALID_NODE"), (int)MSGTYPE.Warming);
             }
             return true;
         }
@@ -1377,8 +1377,8 @@ namespace NSServer
 
             ModuleNetwork moduleNetwork = ModuleNetwork.getInstance();
             object[] param = new object[] { projectName, strKey, nPort };
-            moduleNetwork.moduleCommand((int)moduleActCodes.UNREG_PULSE_COMM, param);
-            insertLogMsg(string.Format(ResourceClass.rcManager.GetString("MSG_BYE_CLIENT"), strKey), (int)logTypes.NOTIFICATION);
+            moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.ByeClient, param);
+            insertLogMsg(string.Format(ResourceClass.rcManager.GetString("MSG_BYE_CLIENT"), strKey), (int)MSGTYPE.Notification);
 
             return false;
         }
@@ -1411,11 +1411,11 @@ namespace NSServer
 
                             ModuleNetwork moduleNetwork = ModuleNetwork.getInstance();
                             object[] param = new object[] { uuid, clientIP, port };
-                            moduleNetwork.moduleCommand((int)moduleActCodes.UNREG_PULSE_COMM, param);
+                            moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.ByeClient, param);
 
                             m_clientList.RemoveAt(i);
 
-                            insertLogMsg(string.Format(ResourceClass.rcManager.GetString("MSG_BYE_CLIENT"), clientIP), (int)logTypes.NOTIFICATION);
+                            insertLogMsg(string.Format(ResourceClass.rcManager.GetString("MSG_BYE_CLIENT"), clientIP), (int)MSGTYPE.Notification);
                         }
                         else
                             Thread.Sleep(1000);
@@ -1427,8 +1427,8 @@ namespace NSServer
                 }
                 catch (Exception e)
                 {
-                    string msg = e.Message + "(" + EXCEPTION_CODE.M_THREAD_CLIENT + ")";
-                    insertLogMsg(msg, (int)logTypes.ALERT);
+                    string msg = e.Message + "(" + EXCEPTION_CODE.ClientThread + ")";
+                    insertLogMsg(msg, (int)MSGTYPE.Alert);
                 }
                 Thread.Sleep(3000);
             }
@@ -1459,8 +1459,8 @@ namespace NSServer
                 }
                 catch (Exception e)
                 {
-                    string msg = e.Message + "(" + EXCEPTION_CODE.M_THREAD_LOG + ")";
-                    insertLogMsg(msg, (int)logTypes.ALERT);
+                    string msg = e.Message + "(" + EXCEPTION_CODE.ServerLogThread + ")";
+                    insertLogMsg(msg, (int)MSGTYPE.Alert);
                 }
                 Thread.Sleep(3000);
             }

@@ -142,7 +142,7 @@ namespace NSServer
             {
                 string msg;
 
-                msg = string.Format("({0})", NSSharedRun.EXCEPTION_CODE.EXCEPT_READ_KEYLOCK_2);
+                msg = string.Format("({0})", NSSharedRun.EXCEPTION_CODE.ReadKey);
             }
 
             return false;

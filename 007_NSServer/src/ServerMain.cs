@@ -53,8 +53,8 @@ namespace NSServer
 		{
 			switch (code)
 			{
-				case (int)NSSharedRun.MODULE_COMMAND.INSERT_LOG_MESSAGE: return insertLogMsg((String)param[0], (int)param[1]);			//0
-				case (int)NSSharedRun.MODULE_COMMAND.SET_INTERFACE_SERVER: return setMobileServer(param[0]);							//1
+				case (int)NSSharedRun.PARAM_CODE_SERVER.InsertLogMsg: return insertLogMsg((String)param[0], (int)param[1]);			//0
+				case (int)NSSharedRun.PARAM_CODE_SERVER.SetMobileServer: return setMobileServer(param[0]);							//1
                 default: return null;
 			}
 		}

@@ -78,7 +78,7 @@ namespace NSNetworkRun
             {
                 param = new object[2];
                 param[0] = NetworkMain.resourceManager.GetString("MSG_NO_OPEN_PROJECT");
-                param[1] = NSSharedRun.WIN_MSG.ERR_T;
+                param[1] = NSSharedRun.MSGTYPE.Alert;
                 moduleServer.moduleCommand(0, param);
 
                 return false;
@@ -112,10 +112,10 @@ namespace NSNetworkRun
                 }
                 catch (System.Net.Sockets.SocketException e)
                 {
-                    strErrorMsg = String.Format("{0}({1})", e.Message, NSSharedRun.EXCEPTION_CODE.EXP_SOCKET_CONNECT_FAIL_CLIENT);
+                    strErrorMsg = String.Format("{0}({1})", e.Message, NSSharedRun.EXCEPTION_CODE.InitNetwork);
                     param = new object[2];
                     param[0] = strErrorMsg;
-                    param[1] = NSSharedRun.WIN_MSG.ERR_T;
+                    param[1] = NSSharedRun.MSGTYPE.Alert;
                     moduleServer.moduleCommand(0, param);
                     if(_UdpClientSocket.IsBound)
                     {

@@ -97,7 +97,7 @@ namespace NSNetworkRun
             // Hashtable.Add throw on a duplicate key.
             if (!FileSecurity.fileKeys.Contains("Network"))
             {
-                FileSecurity.fileKeys.Add("Network", "<NETWORK_FILE_KEY>");
+                FileSecurity.fileKeys.Add("Network", "NMLFILES");
             }
 
             ModuleServer moduleServer = ModuleServer.getInstance();
@@ -128,7 +128,7 @@ namespace NSNetworkRun
 
                     param = new object[2];
                     param[0] = resourceManager.GetString("MSG_NO_EXIST_FILE");
-                    param[1] = WIN_MSG.ERR_T;
+                    param[1] = MSGTYPE.Alert;
                     moduleServer.moduleCommand(0, param);
                     return false;
                 }
@@ -144,7 +144,7 @@ namespace NSNetworkRun
                 {
                     param = new object[2];
                     param[0] = resourceManager.GetString("MSG_INVALID_FILE_FORMAT");
-                    param[1] = WIN_MSG.ERR_T;
+                    param[1] = MSGTYPE.Alert;
                     moduleServer.moduleCommand(0, param);
                     return false;
                 }
@@ -164,7 +164,7 @@ namespace NSNetworkRun
                 {
                     param = new object[2];
                     param[0] = resourceManager.GetString("MSG_READ_HIGH_VERSION");
-                    param[1] = WIN_MSG.ERR_T;
+                    param[1] = MSGTYPE.Alert;
                     moduleServer.moduleCommand(0, param);
                     return false;
                 }
@@ -172,7 +172,7 @@ namespace NSNetworkRun
                 {
                     param = new object[2];
                     param[0] = resourceManager.GetString("MSG_READ_LOWER_VERSION");
-                    param[1] = WIN_MSG.NML_T;
+                    param[1] = MSGTYPE.Notification;
                     moduleServer.moduleCommand(0, param);
                 }
 
@@ -202,7 +202,7 @@ namespace NSNetworkRun
 
                         param = new object[2];
                         param[0] = strErrorMsg;
-                        param[1] = WIN_MSG.ERR_T;
+                        param[1] = MSGTYPE.Alert;
                         moduleServer.moduleCommand(0, param);
                         return false;
                     }
@@ -217,7 +217,7 @@ namespace NSNetworkRun
 
                         param = new object[2];
                         param[0] = strErrorMsg;
-                        param[1] = WIN_MSG.ERR_T;
+                        param[1] = MSGTYPE.Alert;
                         moduleServer.moduleCommand(0, param);
                         return false;
                     }
@@ -230,7 +230,7 @@ namespace NSNetworkRun
 
                         param = new object[2];
                         param[0] = strErrorMsg;
-                        param[1] = WIN_MSG.ERR_T;
+                        param[1] = MSGTYPE.Alert;
                         moduleServer.moduleCommand(0, param);
                         return false;
                     }
@@ -246,7 +246,7 @@ namespace NSNetworkRun
 
                     param = new object[2];
                     param[0] = strErrorMsg;
-                    param[1] = WIN_MSG.ERR_T;
+                    param[1] = MSGTYPE.Alert;
                     moduleServer.moduleCommand(0, param);
                     return false;
                 }
@@ -324,7 +324,7 @@ namespace NSNetworkRun
                         strErrorMsg = String.Format(resourceManager.GetString("MSG_NOT_EXECUTE_CIMONX"), NSCommon.Common.getProgramName());
                         param = new object[2];
                         param[0] = strErrorMsg;
-                        param[1] = WIN_MSG.ERR_T;
+                        param[1] = MSGTYPE.Alert;
                         moduleServer.moduleCommand(0, param);
                         return false;
                     }
@@ -332,10 +332,10 @@ namespace NSNetworkRun
             }
             catch (System.SystemException)
             {
-                String strMsg = String.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), EXCEPTION_CODE.EXP_FILE_IO_RNET_CONFIG);
+                String strMsg = String.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), EXCEPTION_CODE.InitNetwork);
                 param = new object[2];
                 param[0] = strMsg;
-                param[1] = WIN_MSG.ERR_T;
+                param[1] = MSGTYPE.Alert;
                 moduleServer.moduleCommand(0, param);
                 return false;
             }

@@ -102,16 +102,16 @@ namespace NSProjectRun
                     {
                         pParam = new Object[2];
                         pParam[0] = resourceManager.GetString("MSG_INVALID_FILE_FORMAT");
-                        pParam[1] = (int)MessageType.MT_MSG;
-                        ms.moduleCommand((int)CMD_CODE.MODE_MSGBOX, pParam);
+                        pParam[1] = (int)MSGTYPE.Alert;
+                        ms.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, pParam);
                         return false;
                     }
                     else
                     {
                         pParam = new Object[2];
                         pParam[0] = resourceManager.GetString("MSG_CANNOT_READ_PAGE");
-                        pParam[1] = (int)MessageType.MT_MSG;
-                        ms.moduleCommand((int)CMD_CODE.MODE_MSGBOX, pParam);
+                        pParam[1] = (int)MSGTYPE.Alert;
+                        ms.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, pParam);
                         return false;
                     }
                 }
@@ -130,24 +130,24 @@ namespace NSProjectRun
                     {
                         pParam = new Object[2];
                         pParam[0] = resourceManager.GetString("MSG_READ_HIGH_VERSION");
-                        pParam[1] = (int)MessageType.MT_MSG;
-                        ms.moduleCommand((int)CMD_CODE.MODE_MSGBOX, pParam);
+                        pParam[1] = (int)MSGTYPE.Alert;
+                        ms.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, pParam);
                         return false;
                     }
                     else if (nVersion < Common.getBinaryVersion())
                     {
                         pParam = new Object[2];
                         pParam[0] = resourceManager.GetString("MSG_READ_LOWER_VERSION");
-                        pParam[1] = (int)MessageType.MT_LOG;
-                        ms.moduleCommand((int)CMD_CODE.MODE_MSGBOX, pParam);
+                        pParam[1] = (int)MSGTYPE.Notification;
+                        ms.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, pParam);
                     }
                 }
                 else
                 {
                     pParam = new Object[2];
                     pParam[0] = resourceManager.GetString("MSG_READ_LOWER_VERSION");
-                    pParam[1] = (int)MessageType.MT_LOG;
-                    ms.moduleCommand((int)CMD_CODE.MODE_MSGBOX, pParam);
+                    pParam[1] = (int)MSGTYPE.Notification;
+                    ms.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, pParam);
                 }
 
                 string strName = itr.Current.GetAttribute("name", "");
@@ -167,18 +167,18 @@ namespace NSProjectRun
                 string strLog = String.Format(resourceManager.GetString("MSG_PROJECT_LOAD"), strName);
                 pParam = new Object[2];
                 pParam[0] = strLog;
-                pParam[1] = (int)MessageType.MT_LOG;
-                ms.moduleCommand((int)CMD_CODE.MODE_MSGBOX, pParam);
+                pParam[1] = (int)MSGTYPE.Notification;
+                ms.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, pParam);
 
                 return true;
             }
             catch (SystemException)
             {
-                string strError = String.Format("{0}({1})", resourceManager.GetString("MSG_READ_ERROR_PROJECT"), EXCEPTION_CODE.DRT_FILEIOERROR);
+                string strError = String.Format("{0}({1})", resourceManager.GetString("MSG_READ_ERROR_PROJECT"), EXCEPTION_CODE.ReadPrjFile);
                 Object[] pParam = new Object[2];
                 pParam[0] = strError;
-                pParam[1] = (int)MessageType.MT_MSG;
-                ms.moduleCommand((int)CMD_CODE.MODE_MSGBOX, pParam);
+                pParam[1] = (int)MSGTYPE.Alert;
+                ms.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, pParam);
                 return false;
             }
 
@@ -241,11 +241,11 @@ namespace NSProjectRun
                     }
                     catch (Exception e)
                     {
-                        string strError = String.Format("{0}({1})", e.Message, EXCEPTION_CODE.DRT_COMMONERROR);
+                        string strError = String.Format("{0}({1})", e.Message, EXCEPTION_CODE.InitProject);
                         Object[] pParam = new Object[2];
                         pParam[0] = strError;
-                        pParam[1] = (int)MessageType.MT_MSG;
-                        ms.moduleCommand((int)CMD_CODE.MODE_MSGBOX, pParam);
+                        pParam[1] = (int)MSGTYPE.Alert;
+                        ms.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, pParam);
                         return false;
                     }
                     finally
@@ -292,8 +292,8 @@ namespace NSProjectRun
                 setRootProjectPath("");
                 Object[] pParam = new Object[2];
                 pParam[0] = resourceManager.GetString("MSG_CANNOT_FIND_PROJECT");
-                pParam[1] = (int)MessageType.MT_MSG;
-                ms.moduleCommand((int)CMD_CODE.MODE_MSGBOX, pParam);
+                pParam[1] = (int)MSGTYPE.Alert;
+                ms.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, pParam);
                 return false;
             }
         }
@@ -310,15 +310,15 @@ namespace NSProjectRun
             // wrong type throws to the caller. Unknown codes return null.
             switch (code)
             {
-                case (int)CMD_CODE.PROJECT_GETROOTPATH:
+                case (int)PARAM_CODE_PROJECT.GetRootProjectPath:
                     return getRootProjectPath();
-                case (int)CMD_CODE.PROJECT_GETNAME:
+                case (int)PARAM_CODE_PROJECT.GetProjectName:
                     return getProjectName();
-                case (int)CMD_CODE.PROJECT_STARTPAGE:
+                case (int)PARAM_CODE_PROJECT.GetStartPage:
                     return getStartPage();
-                case (int)CMD_CODE.PROJECT_SETROOTPATH:
+                case (int)PARAM_CODE_PROJECT.SetRootProjectPath:
                     return setRootProjectPath((string)param[0]);
-                case (int)CMD_CODE.PROJECT_SETNAME:
+                case (int)PARAM_CODE_PROJECT.SetProjectName:
                     return setProjectName((string)param[0]);
             }
             return null;

@@ -141,7 +141,7 @@ namespace NSUserRun
 				
 				bResult = true;
 			} catch (SystemException) {
-				string	err = string.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), EXCEPTION_CODE.USE);
+				string	err = string.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), NSSharedEdit.EXCEPTION_CODE.InitUser);
 				args = new object[]{ err, MESSAGE_TYPE_WARNING };
 				svr_mod.moduleCommand(CmdDisplayMessage, args);
 				bResult = false;
