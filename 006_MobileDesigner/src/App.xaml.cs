@@ -5,7 +5,6 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 
 using NSCommon;
-using hmWindow;
 using System.Windows.Resources;
 using System.Windows.Media.Animation;
 using System.Windows.Interop;

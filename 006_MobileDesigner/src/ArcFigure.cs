@@ -4,9 +4,6 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Reflection;
 using System.ComponentModel;
-using MobileDesigner.Xaml;
-using MobileDesigner.Script;
-using BRARERIX.Designer.Localization;
 
 namespace MobileDesigner
 {

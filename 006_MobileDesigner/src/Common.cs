@@ -19,7 +19,7 @@ namespace MobileDesigner
         public ColorItem()
         {
             this.m_nTagValue = 0;
-            this.m_operation = NSCommon.OPERATIONS.NO_OPER;
+            this.m_operation = NSCommon.OPERATIONS.MORE_LESS;
             this.m_penColor = Color.FromArgb(255, 0, 0, 0);
             this.m_backColor = Color.FromArgb(255, 0, 0, 0);
         }
@@ -27,18 +27,18 @@ namespace MobileDesigner
         public ColorItem(int value, int oper, Color pen, Color back)
         {
             this.m_nTagValue = value;
-            // Maps operation codes as 1 to ASSIGN, 2 to BIT_ON, 3 to BIT_OFF and 4 to COPY. Any
-            // other code becomes NO_OPER.
+            // Maps operation codes as 1 to MORE_LESS_OR_EQ, 2 to EQ, 3 to MORE_BIGGER_OR_EQ and 4 to
+            // MORE_BIGGER. Any other code becomes MORE_LESS.
             if (1 == oper)
-                this.m_operation = NSCommon.OPERATIONS.ASSIGN;
+                this.m_operation = NSCommon.OPERATIONS.MORE_LESS_OR_EQ;
             else if (2 == oper)
-                this.m_operation = NSCommon.OPERATIONS.BIT_ON;
+                this.m_operation = NSCommon.OPERATIONS.EQ;
             else if (3 == oper)
-                this.m_operation = NSCommon.OPERATIONS.BIT_OFF;
+                this.m_operation = NSCommon.OPERATIONS.MORE_BIGGER_OR_EQ;
             else if (4 == oper)
-                this.m_operation = NSCommon.OPERATIONS.COPY;
+                this.m_operation = NSCommon.OPERATIONS.MORE_BIGGER;
             else
-                this.m_operation = NSCommon.OPERATIONS.NO_OPER;
+                this.m_operation = NSCommon.OPERATIONS.MORE_LESS;
 
             this.m_penColor = pen;
             this.m_backColor = back;

@@ -274,22 +274,22 @@ namespace MobileDesigner {
                         ColorItem item = clrCtrl.getItems(i);
                         if (item != null) {
                             switch (item.getOperation()) {
-                            case OPERATIONS.LESS:
+                            case OPERATIONS.MORE_LESS:
                                 // Operators are matched by enum value here, but btnOK_Click saves
                                 // the combo SelectedIndex. The combo items must therefore be
                                 // listed in OPERATIONS order for each row to round-trip.
                                 m_cbTagOperItem [i].Text = "<";
                                 break;
-                            case OPERATIONS.LESS_OR_SAME:
+                            case OPERATIONS.MORE_LESS_OR_EQ:
                                 m_cbTagOperItem [i].Text = "<=";
                                 break;
-                            case OPERATIONS.SAME:
+                            case OPERATIONS.EQ:
                                 m_cbTagOperItem [i].Text = "=";
                                 break;
-                            case OPERATIONS.GREAT_OR_SAME:
+                            case OPERATIONS.MORE_BIGGER_OR_EQ:
                                 m_cbTagOperItem [i].Text = ">=";
                                 break;
-                            case OPERATIONS.GREAT:
+                            case OPERATIONS.MORE_BIGGER:
                                 m_cbTagOperItem [i].Text = ">";
                                 break;
                             }

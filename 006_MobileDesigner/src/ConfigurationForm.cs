@@ -2,8 +2,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Windows;
 
-using Common;
-using EditorCore;
 
 namespace MobileDesigner
 {

@@ -82,8 +82,8 @@ namespace MobileDesigner
         private void pageList_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             ModuleProject mp = ModuleProject.getInstance();
-            String projPath = (String)mp.moduleCommand((int)ModuleProject.ModCmdPrjId.GET_CONNECTED_LAST_PROJ_PATH);
-            String projName = (String)mp.moduleCommand((int)ModuleProject.ModCmdPrjId.GET_CONNECTED_LAST_PROJ_NAME);
+            String projPath = (String)mp.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String projName = (String)mp.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (projPath != null && projPath.Length > 0 && projName != null && projName.Length > 0)
             {
@@ -144,8 +144,8 @@ namespace MobileDesigner
         public void PageDeleteMenu(object sender, EventArgs e)
         {
             ModuleProject mp = ModuleProject.getInstance();
-            String projPath = (String)mp.moduleCommand((int)ModuleProject.ModCmdPrjId.GET_CONNECTED_LAST_PROJ_PATH);
-            String projName = (String)mp.moduleCommand((int)ModuleProject.ModCmdPrjId.GET_CONNECTED_LAST_PROJ_NAME);
+            String projPath = (String)mp.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String projName = (String)mp.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (projPath != null && projPath.Length > 0 && projName != null && projName.Length > 0)
             {
@@ -185,8 +185,8 @@ namespace MobileDesigner
         private void SearchOrReplaceButton_Clicked(object sender, RoutedEventArgs e)
         {
             ModuleProject mp = ModuleProject.getInstance();
-            String projPath = (String)mp.moduleCommand((int)ModuleProject.ModCmdPrjId.GET_CONNECTED_LAST_PROJ_PATH);
-            String projName = (String)mp.moduleCommand((int)ModuleProject.ModCmdPrjId.GET_CONNECTED_LAST_PROJ_NAME);
+            String projPath = (String)mp.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String projName = (String)mp.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (projPath == null || projPath.Length <= 0 || projName == null || projName.Length <= 0)
                 return;
@@ -205,7 +205,7 @@ namespace MobileDesigner
 
             ArrayList arrResult = new ArrayList();
             SEARCH_AND_REPLACE_INFO infoStruct = new SEARCH_AND_REPLACE_INFO();
-            infoStruct.Operation = changestr == null ? (int)SEARCH_AND_REPLACE_INFO.Op.SEARCH : (int)SEARCH_AND_REPLACE_INFO.Op.REPLACE;
+            infoStruct.Operation = changestr == null ? (int)SEARCH_AND_REPLACE_OPERATION.Search : (int)SEARCH_AND_REPLACE_OPERATION.Replace;
             infoStruct.FindString = findstr;
             infoStruct.ChangeString = changestr;
             infoStruct.MatchCase = instance.chkMatchCase.IsChecked.Value;
@@ -266,8 +266,8 @@ namespace MobileDesigner
                 SEARCH_AND_REPLACE_RESULT rstStruct = (SEARCH_AND_REPLACE_RESULT)item;
                 String strFile = rstStruct.FileName;
                 ModuleProject mp = ModuleProject.getInstance();
-                String projPath = (String)mp.moduleCommand((int)ModuleProject.ModCmdPrjId.GET_CONNECTED_LAST_PROJ_PATH);
-                String projName = (String)mp.moduleCommand((int)ModuleProject.ModCmdPrjId.GET_CONNECTED_LAST_PROJ_NAME);
+                String projPath = (String)mp.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+                String projName = (String)mp.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
                 // This returns only when both the path and the name are missing, unlike the other
                 // handlers, which need both to be present.
                 if ((projPath == null || projPath.Length <= 0) && (projName == null || projName.Length <= 0))
@@ -287,30 +287,30 @@ namespace MobileDesigner
                             fig.selected(true);
                         MainWindow.UpdateView();
                         PageView view = MainWindow.CurrentView;
-                        view.ConfigurationMenu(rstStruct.Location);
+                        view.ConfigurationMenu(rstStruct.Location, null);
                         break;
-                    case (int)SEARCH_AND_REPLACE_INFO.Module.ALARM:
+                    case (int)MODULES.Alarm:
                         MainWindow.AlarmConfiguration(rstStruct);
                         break;
-                    case (int)SEARCH_AND_REPLACE_INFO.Module.TAG:
+                    case (int)MODULES.DB:
                         MainWindow.TagRegistration(rstStruct);
                         break;
-                    case (int)SEARCH_AND_REPLACE_INFO.Module.COMM:
+                    case (int)MODULES.MsgSender:
                         MainWindow.SMSConfiguration(rstStruct);
                         break;
-                    case (int)SEARCH_AND_REPLACE_INFO.Module.HMI:
+                    case (int)MODULES.Network:
                         MainWindow.NetworkConfiguration(rstStruct);
                         break;
-                    case (int)SEARCH_AND_REPLACE_INFO.Module.TREND:
+                    case (int)MODULES.Trend:
                         MainWindow.TrendConfiguration(rstStruct);
                         break;
-                    case (int)SEARCH_AND_REPLACE_INFO.Module.PROJECT:
-                        MainWindow.ProjectConfiguration();
+                    case (int)MODULES.Project:
+                        MainWindow.ProjectConfiguration(rstStruct);
                         break;
-                    case (int)SEARCH_AND_REPLACE_INFO.Module.SECURITY:
+                    case (int)MODULES.Security:
                         MainWindow.SecurityConfiguration(rstStruct);
                         break;
-                    case (int)SEARCH_AND_REPLACE_INFO.Module.USER:
+                    case (int)MODULES.User:
                         MainWindow.UserConfiguration(rstStruct);
                         break;
                 }               

@@ -90,7 +90,7 @@ namespace MobileDesigner
 
             String strLabel = Common.getCompanyName();
 			
-            ModuleKeyLock kl = ModuleKeyLock.getInstance();
+            NSServer.ModuleKeyLock kl = NSServer.ModuleKeyLock.getInstance();
             if (kl.readKeylockInfo() == true)
                 strLabel = strLabel + " - KEY : MOBILE OPTION";
             else
@@ -131,7 +131,7 @@ namespace MobileDesigner
                         catch (Exception exp)
                         {
                             string strMessage = string.Format("{0}({1})"
-                               , exp.Message, NSSharedEdit.EXCEPTION_CODE.FILE_READ_ERROR);
+                               , exp.Message, NSSharedEdit.EXCEPTION_CODE.ReadInitFile);
                             System.Windows.Forms.MessageBox.Show(strMessage);
                             MainWindow.SetFocus();
                         }

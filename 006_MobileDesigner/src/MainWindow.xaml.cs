@@ -12,7 +12,6 @@ using NSCommon;
 using NSSharedEdit;
 using System.Resources;
 using System.Globalization;
-using WpfCustomize;
 
 namespace MobileDesigner
 {
@@ -75,7 +74,7 @@ namespace MobileDesigner
                     paras[1] = titleName;
                     int result = 0;
                     ModuleProject mp = ModuleProject.getInstance();
-                    result = (int)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_SET_INFORMATION, paras);
+                    result = (int)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.ReadProject, paras);
                     // Only results 1 and 2 count as a loaded project. With any other result the
                     // explorer, status bar and cached pages stay as they were.
                     if (result == 1 || result == 2)
@@ -111,7 +110,7 @@ namespace MobileDesigner
         public static void NewProject() 
         {
             ModuleProject mp = ModuleProject.getInstance();
-            if ((bool)mp.moduleCommand((int)COMMAND_CODE.COMMAND_PROJECT_NEW, null))
+            if ((bool)mp.moduleCommand((int)PARAM_CODE_PROJECT.NewProject, null))
             {
                 SharedEdit.notiProjectLoaded();
                 ExploreBar.Reload();
@@ -144,8 +143,8 @@ namespace MobileDesigner
                 openDialog.CheckPathExists = true;
 
                 ModuleProject mp = ModuleProject.getInstance();
-                string driveName = (string)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_GET_DIRECTORY, null);
-                string projectName = (string)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_GET_PROJECTNAME, null);
+                string driveName = (string)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+                string projectName = (string)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
                 if ((driveName != null && driveName.Length > 0) || (projectName != null && projectName.Length > 0))
                 {
                     openDialog.InitialDirectory = driveName + projectName;
@@ -236,8 +235,8 @@ namespace MobileDesigner
         {
             bool result = false;
             ModuleProject mp = ModuleProject.getInstance();
-            String driveName = (String)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_GET_DIRECTORY, null);
-            String projectName = (String)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_GET_PROJECTNAME, null);
+            String driveName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String projectName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
             // Saving needs either a project directory or a project name to be set. Otherwise the
             // user is told to configure the project.
             if ((driveName != null && driveName.Length > 0) || (projectName != null && projectName.Length > 0))
@@ -268,8 +267,8 @@ namespace MobileDesigner
         public static void SaveAs() 
         {
             ModuleProject mp = ModuleProject.getInstance();
-            String driveName = (String)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_GET_DIRECTORY, null);
-            String projectName = (String)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_GET_PROJECTNAME, null);
+            String driveName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String projectName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
             if ((driveName != null && driveName.Length > 0) || (projectName != null && projectName.Length > 0))
             {
                 System.Windows.Forms.SaveFileDialog saveDialog = new System.Windows.Forms.SaveFileDialog();
@@ -440,7 +439,7 @@ namespace MobileDesigner
             mainWindow.SaveInitFile();
             Save();
             ModuleNetwork mn = ModuleNetwork.getInstance();
-            mn.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_NETWORK_EXECUTE, null);
+            mn.moduleCommand((int)NSSharedEdit.PARAM_CODE_NETWORK.ExecServer, null);
             SetFocus();
         }
         public static void ProjectConfiguration(object resultPara) 
@@ -448,7 +447,7 @@ namespace MobileDesigner
             ModuleProject mp = ModuleProject.getInstance();
             // Each configuration dialog receives the caller's argument wrapped as the single item
             // of a one-element array.
-            mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_SHOW_DIALOG, new object[]{resultPara});
+            mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.ConfProject, new object[]{resultPara});
             SetFocus();
         }
         public static void ShowPageConfigurationForm()
@@ -463,43 +462,43 @@ namespace MobileDesigner
         public static void TagRegistration(object resultPara)
         {
             ModuleDB mdb = ModuleDB.getInstance();
-            mdb.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_MASTER_SHOW_TAG_DIALOG, new object[]{resultPara});
+            mdb.moduleCommand((int)NSSharedEdit.PARAM_CODE_DB.MainForm, new object[]{resultPara});
             SetFocus();
         }
         public static void NetworkConfiguration(object resultPara) 
         {
             ModuleNetwork mn = ModuleNetwork.getInstance();
-            mn.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_NETWORK_SHOW_DIALOG, new object[] { resultPara });
+            mn.moduleCommand((int)NSSharedEdit.PARAM_CODE_NETWORK.ConfNetwork, new object[] { resultPara });
             SetFocus();
         }
         public static void UserConfiguration(object resultPara)
         {
             ModuleUser mu = ModuleUser.getInstance();
-            mu.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_USER_SHOW_DIALOG, new object[]{resultPara});
+            mu.moduleCommand((int)NSSharedEdit.PARAM_CODE_USER.MainForm, new object[]{resultPara});
             SetFocus();
         }
         public static void SecurityConfiguration(object resultPara)
         {
             ModuleSecurity ms = ModuleSecurity.getInstance();
-            ms.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_SECURITY_SHOW_DIALOG, new object[]{resultPara});
+            ms.moduleCommand((int)NSSharedEdit.PARAM_CODE_SECURITY.ConfSecurity, new object[]{resultPara});
             SetFocus();
         }
         public static void AlarmConfiguration(object resultPara) 
         {
             ModuleAlarm ma = ModuleAlarm.getInstance();
-            ma.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_ALARM_SHOW_DIALOG, new object[]{resultPara});
+            ma.moduleCommand((int)NSSharedEdit.PARAM_CODE_ALARM.MainForm, new object[]{resultPara});
             SetFocus();
         }
         public static void TrendConfiguration(object resultPara)
         {
             ModuleTrend mt = ModuleTrend.getInstance();
-            mt.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_TREND_SHOW_DIALOG, new object[]{resultPara});
+            mt.moduleCommand((int)NSSharedEdit.PARAM_CODE_TREND.ConfTrend, new object[]{resultPara});
             SetFocus();
         }
         public static void SMSConfiguration(object resultPara)
         {
             ModuleMsgSender mm = ModuleMsgSender.getInstance();
-            mm.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_MESSAGE_SHOW_DIALOG, new object[] { resultPara });
+            mm.moduleCommand((int)NSSharedEdit.PARAM_CODE_MSG_SENDER.MainForm, new object[] { resultPara });
             SetFocus();
         }
         public static void Exit() 
@@ -618,7 +617,7 @@ namespace MobileDesigner
                 foreach (object obj in al)
                 {
                     Figure fig = (Figure)obj;
-                    NSFigure.IFontStyle fs = fig as NSFigure.IFontStyle;
+                    IFontStyle fs = fig as IFontStyle;
                     if (fs == null)
                     {
                         isEnable = false;
@@ -652,13 +651,13 @@ namespace MobileDesigner
                 if (al.Count > 0 && allSame)
                 {
                     Figure fig = (Figure)al[0];
-                    NSFigure.FONTSTYLE style = ((NSFigure.IFontStyle)fig).getFontStyle();
+                    FONTSTYLE style = ((IFontStyle)fig).getFontStyle();
                     RibbonBar.ChangeFontStyle(style);
-                    NSFigure.ALIGNMENT align = ((NSFigure.IFontStyle)fig).getAlignment();
+                    ALIGNMENT align = ((IFontStyle)fig).getAlignment();
                     RibbonBar.ChangeFontAlignment(align);
-                    NSFigure.VALIGNMENT valign = ((NSFigure.IFontStyle)fig).getVAlignment();
+                    VALIGNMENT valign = ((IFontStyle)fig).getVAlignment();
                     RibbonBar.ChangeFontVAlignment(valign);
-                    int size = ((NSFigure.IFontStyle)fig).getTextSize();
+                    int size = ((IFontStyle)fig).getTextSize();
                     RibbonBar.TextSize = size;
                 }
             }
@@ -740,7 +739,7 @@ namespace MobileDesigner
                 }
             }
         }
-        public static void ChangeFontStyle(NSFigure.FONTSTYLE style)
+        public static void ChangeFontStyle(FONTSTYLE style)
         {
             PageView page = mainWindow.workSpace.Content as PageView;
             if (page == null)
@@ -755,10 +754,10 @@ namespace MobileDesigner
                 foreach (object obj in al)
                 {
                     Figure fig = (Figure)obj;
-                    NSFigure.IFontStyle fs = fig as NSFigure.IFontStyle;
+                    IFontStyle fs = fig as IFontStyle;
                     if (fs != null)
                     {
-                        NSFigure.FONTSTYLE oldStyle = (fs).getFontStyle();
+                        FONTSTYLE oldStyle = (fs).getFontStyle();
                         if (oldStyle != style)
                         {
                             if (isFirst)
@@ -778,7 +777,7 @@ namespace MobileDesigner
         /// Moves every selected figure horizontally so its edge lines up with the most recently
         /// selected figure. Widths are kept.
         /// </summary>
-        public static void ChangeObjectAlignment(NSFigure.ALIGNMENT align)
+        public static void ChangeObjectAlignment(ALIGNMENT align)
         {
             PageView page = mainWindow.workSpace.Content as PageView;
             if (page == null)
@@ -796,22 +795,22 @@ namespace MobileDesigner
                     // The undo state is pushed before any figure moves, even when all figures are
                     // already aligned.
                     page.pageData.PushUndoStack();
-                    NSCommon.Rect mainRect = mainfig.getObjectArea();
+                    Rect mainRect = mainfig.getObjectArea();
                     mainPos = mainRect.getLeft();
                     mainEnd = mainRect.getRight();
 
                     for (int i = 0; i < al.Count; i++)
                     {
                         Figure fig = (Figure)al[i];
-                        NSCommon.Rect objRect = fig.getObjectArea();
+                        Rect objRect = fig.getObjectArea();
                         int left = objRect.getLeft();
                         int right = objRect.getRight();
                         int diff = 0;
-                        NSFigure.ALIGNMENT fa = align;
+                        ALIGNMENT fa = align;
                         switch (fa)
                         {
                             // RIGHT aligns right edges. Every other value aligns left edges.
-                            case NSFigure.ALIGNMENT.RIGHT:
+                            case ALIGNMENT.RIGHT:
                                 diff = right - mainEnd;
                                 break;
                             default:
@@ -835,7 +834,7 @@ namespace MobileDesigner
         /// Vertical counterpart of ChangeObjectAlignment. BOTTOM aligns bottom edges, and every
         /// other value aligns top edges.
         /// </summary>
-        public static void ChangeObjectVAlignment(NSFigure.VALIGNMENT valign)
+        public static void ChangeObjectVAlignment(VALIGNMENT valign)
         {
             PageView page = mainWindow.workSpace.Content as PageView;
             if (page == null)
@@ -851,21 +850,21 @@ namespace MobileDesigner
                     int mainPos = 0;
                     int mainEnd = 0;
                     page.pageData.PushUndoStack();
-                    NSCommon.Rect mainRect = mainfig.getObjectArea();
+                    Rect mainRect = mainfig.getObjectArea();
                     mainPos = mainRect.getTop();
                     mainEnd = mainRect.getBottom();
 
                     for (int i = 0; i < al.Count; i++)
                     {
                         Figure fig = (Figure)al[i];
-                        NSCommon.Rect objRect = fig.getObjectArea();
+                        Rect objRect = fig.getObjectArea();
                         int top = objRect.getTop();
                         int bottom = objRect.getBottom();
                         int diff = 0;
-                        NSFigure.VALIGNMENT fva = valign;
+                        VALIGNMENT fva = valign;
                         switch (fva)
                         {
-                            case NSFigure.VALIGNMENT.BOTTOM:
+                            case VALIGNMENT.BOTTOM:
                                 diff = bottom - mainEnd;
                                 break;
                             default:
@@ -883,7 +882,7 @@ namespace MobileDesigner
                 }
             }
         }
-        public static void ChangeFontAlignment(NSFigure.ALIGNMENT align)
+        public static void ChangeFontAlignment(ALIGNMENT align)
         {
             PageView page = mainWindow.workSpace.Content as PageView;
             if (page == null)
@@ -899,10 +898,10 @@ namespace MobileDesigner
                 foreach (object obj in al)
                 {
                     Figure fig = (Figure)obj;
-                    NSFigure.IFontStyle fs = fig as NSFigure.IFontStyle;
+                    IFontStyle fs = fig as IFontStyle;
                     if (fs != null)
                     {
-                        NSFigure.ALIGNMENT oldAlign = (fs).getAlignment();
+                        ALIGNMENT oldAlign = (fs).getAlignment();
                         if (oldAlign != align)
                         {
                             if (isFirst)
@@ -917,7 +916,7 @@ namespace MobileDesigner
                 page.Paint();
             }
         }
-        public static void ChangeFontVAlignment(NSFigure.VALIGNMENT valign)
+        public static void ChangeFontVAlignment(VALIGNMENT valign)
         {
             PageView page = mainWindow.workSpace.Content as PageView;
             if (page == null)
@@ -932,10 +931,10 @@ namespace MobileDesigner
                 foreach (object obj in al)
                 {
                     Figure fig = (Figure)obj;
-                    NSFigure.IFontStyle fs = fig as NSFigure.IFontStyle;
+                    IFontStyle fs = fig as IFontStyle;
                     if (fs != null)
                     {
-                        NSFigure.VALIGNMENT oldValign = (fs).getVAlignment();
+                        VALIGNMENT oldValign = (fs).getVAlignment();
                         if (oldValign != valign)
                         {
                             if (isFirst)
@@ -973,7 +972,7 @@ namespace MobileDesigner
                 foreach (object obj in al)
                 {
                     Figure fig = (Figure)obj;
-                    NSFigure.IFontStyle fs = fig as NSFigure.IFontStyle;
+                    IFontStyle fs = fig as IFontStyle;
                     if (fs != null)
                     {
                         int oldSize = (fs).getTextSize();
@@ -1008,6 +1007,11 @@ namespace MobileDesigner
             // Every static member reaches the window through this field, so it is set before
             // anything else uses it.
             mainWindow = this;
+            // The bars keep static instances that every part uses; the ribbon comes first.
+            standardBar.Child = new RibbonBar();
+            statusBar.Child = new Status();
+            drawingBar.Child = new DrawingBar();
+            exploreBar.Child = new ExploreBar();
             mainWindow.workSpace.MouseDown += new System.Windows.Input.MouseButtonEventHandler(workSpace_MouseDown);
             mainWindow.workSpace.MouseMove += new System.Windows.Input.MouseEventHandler(workSpace_MouseMove);
             mainWindow.workSpace.MouseUp += new System.Windows.Input.MouseButtonEventHandler(workSpace_MouseUp);
@@ -1069,7 +1073,7 @@ namespace MobileDesigner
                         paras[0] = drivePath;
                         paras[1] = sb.ToString();
                         int result = 0;
-                        result = (int)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_SET_INFORMATION, paras);
+                        result = (int)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.ReadProject, paras);
                         if (result == 1 || result == 2)
                         {
                             SharedEdit.notiProjectLoaded();
@@ -1184,8 +1188,8 @@ namespace MobileDesigner
             string fileName = string.Format("{0}\\{1}", path, Common.getInitFileName());
             
             ModuleProject mp = ModuleProject.getInstance();
-            String driveName = (String)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_GET_DIRECTORY, null);
-            String projectName = (String)mp.moduleCommand((int)NSSharedEdit.COMMAND_CODE.COMMAND_PROJECT_GET_PROJECTNAME, null);
+            String driveName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String projectName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
             string lang = System.Threading.Thread.CurrentThread.CurrentCulture.ToString();
 
             // Unlike Save, this needs both a directory and a project name. Otherwise the INI file

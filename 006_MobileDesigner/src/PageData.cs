@@ -429,8 +429,8 @@ namespace MobileDesigner
             {
                 NSSharedEdit.ModuleProject moduleProject = NSSharedEdit.ModuleProject.getInstance();
 
-                String strTempPath = (String)moduleProject.moduleCommand((int)NSSharedEdit.MODULE_PROJECT_COMMAND.MODULE_COMMAND_GET_TEMP_PATH, null);
-                String strArtNode = (String)moduleProject.moduleCommand((int)NSSharedEdit.MODULE_PROJECT_COMMAND.MODULE_COMMAND_GET_ART_NODE, null);
+                String strTempPath = (String)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+                String strArtNode = (String)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
                 if (
                     (strTempPath != null && strTempPath.Length > 0) ||
                     (strArtNode != null && strArtNode.Length > 0)
@@ -528,7 +528,7 @@ namespace MobileDesigner
                     searchList.AddRange((ArrayList)retVal);
                     info = (NSSharedEdit.SEARCH_AND_REPLACE_INFO)searchPara;
 
-                    if (info.Operation == (int)NSSharedEdit.SEARCH_AND_REPLACE_PROPERTY.PROP_OPERATION_REPLACE)
+                    if (info.Operation == (int)NSSharedEdit.SEARCH_AND_REPLACE_OPERATION.Replace)
                         SavePageData(fullPath);
 
                     FileName = fullPath;
@@ -546,7 +546,7 @@ namespace MobileDesigner
                 // with the fail code.
                 if (searchPara == null)
                 {
-                    System.Windows.Forms.MessageBox.Show(ResourceClass.rcManager.GetString("MSG_READ_ERROR_PAGE") + "(" + NSSharedEdit.EXCEPTION_CODE.EXCEPTION_MOBILEDESIGNER_PAGE_SAVE_FILE_READ_FAIL + ")");
+                    System.Windows.Forms.MessageBox.Show(ResourceClass.rcManager.GetString("MSG_READ_ERROR_PAGE") + "(" + NSSharedEdit.EXCEPTION_CODE.OpenPage + ")");
                 }
 
                 return (int)RETURN_VAL.OPERATION_FAIL;
