@@ -2330,6 +2330,7 @@ namespace MobileDesigner
             resources.ApplyResources(this.chkTransAdjust, "chkTransAdjust");
             this.chkTransAdjust.Name = "chkTransAdjust";
             this.chkTransAdjust.UseVisualStyleBackColor = true;
+            this.chkTransAdjust.CheckedChanged += new System.EventHandler(this.chkTransAdjust_CheckedChanged);
             // 
             // picHoveredColor
             // 
@@ -2381,6 +2382,8 @@ namespace MobileDesigner
             this.picClipImg.Cursor = System.Windows.Forms.Cursors.Cross;
             this.picClipImg.Name = "picClipImg";
             this.picClipImg.TabStop = false;
+            this.picClipImg.MouseMove += new System.Windows.Forms.MouseEventHandler(this.picClipImg_MouseMove);
+            this.picClipImg.MouseClick += new System.Windows.Forms.MouseEventHandler(this.picClipImg_MouseClick);
             // 
             // gbDefaultStyle
             // 
