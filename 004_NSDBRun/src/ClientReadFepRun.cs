@@ -94,7 +94,7 @@ namespace NSDBRun
 
             _nRetryCnt = 0;
             _nRegTagStartIndex = 0;
-            _eSendingStep = IMFEPCOMMAND.SHAKEHAND;
+            _eSendingStep = IMFEPCOMMAND.PING;
             
             _isRun = false;
         }
@@ -108,22 +108,22 @@ namespace NSDBRun
             ModuleProject modPrj = ModuleProject.getInstance();
             ModuleServer modLog = ModuleServer.getInstance();
 
-            string prjdir = (string)modPrj.moduleCommand((int)IMPROJECTCOMMAND.WELROZA_GET_PROJECT_DIR, null);
-            string prjname = (string)modPrj.moduleCommand((int)IMPROJECTCOMMAND.WELROZA_GET_PROJECT_NAME, null);
+            string prjdir = (string)modPrj.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string prjname = (string)modPrj.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (prjname == null || prjname == "" || prjdir == null || prjdir == "")
             {
-                object[] param = { DBMain.resourceManager.GetString("MSG_NO_OPEN_PROJECT"), (int)MESSAGE_LEVEL.ERROR };
-                modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                object[] param = { DBMain.resourceManager.GetString("MSG_NO_OPEN_PROJECT"), (int)MSGTYPE.Alert };
+                modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
 
                 return false;
             }
 
             ModuleNetwork modNet = ModuleNetwork.getInstance();
 
-            string recvIP = (string)modNet.moduleCommand((int)IMNETWORKCOMMAND.WELROZA_GET_RECV_IP, null);
-            string primaryCIPDIP = (string)modNet.moduleCommand((int)IMNETWORKCOMMAND.WELROZA_GET_PRIMARY_CIP_DIP, null);
-            int primaryClientId = (int)modNet.moduleCommand((int)IMNETWORKCOMMAND.WELROZA_GET_ACTIVE_PC, null);
+            string recvIP = (string)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetDownIPAddress, null);
+            string primaryCIPDIP = (string)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetIPAddress, null);
+            int primaryClientId = (int)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
 
             IPAddress ipRecv = null;
             IPAddress ipPrimary = null;
@@ -145,16 +145,16 @@ namespace NSDBRun
                     _UdpClientSocket.Bind(_LocalClicentEP);
 
                     _nRetryCnt = 0;
-                    _eSendingStep = IMFEPCOMMAND.SHAKEHAND;
+                    _eSendingStep = IMFEPCOMMAND.PING;
                     _nRegTagStartIndex = 0;
 
                     return true;
                 }
                 catch (SocketException e1)
                 {
-                    strError = string.Format("{0}({1})", e1.Message, (int)EXCEPTION_CODE.ERRPR_DBCLIENT_START);
-                    object[] param = { strError, (int)MESSAGE_LEVEL.ERROR };
-                    modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                    strError = string.Format("{0}({1})", e1.Message, (int)EXCEPTION_CODE.FepClientThread);
+                    object[] param = { strError, (int)MSGTYPE.Alert };
+                    modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
 
                     if (_UdpClientSocket.IsBound)
                     {
@@ -194,7 +194,7 @@ namespace NSDBRun
                             if (nCheckEntirety % 50 == 0)	//25초(500 * 50)에 한번씩 표시
                             {
                                 string strmsg = string.Format(DBMain.resourceManager.GetString("MSG_CANNOT_COMM_CIMONX_TOO_LONG"), Common.getProgramName());
-                                param = new object[] { strmsg, (int)MESSAGE_LEVEL.ERROR };
+                                param = new object[] { strmsg, (int)MSGTYPE.Alert };
                             }
                             else
                             {
@@ -204,19 +204,19 @@ namespace NSDBRun
                         else
                         {
                             string strmsg = string.Format(DBMain.resourceManager.GetString("MSG_CANNOT_COMM_CIMONX"), Common.getProgramName());
-                            param = new object[] { strmsg, (int)MESSAGE_LEVEL.ERROR };
+                            param = new object[] { strmsg, (int)MSGTYPE.Alert };
                         }
 
                         if (isNeedPrint)
                         {
-                            modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                            modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                         }
 
                         // A reset forgets how far registration got, so the whole handshake and
                         // registration run again.
                         _nRetryCnt = 0;
                         _nRegTagStartIndex = 0;
-                        _eSendingStep = IMFEPCOMMAND.SHAKEHAND;
+                        _eSendingStep = IMFEPCOMMAND.PING;
                         nCheckEntirety++;
 
                         continue;
@@ -295,7 +295,7 @@ namespace NSDBRun
             System.Text.Encoding ksc = Common.getEUCKREncoding();
             switch (_eSendingStep)
             {
-                case IMFEPCOMMAND.REGISTTAG:
+                case IMFEPCOMMAND.BLOCK_REG:
                     DBMain.SetBusy = true;
 
                     _SndBuffer[0] = CIMONXPROTOCOL.DATAFILL_REQ;
@@ -311,7 +311,7 @@ namespace NSDBRun
                     }
 
                     ModuleDB modDb = ModuleDB.getInstance();
-                    System.Collections.SortedList DBList = (System.Collections.SortedList)(modDb.moduleCommand((int)IMDBCOMMAND.WELROZA_GET_DB_LIST, null));
+                    System.Collections.SortedList DBList = (System.Collections.SortedList)(modDb.moduleCommand((int)PARAM_CODE_DB.GetDBList, null));
 
                     int frameStIndex = CIMONXPROTOCOL.DATAFILL_REQ_DATA_INDEX;
                     int i;
@@ -365,7 +365,7 @@ namespace NSDBRun
                     }
                     break;
 
-                case IMFEPCOMMAND.CHECKENTIRETY:
+                case IMFEPCOMMAND.BLOCK_READ:
                     DBMain.SetBusy = false;
 
                     // The first entirety check and a repeated one after failures use different
@@ -380,7 +380,7 @@ namespace NSDBRun
                     }
                     break;
 
-                case IMFEPCOMMAND.SHAKEHAND:
+                case IMFEPCOMMAND.PING:
                     DBMain.SetBusy = false;
 
                     _SndBuffer[0] = CIMONXPROTOCOL.DATAFILL_REQ_ACK;
@@ -407,7 +407,7 @@ namespace NSDBRun
             switch (srcBytes[0])
             {
                 case CIMONXPROTOCOL.DATAFILL_REQ:
-                    if (_eSendingStep != IMFEPCOMMAND.REGISTTAG)
+                    if (_eSendingStep != IMFEPCOMMAND.BLOCK_REG)
                     {
                         ret = -1;
                     }
@@ -430,19 +430,19 @@ namespace NSDBRun
                             strTemp = hmiTagSet[0].Replace('\x1', ',');
 
                             msg = string.Format("{0}('{1}')", DBMain.resourceManager.GetString("MSG_TAGS_NOT_REGISTERED"), strTemp);
-                            param = new object[] { msg, (int)MESSAGE_LEVEL.WARNING };
-                            modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                            param = new object[] { msg, (int)MSGTYPE.Warming };
+                            modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
 
                             if (_nRegTagStartIndex != 0)
                             {
-                                _eSendingStep = IMFEPCOMMAND.REGISTTAG;
+                                _eSendingStep = IMFEPCOMMAND.BLOCK_REG;
                             }
                             else
                             {
-                                _eSendingStep = IMFEPCOMMAND.CHECKENTIRETY;
+                                _eSendingStep = IMFEPCOMMAND.BLOCK_READ;
                                 msg = DBMain.resourceManager.GetString("MSG_COMPLETE_TAG_REGISTRATION");
-                                param = new object[] { msg, (int)MESSAGE_LEVEL.INFO };
-                                modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                                param = new object[] { msg, (int)MSGTYPE.Notification };
+                                modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                             }
                         }
                         catch (System.Exception e1)
@@ -454,21 +454,21 @@ namespace NSDBRun
                     {
                         if (_nRegTagStartIndex != 0)
                         {
-                            _eSendingStep = IMFEPCOMMAND.REGISTTAG;
+                            _eSendingStep = IMFEPCOMMAND.BLOCK_REG;
                         }
                         else
                         {
-                            _eSendingStep = IMFEPCOMMAND.CHECKENTIRETY;
+                            _eSendingStep = IMFEPCOMMAND.BLOCK_READ;
                             msg = DBMain.resourceManager.GetString("MSG_COMPLETE_TAG_REGISTRATION");
-                            param = new object[] { msg, (int)MESSAGE_LEVEL.INFO };
-                            modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                            param = new object[] { msg, (int)MSGTYPE.Notification };
+                            modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                         }
                     }
                     break;
 
                 case CIMONXPROTOCOL.DATAFILL_CHECK_ENTIRETY_RES:
 
-                    if (_eSendingStep != IMFEPCOMMAND.CHECKENTIRETY)
+                    if (_eSendingStep != IMFEPCOMMAND.BLOCK_READ)
                     {
                         ret = -1;
                     }
@@ -477,7 +477,7 @@ namespace NSDBRun
                         try
                         {
                             ModuleDB modDb = ModuleDB.getInstance();
-                            System.Collections.SortedList DBList = (System.Collections.SortedList)(modDb.moduleCommand((int)IMDBCOMMAND.WELROZA_GET_DB_LIST, null));
+                            System.Collections.SortedList DBList = (System.Collections.SortedList)(modDb.moduleCommand((int)PARAM_CODE_DB.GetDBList, null));
 
                             byte[] tmpBytes = new byte[DATA_FRAME_SIZE];
                             Array.Copy(srcBytes, CIMONXPROTOCOL.HEADER_SIZE, tmpBytes, 0, DATA_FRAME_SIZE);
@@ -544,7 +544,7 @@ namespace NSDBRun
                     break;
 
                 case CIMONXPROTOCOL.DATAFILL_REQ_ACK:
-                    if (_eSendingStep != IMFEPCOMMAND.SHAKEHAND)
+                    if (_eSendingStep != IMFEPCOMMAND.PING)
                     {
                         ret = -1;
                     }
@@ -552,16 +552,16 @@ namespace NSDBRun
                     {
                         // The handshake reply moves the client to registration; the tag count is
                         // logged only when there are tags.
-                        _eSendingStep = IMFEPCOMMAND.REGISTTAG;
+                        _eSendingStep = IMFEPCOMMAND.BLOCK_REG;
 
                         ModuleDB modDb = ModuleDB.getInstance();
-                        System.Collections.SortedList DBList = (System.Collections.SortedList)(modDb.moduleCommand((int)IMDBCOMMAND.WELROZA_GET_DB_LIST, null));
+                        System.Collections.SortedList DBList = (System.Collections.SortedList)(modDb.moduleCommand((int)PARAM_CODE_DB.GetDBList, null));
 
                         if (DBList != null && DBList.Count > 0)
                         {
                             msg = string.Format(DBMain.resourceManager.GetString("MSG_START_TAG_REGISTRATION"), DBList.Count);
-                            param = new object[] { msg, (int)MESSAGE_LEVEL.INFO };
-                            modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                            param = new object[] { msg, (int)MSGTYPE.Notification };
+                            modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                         }
                     }
 

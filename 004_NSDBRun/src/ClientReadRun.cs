@@ -16,13 +16,13 @@ namespace NSDBRun
         static public bool start()
         {
             ModuleDB modDb = ModuleDB.getInstance();
-            System.Collections.SortedList DBList = (System.Collections.SortedList)modDb.moduleCommand((int)IMDBCOMMAND.WELROZA_GET_DB_LIST, null);
+            System.Collections.SortedList DBList = (System.Collections.SortedList)modDb.moduleCommand((int)PARAM_CODE_DB.GetDBList, null);
             // Does nothing and returns false if a reader already exists or there are no tags
             // loaded. The mode is chosen once, when the reader starts.
             if (client == null && DBList.Keys.Count > 0)
             {
                 ModuleNetwork modNet = ModuleNetwork.getInstance();
-                int primaryClientId = (int)modNet.moduleCommand((int)IMNETWORKCOMMAND.WELROZA_GET_ACTIVE_PC, null);
+                int primaryClientId = (int)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
 
                 if (primaryClientId != -1)
                 {
@@ -37,8 +37,8 @@ namespace NSDBRun
                 }
 
                 ModuleServer modLog = ModuleServer.getInstance();
-                object[] param = { DBMain.resourceManager.GetString("START_DB"), (int)MESSAGE_LEVEL.INFO };
-                modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                object[] param = { DBMain.resourceManager.GetString("START_DB"), (int)MSGTYPE.Notification };
+                modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                 return true;
             }
             return false;
@@ -70,7 +70,7 @@ namespace NSDBRun
         static private void threadDBforOLE()
         {
             ModuleDB modDb = ModuleDB.getInstance();
-            System.Collections.SortedList DBList = (System.Collections.SortedList)modDb.moduleCommand((int)IMDBCOMMAND.WELROZA_GET_DB_LIST, null);
+            System.Collections.SortedList DBList = (System.Collections.SortedList)modDb.moduleCommand((int)PARAM_CODE_DB.GetDBList, null);
             bool isRunning = false;
             while (isRunning == false)
             {
@@ -144,8 +144,8 @@ namespace NSDBRun
 
                             ModuleServer modLog = ModuleServer.getInstance();
 
-                            object[] param = { DBMain.resourceManager.GetString("STOP_DB"), (int)MESSAGE_LEVEL.INFO };
-                            modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                            object[] param = { DBMain.resourceManager.GetString("STOP_DB"), (int)MSGTYPE.Notification };
+                            modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                         }
 
                         Thread.Sleep(5);

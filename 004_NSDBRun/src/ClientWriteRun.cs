@@ -60,22 +60,22 @@ namespace NSDBRun
             ModuleProject modPrj = ModuleProject.getInstance();
             ModuleServer modLog = ModuleServer.getInstance();
 
-            string prjdir = (string)modPrj.moduleCommand((int)IMPROJECTCOMMAND.WELROZA_GET_PROJECT_DIR, null);
-            string prjname = (string)modPrj.moduleCommand((int)IMPROJECTCOMMAND.WELROZA_GET_PROJECT_NAME, null);
+            string prjdir = (string)modPrj.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string prjname = (string)modPrj.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (prjname == null || prjname == "" || prjdir == null || prjdir == "")
             {
-                object[] param = { DBMain.resourceManager.GetString("MSG_NO_OPEN_PROJECT"), (int)MESSAGE_LEVEL.ERROR };
-                modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                object[] param = { DBMain.resourceManager.GetString("MSG_NO_OPEN_PROJECT"), (int)MSGTYPE.Alert };
+                modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
 
                 return false;
             }
 
             ModuleNetwork modNet = ModuleNetwork.getInstance();
 
-            string recvIP = (string)modNet.moduleCommand((int)IMNETWORKCOMMAND.WELROZA_GET_RECV_IP, null);
-            string primaryCIPDIP = (string)modNet.moduleCommand((int)IMNETWORKCOMMAND.WELROZA_GET_PRIMARY_CIP_DIP, null);
-            int primaryClientId = (int)modNet.moduleCommand((int)IMNETWORKCOMMAND.WELROZA_GET_ACTIVE_PC, null);
+            string recvIP = (string)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetDownIPAddress, null);
+            string primaryCIPDIP = (string)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetIPAddress, null);
+            int primaryClientId = (int)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
 
             IPAddress ipRecv = null;
             IPAddress ipPrimary = null;
@@ -97,9 +97,9 @@ namespace NSDBRun
                 }
                 catch (SocketException e1)
                 {
-                    strError = string.Format("{0}({1})", e1.Message, (int)EXCEPTION_CODE.ERRPR_DBCLIENT_START);
-                    object[] param = { strError, (int)MESSAGE_LEVEL.ERROR };
-                    modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                    strError = string.Format("{0}({1})", e1.Message, (int)EXCEPTION_CODE.FepClientThread);
+                    object[] param = { strError, (int)MSGTYPE.Alert };
+                    modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
 
                     if (_UdpClientSocket.IsBound)
                     {

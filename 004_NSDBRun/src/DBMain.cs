@@ -89,8 +89,8 @@ namespace NSDBRun
             ModuleProject modPrj = ModuleProject.getInstance();
             ModuleServer modLog = ModuleServer.getInstance();
 
-            string prjdir = (string)modPrj.moduleCommand((int)IMPROJECTCOMMAND.WELROZA_GET_PROJECT_DIR, null);
-            string prjname = (string)modPrj.moduleCommand((int)IMPROJECTCOMMAND.WELROZA_GET_PROJECT_NAME, null);
+            string prjdir = (string)modPrj.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string prjname = (string)modPrj.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             string strDMLpath = string.Format("{0}{1}\\{1}.dml", prjdir, prjname);
 
@@ -105,8 +105,8 @@ namespace NSDBRun
 
                     if (File.Exists(secureDMLpath) == false)
                     {
-                        object[] param = new object[] { resourceManager.GetString("MSG_NO_EXIST_FILE"), (int)MESSAGE_LEVEL.ERROR };
-                        modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                        object[] param = new object[] { resourceManager.GetString("MSG_NO_EXIST_FILE"), (int)MSGTYPE.Alert };
+                        modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                         ret = false;
                     }
                     else
@@ -126,8 +126,8 @@ namespace NSDBRun
                     // invalid format and nothing is loaded.
                     if (xnavChk.Count != 1)
                     {
-                        param = new object[] { resourceManager.GetString("MSG_INVALID_FILE_FORMAT"), (int)MESSAGE_LEVEL.ERROR };
-                        modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                        param = new object[] { resourceManager.GetString("MSG_INVALID_FILE_FORMAT"), (int)MSGTYPE.Alert };
+                        modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
 
                         return false;
                     }
@@ -142,20 +142,20 @@ namespace NSDBRun
                     {
                         if (ver > m_version)
                         {
-                            param = new object[] { resourceManager.GetString("MSG_READ_HIGH_VERSION"), (int)MESSAGE_LEVEL.ERROR };
-                            modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                            param = new object[] { resourceManager.GetString("MSG_READ_HIGH_VERSION"), (int)MSGTYPE.Alert };
+                            modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                             return false;
                         }
                         else if (ver < m_version)
                         {
-                            param = new object[] { resourceManager.GetString("MSG_READ_LOWER_VERSION"), (int)MESSAGE_LEVEL.INFO };
-                            modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                            param = new object[] { resourceManager.GetString("MSG_READ_LOWER_VERSION"), (int)MSGTYPE.Notification };
+                            modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                         }
                     }
                     else
                     {
-                        param = new object[] { resourceManager.GetString("MSG_READ_LOWER_VERSION"), (int)MESSAGE_LEVEL.INFO };
-                        modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                        param = new object[] { resourceManager.GetString("MSG_READ_LOWER_VERSION"), (int)MSGTYPE.Notification };
+                        modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                     }
 
                     // xmldocument
@@ -168,9 +168,9 @@ namespace NSDBRun
             }
             catch (SystemException)
             {
-                string strmsg = string.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), (int)EXCEPTION_CODE.ERRPR_DB_FILE_READING);
-                object[] param = new object[] { strmsg, (int)MESSAGE_LEVEL.ERROR };
-                modLog.moduleCommand((int)IMSERVERCOMMAND.WELROZA_ADD_MESSAGE, param);
+                string strmsg = string.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), (int)EXCEPTION_CODE.InitDBList);
+                object[] param = new object[] { strmsg, (int)MSGTYPE.Alert };
+                modLog.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                 ret = false;
             }
             return ret;
@@ -190,7 +190,7 @@ namespace NSDBRun
             string data = ksc.GetString(srcBytes, nDataIndex, srcBytes.Length - nDataIndex);
 
             ModuleNetwork modNet = ModuleNetwork.getInstance();
-            int primaryClientId = (int)modNet.moduleCommand((int)IMNETWORKCOMMAND.WELROZA_GET_ACTIVE_PC, null);
+            int primaryClientId = (int)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
 
             // While a primary station is active, the raw frame is forwarded unchanged and the
             // station's reply is returned as is, or null on failure.
@@ -340,19 +340,19 @@ namespace NSDBRun
         {
             switch (code)
             {
-                case (int)IMDBRUNCOMMAND.GET_IS_BUSY:
+                case (int)PARAM_CODE_DB.GetBusy:
                     return IsBusy;
 
-                case (int)IMDBRUNCOMMAND.GET_DATA:
+                case (int)PARAM_CODE_DB.GetDBList:
                     return getDBList();
 
-                case (int)IMDBRUNCOMMAND.WRITE_DATA:
+                case (int)PARAM_CODE_DB.WriteTags:
                     return writeTags((byte[])param[0]);
 
-                case (int)IMDBRUNCOMMAND.STOP_DATA:
+                case (int)PARAM_CODE_DB.Stop:
                     return stop();
 
-                case (int)IMDBRUNCOMMAND.START_DATA:
+                case (int)PARAM_CODE_DB.Start:
                     return start();
             }
 

@@ -53,13 +53,13 @@ namespace NSSecurityRun
             ModuleProject moduleProject = ModuleProject.getInstance();
             ModuleServer moduleServer = ModuleServer.getInstance();
             
-            string projDir = (string)moduleProject.moduleCommand((int)ProjectCommandName.PROJECT_DIR, null);
-            string prjCode = (string)moduleProject.moduleCommand((int)ProjectCommandName.PROJECT_CODE, null);
+            string projDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string prjCode = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (prjCode == null || prjCode == "" || projDir == null || projDir == "")
             {
-                object[] param = new object[] { SecurityMain.resourceManager.GetString("MSG_NO_OPEN_PROJECT"), (int)MessageType.WARNING_5 };
-                moduleServer.moduleCommand((int)COMMAND_ID.NEW_MESSAGE, param);
+                object[] param = new object[] { SecurityMain.resourceManager.GetString("MSG_NO_OPEN_PROJECT"), (int)MSGTYPE.Warming };
+                moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                 return false;
             }
 
@@ -68,9 +68,9 @@ namespace NSSecurityRun
 
             ModuleNetwork moduleNetwork = ModuleNetwork.getInstance();
 
-            string strLocalHostIP = (string)moduleNetwork.moduleCommand((int)NETWORK_COMMAND.GET_LOCAL_NODE_IP, null);
-            string strWelrozaXServerIP = (string)moduleNetwork.moduleCommand((int)NETWORK_COMMAND.GET_SERVER_IP, null);
-            int nNodeID = (int)moduleNetwork.moduleCommand((int)NETWORK_COMMAND.GET_SYSTEM_ID, null);
+            string strLocalHostIP = (string)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetDownIPAddress, null);
+            string strWelrozaXServerIP = (string)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetIPAddress, null);
+            int nNodeID = (int)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
 
             objIpLocalClientNode = null;
             objIpWelrozaXServer = null;
@@ -93,9 +93,9 @@ namespace NSSecurityRun
                 }
                 catch (SocketException objExp)
                 {
-                    strErrMsg = string.Format("{0}({1})", objExp.Message, EXCEPTION_CODE.LOCALHOST_BIND_ERROR);
-                    object[] param = new object[] { strErrMsg, (int)MessageType.WARNING_5 };
-                    moduleServer.moduleCommand((int)COMMAND_ID.NEW_MESSAGE, param);
+                    strErrMsg = string.Format("{0}({1})", objExp.Message, EXCEPTION_CODE.InitSecurity);
+                    object[] param = new object[] { strErrMsg, (int)MSGTYPE.Warming };
+                    moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
 
                     if (_UdpClientSocket.IsBound == true)
                     {

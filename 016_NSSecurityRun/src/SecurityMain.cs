@@ -21,8 +21,8 @@ namespace NSSecurityRun
         {
             ModuleServer moduleServer = ModuleServer.getInstance();
             ModuleProject moduleProject = ModuleProject.getInstance();
-            string projDir = (string)moduleProject.moduleCommand((int)NSCommon.ProjectCommandName.PROJECT_DIR, null);
-            string prjCode = (string)moduleProject.moduleCommand((int)NSCommon.ProjectCommandName.PROJECT_CODE, null);
+            string projDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string prjCode = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
             string smlFilePath = string.Format(@"{0}{1}\DATA\{1}.sml", projDir, prjCode);
 
             string tempOutputPath = string.Format(@"{0}{1}\DATA\{2}.tmp", projDir, prjCode, 
@@ -36,8 +36,8 @@ namespace NSSecurityRun
                 if(!File.Exists(smlFilePath))
                 {
                     cmdParams = new object[] { resourceManager.GetString("MSG_NO_EXIST_FILE"), 
-                                               (int)NSCommon.MessageType.WARNING_5 };
-                    moduleServer.moduleCommand((int)COMMAND_ID.NEW_MESSAGE, cmdParams);
+                                               (int)MSGTYPE.Warming };
+                    moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, cmdParams);
                     bRtn = true;
                     return bRtn;
                 }
@@ -49,8 +49,8 @@ namespace NSSecurityRun
                 if (xpathNodeIterator1.Count != 1)
                 {
                     cmdParams = new object[] { resourceManager.GetString("MSG_INVALID_FILE_FORMAT"),
-                                               (int)NSCommon.MessageType.WARNING_5 };
-                    moduleServer.moduleCommand((int)COMMAND_ID.NEW_MESSAGE, cmdParams);
+                                               (int)MSGTYPE.Warming };
+                    moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, cmdParams);
                     bRtn = false;
                     return bRtn;
                 }
@@ -64,16 +64,16 @@ namespace NSSecurityRun
                 if (keyVer > m_version)
                 {
                     cmdParams = new object[] { resourceManager.GetString("MSG_READ_HIGH_VERSION"),
-                                               (int)NSCommon.MessageType.WARNING_5 };
-                    moduleServer.moduleCommand((int)COMMAND_ID.NEW_MESSAGE, cmdParams);
+                                               (int)MSGTYPE.Warming };
+                    moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, cmdParams);
                     bRtn = false;
                     return bRtn;
                 }
                 else if(keyVer < m_version)
                 {
                     cmdParams = new object[] { resourceManager.GetString("MSG_READ_LOWER_VERSION"),
-                                               (int)MessageType.INFORMATION };
-                    moduleServer.moduleCommand((int)NSCommon.COMMAND_ID.NEW_MESSAGE, cmdParams);                    
+                                               (int)MSGTYPE.Notification };
+                    moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, cmdParams);                    
                 }
 
                 XPathNodeIterator xpathNodeIterator = xpathNav.Select("/SECHEADER/LOGIN");
@@ -115,9 +115,9 @@ namespace NSSecurityRun
             }
             catch (SystemException)
             {
-                string errMsg = string.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), EXCEPTION_CODE.UNKNWON_XML_READ_ERROR);
-                object[] cmdParams = new object[] { errMsg, (int)NSCommon.MessageType.WARNING_5 };
-                moduleServer.moduleCommand((int)COMMAND_ID.NEW_MESSAGE, cmdParams);
+                string errMsg = string.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), EXCEPTION_CODE.InitSecurity);
+                object[] cmdParams = new object[] { errMsg, (int)MSGTYPE.Warming };
+                moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, cmdParams);
                 bRtn = false;
             }
             finally
@@ -184,8 +184,8 @@ namespace NSSecurityRun
                 bool bAuthLogin = false;
                 ModuleNetwork moduleNetwork = ModuleNetwork.getInstance();
 
-                int predictID = (int)moduleNetwork.moduleCommand((int)NETWORK_COMMAND.GET_SYSTEM_ID, null);
-                bool bTryOpen = (bool)moduleNetwork.moduleCommand((int)NETWORK_COMMAND.CHECK_NETWORK_TRY_OPEN, null);
+                int predictID = (int)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
+                bool bTryOpen = (bool)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetUseLogin, null);
 
                 if (predictID != -1 &&  bTryOpen != false)
                 {
@@ -213,8 +213,8 @@ namespace NSSecurityRun
                     ModuleServer moduleServer = ModuleServer.getInstance();
                     string errMsg = string.Format(resourceManager.GetString("MSG_FAILD_LOGIN"), Common.getProgramName(), strID);
 
-                    object[] cmdParams = new object[] { errMsg, (int)MessageType.ERROR_LOW };
-                    moduleServer.moduleCommand((int)COMMAND_ID.NEW_MESSAGE, cmdParams);
+                    object[] cmdParams = new object[] { errMsg, (int)MSGTYPE.Alert };
+                    moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, cmdParams);
                 }
             }
 
@@ -232,7 +232,7 @@ namespace NSSecurityRun
         {
             if (!FileSecurity.fileKeys.Contains("Security"))
             {
-                FileSecurity.fileKeys.Add("Security", "FILE_KEY_PLACEHOLDER");
+                FileSecurity.fileKeys.Add("Security", "SMLFILES");
             }
             return readFile();
         }
@@ -247,7 +247,7 @@ namespace NSSecurityRun
         {
             switch (code)
             {
-                case (int)SHAREDRUN_COMMAND.LOGIN:
+                case (int)PARAM_CODE_SECURITY.Login:
                     {
                         int retLoginLV = login((string)param[0], (string)param[1], (LoginInfo)param[2]);
                         return retLoginLV;
