@@ -34,6 +34,7 @@ namespace Tests.Server
             Name = name;
             Directory.CreateDirectory(Dir + "DATA");
             File.WriteAllText(Dir + name + ".pml", "<PRJHEADER version=\"1\" name=\"" + name + "\" startpage=\"MAIN\" mode=\"0\" />");
+            File.WriteAllText(Dir + name + ".dml", "<DBHEADER version=\"2\" />");   // the DB module (DbRun) needs one
         }
 
         public void WriteFile(string relPath, byte[] data) { File.WriteAllBytes(Dir + relPath, data); }
