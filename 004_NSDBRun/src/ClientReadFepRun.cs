@@ -33,8 +33,8 @@ namespace NSDBRun
         private bool _isRun = false;
 
         /// <summary>
-        /// Protocol step order is SHAKEHAND, then REGISTTAG (repeated until all tags fit), then
-        /// CHECKENTIRETY. After too many failed exchanges the client returns to SHAKEHAND.
+        /// Protocol step order is PING (handshake), then BLOCK_REG (repeated until all tags fit), then
+        /// BLOCK_READ. After too many failed exchanges the client returns to PING.
         /// </summary>
         private IMFEPCOMMAND _eSendingStep;
         private int _nRetryCnt = 0;
@@ -358,7 +358,7 @@ namespace NSDBRun
                     }
 
                     // Only when every tag fits does the start index go back to 0, which makes the
-                    // next reply advance to CHECKENTIRETY.
+                    // next reply advance to BLOCK_READ.
                     if (i == DBList.Keys.Count)
                     {
                         _nRegTagStartIndex = 0;

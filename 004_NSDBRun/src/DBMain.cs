@@ -27,7 +27,7 @@ namespace NSDBRun
         private bool IsBusy => m_isBusy;
         /// <summary>
         /// Static, so it is set by the UDP read client while it registers tags and read back
-        /// through GET_IS_BUSY.
+        /// through GetBusy.
         /// </summary>
         public static bool SetBusy { set => m_isBusy = value; }
 
@@ -333,7 +333,7 @@ namespace NSDBRun
         }
 
         /// <summary>
-        /// Unknown codes return null. WRITE_DATA expects param[0] to be the request frame as a
+        /// Unknown codes return null. WriteTags expects param[0] to be the request frame as a
         /// byte[].
         /// </summary>
         public Object moduleCommand(int code, object[] param)
