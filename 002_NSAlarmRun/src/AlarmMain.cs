@@ -15,7 +15,7 @@ namespace NSAlarmRun
     /// ModuleAlarm에서 Command로 주로 수행됩니다.
     /// 1) 파일로부터 알람 리스트를 읽어들이고 알람을 시작 & 종료합니다.
     /// </summary>
-    public class AlarmMain : IModuleSharedRun
+    public class AlarmMain : IModuleSharedRun, IRunning
     {
         /// <summary>
         /// Resources are loaded by the name "NSAlarmRun.ResourceMain" from this assembly; renaming
@@ -101,8 +101,8 @@ namespace NSAlarmRun
             ModuleServer moduleServer = ModuleServer.getInstance();
 
             ModuleProject moduleProject = ModuleProject.getInstance();
-            string strProjectPath = (string)(moduleProject.moduleCommand((int)PROJECT_CMD.GET_WORKINGDIR, null));
-            string strProjectName = (string)(moduleProject.moduleCommand((int)PROJECT_CMD.GET_PROJECTNAME, null));
+            string strProjectPath = (string)(moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null));
+            string strProjectName = (string)(moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null));
 
             // The file is "<workdir><project>\<project>.aml", so the working dir must end with a
             // path separator.
@@ -134,7 +134,7 @@ namespace NSAlarmRun
                 if (iterRoot.Count != 1)
                 {
                     param = new object[] { resourceManager.GetString("MSG_INVALID_FILE_FORMAT"), 2 };
-                    moduleServer.moduleCommand((int) ServerMsgCode.DisplayMessage, param);
+                    moduleServer.moduleCommand((int) PARAM_CODE_SERVER.InsertLogMsg, param);
 
                     return false;
                 }
@@ -150,20 +150,20 @@ namespace NSAlarmRun
                     if (version > m_version)
                     {
                         param = new object[] { resourceManager.GetString("MSG_READ_HIGH_VERSION"), 2 };
-                        moduleServer.moduleCommand((int)ServerMsgCode.DisplayMessage, param);
+                        moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
 
                         return false;
                     }
                     else if (version < m_version)
                     {
                         param = new object[] { resourceManager.GetString("MSG_READ_LOWER_VERSION"), 0 };
-                        moduleServer.moduleCommand((int)ServerMsgCode.DisplayMessage, param);
+                        moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                     }
                 }
                 else
                 {
                     param = new object[] { resourceManager.GetString("MSG_READ_LOWER_VERSION"), 0 };
-                    moduleServer.moduleCommand((int)ServerMsgCode.DisplayMessage, param);
+                    moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);
                 }
 
                 XPathNodeIterator iterAlarm = nav.Select("/ALMHEADER/ALARMBASE/ALARM");
@@ -194,26 +194,26 @@ namespace NSAlarmRun
                         {
                             switch (nCompTag)
                             {
-                                case (int)OPERATIONS.GREAT_OR_EQUAL_THAN:
-                                    info.setOperation(OPERATIONS.GREAT_OR_EQUAL_THAN);
+                                case (int)OPERATIONS.MORE_BIGGER_OR_EQ:
+                                    info.setOperation(OPERATIONS.MORE_BIGGER_OR_EQ);
                                     break;
-                                case (int)OPERATIONS.LESS_OR_EQUAL_THAN:
-                                    info.setOperation(OPERATIONS.LESS_OR_EQUAL_THAN);
+                                case (int)OPERATIONS.MORE_LESS_OR_EQ:
+                                    info.setOperation(OPERATIONS.MORE_LESS_OR_EQ);
                                     break;
-                                case (int)OPERATIONS.GREAT_THAN:
-                                    info.setOperation(OPERATIONS.GREAT_THAN);
+                                case (int)OPERATIONS.MORE_BIGGER:
+                                    info.setOperation(OPERATIONS.MORE_BIGGER);
                                     break;
-                                case (int)OPERATIONS.LESS_THAN:
-                                    info.setOperation(OPERATIONS.LESS_THAN);
+                                case (int)OPERATIONS.MORE_LESS:
+                                    info.setOperation(OPERATIONS.MORE_LESS);
                                     break;
                                 default:
-                                    info.setOperation(OPERATIONS.EQUALS);
+                                    info.setOperation(OPERATIONS.EQ);
                                     break;
                             }
                         }
                         else
                         {
-                            info.setOperation(OPERATIONS.EQUALS);
+                            info.setOperation(OPERATIONS.EQ);
                         }
                     }
 
@@ -306,9 +306,9 @@ namespace NSAlarmRun
             }
             catch (SystemException)
             {
-                string strError = string.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), EXCEPTION_CODE.XML_EXCEPTION);
+                string strError = string.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), EXCEPTION_CODE.InitAlarmList);
                 object[] param = new object[] { strError, 2 };
-                moduleServer.moduleCommand((int) ServerMsgCode.DisplayMessage, param);
+                moduleServer.moduleCommand((int) PARAM_CODE_SERVER.InsertLogMsg, param);
 
                 return false;
             }
@@ -358,11 +358,11 @@ namespace NSAlarmRun
 		{
 			switch(code)
 			{
-				case (int) AlarmMsgCode.GetAlarmList :
+				case (int) PARAM_CODE_ALARM.GetAlarmList :
 					return getAlarmList();
-				case (int) AlarmMsgCode.Stop :
+				case (int) PARAM_CODE_ALARM.Stop :
 					return stop();
-				case (int) AlarmMsgCode.Start :
+				case (int) PARAM_CODE_ALARM.Start :
 					return start();
 				default :
 					break;
@@ -490,8 +490,8 @@ namespace NSAlarmRun
         public static void writeFileForAllData()
         {
             ModuleProject moduleProject = ModuleProject.getInstance();
-            string strProjectPath = (string)(moduleProject.moduleCommand((int)PROJECT_CMD.GET_WORKINGDIR, null));
-            string strProjectName = (string)(moduleProject.moduleCommand((int)PROJECT_CMD.GET_PROJECTNAME, null));
+            string strProjectPath = (string)(moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null));
+            string strProjectName = (string)(moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null));
 
             string file = string.Format("{0}{1}\\ALMLOG\\", strProjectPath, strProjectName);
             // Each hour writes "<workdir><project>\ALMLOG\<yyyyMMddHH>.aog"; an existing file is

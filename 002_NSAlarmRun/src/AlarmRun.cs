@@ -19,7 +19,7 @@ namespace NSAlarmRun
         public static bool start()
         {
             ModuleAlarm moduleAlarm = ModuleAlarm.getInstance();
-            ArrayList list = (ArrayList) (moduleAlarm.moduleCommand((int) AlarmMsgCode.GetAlarmList, null));
+            ArrayList list = (ArrayList) (moduleAlarm.moduleCommand((int) PARAM_CODE_ALARM.GetAlarmList, null));
 
 			// Start is refused when a thread already exists or when no alarms are configured, so
 			// the thread is never started on an empty list.
@@ -41,7 +41,7 @@ namespace NSAlarmRun
                 AlarmMsgStorer.setSavedHour(nowTimeString);
 
                 ModuleServer moduleServer = ModuleServer.getInstance();
-                moduleServer.moduleCommand((int) ServerMsgCode.DisplayMessage, new object[] { AlarmMain.resourceManager.GetString("START_ALARM"), 0 });
+                moduleServer.moduleCommand((int) PARAM_CODE_SERVER.InsertLogMsg, new object[] { AlarmMain.resourceManager.GetString("START_ALARM"), 0 });
 
 				return true;
 			}
@@ -74,7 +74,7 @@ namespace NSAlarmRun
             ModuleAlarm moduleAlarm = ModuleAlarm.getInstance();
             // The list is read once and kept as the live shared list, so edits made through
             // AlarmMain apply on the next pass without a restart.
-            ArrayList list = (ArrayList) (moduleAlarm.moduleCommand((int) AlarmMsgCode.GetAlarmList, null));
+            ArrayList list = (ArrayList) (moduleAlarm.moduleCommand((int) PARAM_CODE_ALARM.GetAlarmList, null));
 
             bool bAbortMessageDisplayed = false;
 
@@ -112,7 +112,7 @@ namespace NSAlarmRun
                         ModuleDB modTagDB = ModuleDB.getInstance();
                         // The tag table is fetched again for each alarm, so each comparison sees
                         // the newest value.
-                        SortedList listTagDB = (SortedList) (modTagDB.moduleCommand((int) TAG_DATABASE_CODE.GET_TAGS, null));
+                        SortedList listTagDB = (SortedList) (modTagDB.moduleCommand((int) PARAM_CODE_DB.GetDBList, null));
 
 						object val = listTagDB[tagName];
 
@@ -137,23 +137,23 @@ namespace NSAlarmRun
                         // value, so with threshold 10 a live value of 12 raises it.
                         switch (operation)
                         {
-                            case OPERATIONS.EQUALS:
+                            case OPERATIONS.EQ:
                                 if (tagValueToCheck == (double)tagValue)
                                     bCanGenerate = true;
                                 break;
-                            case OPERATIONS.LESS_THAN:
+                            case OPERATIONS.MORE_LESS:
                                 if (tagValueToCheck < (double)tagValue)
                                     bCanGenerate = true;
                                 break;
-                            case OPERATIONS.LESS_OR_EQUAL_THAN:
+                            case OPERATIONS.MORE_LESS_OR_EQ:
                                 if (tagValueToCheck <= (double)tagValue)
                                     bCanGenerate = true;
                                 break;
-                            case OPERATIONS.GREAT_THAN:
+                            case OPERATIONS.MORE_BIGGER:
                                 if (tagValueToCheck > (double)tagValue)
                                     bCanGenerate = true;
                                 break;
-                            case OPERATIONS.GREAT_OR_EQUAL_THAN:
+                            case OPERATIONS.MORE_BIGGER_OR_EQ:
                                 if (tagValueToCheck >= (double)tagValue)
                                     bCanGenerate = true;
                                 break;
@@ -179,7 +179,7 @@ namespace NSAlarmRun
                                 AlarmMsgStorer.addItem(info, tagValue.ToString());
 
                                 ModuleServer moduleServer = ModuleServer.getInstance();
-                                moduleServer.moduleCommand((int)ServerMsgCode.DisplayMessage, new object[] { strMsg, 0 });
+                                moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[] { strMsg, 0 });
 
 								SortedList sendlist = info.getGenUserList();
 
@@ -188,7 +188,7 @@ namespace NSAlarmRun
 								if(sendlist != null && sendlist.Count > 0)
 								{
 									ModuleMsgSender moduleMsgSender = ModuleMsgSender.getInstance();
-									moduleMsgSender.moduleCommand((int)MsgSenderMsgCode.SendMessage, new object[] {strMsg, sendlist});
+									moduleMsgSender.moduleCommand((int)PARAM_CODE_MSG_SENDER.sendMessage, new object[] {strMsg, sendlist});
 								}
 							}
 							else
@@ -214,14 +214,14 @@ namespace NSAlarmRun
                                 AlarmMsgStorer.addItem(info, tagValue.ToString());
 
                                 ModuleServer moduleServer = ModuleServer.getInstance();
-                                moduleServer.moduleCommand((int)ServerMsgCode.DisplayMessage, new object[] {strMsg, 0});
+                                moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[] {strMsg, 0});
 
 								SortedList sendlist = info.getRelUserList();
 
 								if(sendlist != null && sendlist.Count > 0)
 								{
 									ModuleMsgSender moduleMsgSender = ModuleMsgSender.getInstance();
-									moduleMsgSender.moduleCommand((int)MsgSenderMsgCode.SendMessage, new object[] {strMsg, sendlist});
+									moduleMsgSender.moduleCommand((int)PARAM_CODE_MSG_SENDER.sendMessage, new object[] {strMsg, sendlist});
 								}
 							}
 							else
@@ -238,7 +238,7 @@ namespace NSAlarmRun
                         bAbortMessageDisplayed = true;
 
                         ModuleServer moduleServer = ModuleServer.getInstance();
-                        moduleServer.moduleCommand((int)ServerMsgCode.DisplayMessage, new object[] { AlarmMain.resourceManager.GetString("STOP_ALARM"), 0 });
+                        moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[] { AlarmMain.resourceManager.GetString("STOP_ALARM"), 0 });
 					}
 				}
                 catch (ThreadAbortException)

@@ -70,8 +70,8 @@ namespace NSMsgSenderRun
 				ModuleProject moduleP = ModuleProject.getInstance();
 				// The path is <current dir><project name>\SMSLOG\. strPath is expected to end with
 				// a separator.
-				string strPath		= (string)moduleP.moduleCommand((int)CMD_PROJECT.CMD_PROJECT_GET_DECURDIR, null);
-				string strProjName  = (string)moduleP.moduleCommand((int)CMD_PROJECT.CMD_PROJECT_GET_FILENAME, null);
+				string strPath		= (string)moduleP.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+				string strProjName  = (string)moduleP.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 				string strProgDir	= String.Format("{0}{1}\\SMSLOG\\", strPath, strProjName);
 				string strFileName = pLogInfo.getTimeForFileName();
 				string strLogFileName = strProgDir + strFileName + ".log";

@@ -91,7 +91,7 @@ namespace NSMsgSenderRun
 				// throws InvalidCastException.
 				foreach(int nKey in listUser.Keys)
 				{
-					string strTelNO = (string)moduleU.moduleCommand((int)CMD_USER.CMD_USER_GET_TELNO, new object[]{nKey});
+					string strTelNO = (string)moduleU.moduleCommand((int)PARAM_CODE_USER.GetUserByID, new object[]{nKey});
 					if(strTelNO != null && strTelNO.Length > 0)
 					{
 						// bUsing is never reset, so once any sender is available it stays true for
@@ -107,7 +107,7 @@ namespace NSMsgSenderRun
 							{
 								// The start message is logged only once per call, before the first
 								// actual send.
-								moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{resourceManager.GetString("START_TO_SEND_MSG"), LOGKIND.NORMAL});
+								moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("START_TO_SEND_MSG"), MSGTYPE.Notification});
 								bFirst = false;
 							}
 
@@ -122,7 +122,7 @@ namespace NSMsgSenderRun
 					{
 						// This is logged for each user with no or empty phone number, and the loop
 						// then continues.
-						moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{resourceManager.GetString("MSG_CANNOT_FIND_USR"), LOGKIND.ERROR});
+						moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("MSG_CANNOT_FIND_USR"), MSGTYPE.Alert});
 					}
 				}
 			}
@@ -143,8 +143,8 @@ namespace NSMsgSenderRun
 
 			ModuleProject moduleP = ModuleProject.getInstance();
 			ModuleServer moduleS = ModuleServer.getInstance();
-			string strPath		= (string)moduleP.moduleCommand((int)CMD_PROJECT.CMD_PROJECT_GET_DECURDIR, null);
-			string strProjName  = (string)moduleP.moduleCommand((int)CMD_PROJECT.CMD_PROJECT_GET_FILENAME, null);
+			string strPath		= (string)moduleP.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+			string strProjName  = (string)moduleP.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 			string strFileName	= String.Format("{0}{1}\\DATA\\{1}.mml", strPath, strProjName);
 			// The millisecond timestamp in the name gives each read its own temp file for the
 			// decrypted XML.
@@ -162,7 +162,7 @@ namespace NSMsgSenderRun
 					// return path the decrypted temp file is not deleted.
 					if(iter.Count != 1)
 					{
-						moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{resourceManager.GetString("MSG_INVALID_FILE_FORMAT"), LOGKIND.ERROR});
+						moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("MSG_INVALID_FILE_FORMAT"), MSGTYPE.Alert});
 						return false;
 					}
 
@@ -176,17 +176,17 @@ namespace NSMsgSenderRun
 					{
 						if(ver > m_version)
 						{
-							moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{resourceManager.GetString("MSG_READ_HIGH_VERSION"), LOGKIND.ERROR});
+							moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("MSG_READ_HIGH_VERSION"), MSGTYPE.Alert});
 							return false;
 						}
 						else if(ver < m_version)
 						{
-							moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{resourceManager.GetString("MSG_READ_LOWER_VERSION"), LOGKIND.NORMAL});
+							moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("MSG_READ_LOWER_VERSION"), MSGTYPE.Notification});
 						}
 					}
 					else
 					{
-						moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{resourceManager.GetString("MSG_READ_LOWER_VERSION"), LOGKIND.NORMAL});
+						moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("MSG_READ_LOWER_VERSION"), MSGTYPE.Notification});
 					}
 
 					m_msgSenerInfo	= new MsgSenderInfo();
@@ -335,7 +335,7 @@ namespace NSMsgSenderRun
 			}
 			catch(SystemException)
 			{
-				moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{resourceManager.GetString("MSG_READING_ERROR"), LOGKIND.ERROR});
+				moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("MSG_READING_ERROR"), MSGTYPE.Alert});
 				return false;
 			}
 			// A missing settings file still returns true, but all three info objects remain null.
@@ -362,7 +362,7 @@ namespace NSMsgSenderRun
 			{
 				// The key is registered only if absent, so a key already registered under
 				// "MsgSender" is kept.
-				FileSecurity.fileKeys.Add("MsgSender", "CHANGEME");
+				FileSecurity.fileKeys.Add("MsgSender", "MMLFILES");
 			}
 
 			bool bRes = readMsgSenderInfoFromXML();
@@ -385,9 +385,9 @@ namespace NSMsgSenderRun
 		/// <returns>처리 결과(object)</returns>
 		public object moduleCommand(int code, object[] param)
 		{
-			switch((CMD_MSGSENDER)code)
+			switch((PARAM_CODE_MSG_SENDER)code)
 			{
-				case CMD_MSGSENDER.CMD_MSGSENDER_DOIT:
+				case PARAM_CODE_MSG_SENDER.sendMessage:
 				{
 					// This expects param[0] to be the message string and param[1] the SortedList
 					// of user keys. A wrong type throws InvalidCastException here.
@@ -429,13 +429,13 @@ namespace NSMsgSenderRun
 				// message needs it.
 				if(strTelNo != null && strTelNo.Length > 0)
 				{
-					moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{resourceManager.GetString("START_MSG_SENDER"), LOGKIND.NORMAL});
+					moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("START_MSG_SENDER"), MSGTYPE.Notification});
 					MsgSenderDeviceRun.start();
 					MsgSenderWebRun.start();
 				}
 				else
 				{
-					moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{resourceManager.GetString("MSG_INVALID_SENDER_TELNO"), LOGKIND.NORMAL});
+					moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("MSG_INVALID_SENDER_TELNO"), MSGTYPE.Notification});
 				}
 			}
 		}

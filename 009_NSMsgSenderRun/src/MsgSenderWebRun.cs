@@ -66,17 +66,17 @@ namespace NSMsgSenderRun
 						// are skipped.
 						if((int)res > 0)
 						{
-							moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{MsgSenderMain.resourceManager.GetString("MSG_COMPLETE_INIT_WEB"), LOGKIND.NORMAL});
+							moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{MsgSenderMain.resourceManager.GetString("MSG_COMPLETE_INIT_WEB"), MSGTYPE.Notification});
 						}
 						else
 						{
-							moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{String.Format("{0}({1})", MsgSenderMain.resourceManager.GetString("MSG_ERROR_INIT_WEB"), res), LOGKIND.ERROR});
+							moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{String.Format("{0}({1})", MsgSenderMain.resourceManager.GetString("MSG_ERROR_INIT_WEB"), res), MSGTYPE.Alert});
 							m_serviceSMS = null;
 						}
 					}
 					catch(Exception e)
 					{
-						moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{String.Format("{0}({1})", e.Message, EXCEPTION_CODE.ERROR_CANNOT_TO_USING_DEVICE), LOGKIND.ERROR});
+						moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{String.Format("{0}({1})", e.Message, EXCEPTION_CODE.MsgSenderWebInit), MSGTYPE.Alert});
 						// Any exception during the check, such as a network or SOAP failure, also
 						// leaves web sending disabled instead of propagating to the caller.
 						m_serviceSMS = null;
@@ -166,7 +166,7 @@ namespace NSMsgSenderRun
 					// If the reply was not numeric, nSendNO is still 0 from TryParse, so the log
 					// shows code 0.
 					msgIfo = String.Format("{0}({1})", msgIfo, (RESULT_WEB_CODE)nSendNO);
-					moduleS.moduleCommand((int)CMD_SERVER.CMD_SERVER_WRITELOG, new object[]{msgIfo, LOGKIND.NORMAL});
+					moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{msgIfo, MSGTYPE.Notification});
 				}
 				else
 				{
