@@ -6,7 +6,7 @@ DEVICE/COMPORT@number) and answers the SMS text-mode AT commands: AT, ATE0/ATE1,
 AT+CMGS="<number>",<type> then the text up to Ctrl-Z (ESC cancels). Each message it is given is
 appended to LOG as "time<TAB>number<TAB>type<TAB>text" (CR/LF as \\r \\n) and answered with
 "+CMGS: <n>" and OK; a number that is not digits (or '-', '+') gets "+CMS ERROR: 305".
-Run:  python3 cdma_modem.py [LINK] [LOG]     (stops with Ctrl-C or kill)
+Run:  python3 bin/cdma_modem.py [LINK] [LOG]     (stops with Ctrl-C or kill)
 """
 import os, pty, re, sys, time, tty
 

@@ -3,7 +3,7 @@
  * (SerialPortStream sets DTR and RTS) turns into an IOException. Preloaded into the server
  * (LD_PRELOAD=bin/libptylines.so), this gives a terminal without lines the answer "no line set"
  * and takes line changes as done; every other ioctl goes through unchanged.
- * Build: gcc -shared -fPIC -o bin/libptylines.so stubs/CdmaModem/ptylines.c -ldl */
+ * Built by CdmaModem.csproj: gcc -shared -fPIC -o bin/libptylines.so ptylines.c -ldl */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <errno.h>

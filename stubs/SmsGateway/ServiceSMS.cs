@@ -56,7 +56,7 @@ namespace NSMsgSenderRun.kr.co.youiwe.webservice
                 string log = Path.Combine(Folder, "sent.log");
                 int seq = (File.Exists(log) ? File.ReadAllLines(log).Length : 0) + 1;
                 File.AppendAllText(log, string.Join("\t", new string[] { seq.ToString(), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
-                    id, senderTel, receiverTel, msg.Replace("\r", "\\r").Replace("\n", "\\n") }) + "\n", Encoding.UTF8);
+                    id, senderTel, receiverTel, msg.Replace("\r", "\\r").Replace("\n", "\\n") }) + "\n", new UTF8Encoding(false));
                 return seq.ToString();
             }
         }
