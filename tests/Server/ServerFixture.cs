@@ -124,6 +124,7 @@ namespace Tests.Server
         {
             Project = new ProjectFolder("TESTPRJ");
             Project.WriteNetwork(FepPort, DownPort, Node);
+            Project.WriteFile(Project.Name + ".dml", Encoding.ASCII.GetBytes("<DBHEADER version=\"2\"/>"));   // DbRun needs its tag file
             Project.WriteIni(BinDir);
             Launch();
         }
