@@ -95,7 +95,7 @@ namespace NSSharedEdit
         #region interface ISearchAndReplacable
         public object searchAndReplace(SEARCH_AND_REPLACE_INFO info)
         {
-            System.Type[] paramTypes = new System.Type[] { typeof(Object) };
+            System.Type[] paramTypes = new System.Type[] { typeof(SEARCH_AND_REPLACE_INFO) };
             System.Reflection.MethodInfo method = this.m_type.GetMethod("searchAndReplace", paramTypes);
             object[] param = new Object[] { info };
             return method.Invoke(this.m_object, param);

@@ -299,7 +299,7 @@ namespace NSSharedEdit
 
         public object searchAndReplace(SEARCH_AND_REPLACE_INFO info)
         {
-            Type[] types = new Type[] { typeof(object) };
+            Type[] types = new Type[] { typeof(SEARCH_AND_REPLACE_INFO) };
             return this.m_type.GetMethod("searchAndReplace", types).Invoke(this.m_object, new object[] { info });
         }
 
@@ -372,7 +372,7 @@ namespace NSSharedEdit
 
         public object searchAndReplace(SEARCH_AND_REPLACE_INFO info)
         {
-            Type[] types = new Type[] { typeof(object) };
+            Type[] types = new Type[] { typeof(SEARCH_AND_REPLACE_INFO) };
             return this.m_type.GetMethod("searchAndReplace", types).Invoke(this.m_object, new object[] { info });
         }
 
@@ -445,7 +445,7 @@ namespace NSSharedEdit
 
         public object searchAndReplace(SEARCH_AND_REPLACE_INFO info)
         {
-            Type[] types = new Type[] { typeof(object) };
+            Type[] types = new Type[] { typeof(SEARCH_AND_REPLACE_INFO) };
             return this.m_type.GetMethod("searchAndReplace", types).Invoke(this.m_object, new object[] { info });
         }
 
@@ -508,7 +508,7 @@ namespace NSSharedEdit
 
         public object searchAndReplace(SEARCH_AND_REPLACE_INFO info)
         {
-            Type[] types = new Type[] { typeof(object) };
+            Type[] types = new Type[] { typeof(SEARCH_AND_REPLACE_INFO) };
             return this.m_type.GetMethod("searchAndReplace", types).Invoke(this.m_object, new object[] { info });
         }
 
@@ -581,7 +581,7 @@ namespace NSSharedEdit
 
         public object searchAndReplace(SEARCH_AND_REPLACE_INFO info)
         {
-            Type[] types = new Type[] { typeof(object) };
+            Type[] types = new Type[] { typeof(SEARCH_AND_REPLACE_INFO) };
             return this.m_type.GetMethod("searchAndReplace", types).Invoke(this.m_object, new object[] { info });
         }
 
@@ -654,7 +654,7 @@ namespace NSSharedEdit
 
         public object searchAndReplace(SEARCH_AND_REPLACE_INFO info)
         {
-            Type[] types = new Type[] { typeof(object) };
+            Type[] types = new Type[] { typeof(SEARCH_AND_REPLACE_INFO) };
             return this.m_type.GetMethod("searchAndReplace", types).Invoke(this.m_object, new object[] { info });
         }
 
@@ -727,7 +727,7 @@ namespace NSSharedEdit
 
         public object searchAndReplace(SEARCH_AND_REPLACE_INFO info)
         {
-            Type[] types = new Type[] { typeof(object) };
+            Type[] types = new Type[] { typeof(SEARCH_AND_REPLACE_INFO) };
             return this.m_type.GetMethod("searchAndReplace", types).Invoke(this.m_object, new object[] { info });
         }
 
