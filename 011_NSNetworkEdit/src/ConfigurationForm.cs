@@ -123,8 +123,8 @@ namespace NSNetworkEdit
         private void ConfigurationForm_Load(object sender, System.EventArgs e)
         {   
             ModuleProject projectModule = ModuleProject.getInstance();
-            string projectName = (string)projectModule.moduleCommand((int)PROJECT_ATTR.GET_NAME, null);
-            string projectLocation = (string)projectModule.moduleCommand((int)PROJECT_ATTR.GET_LOCATION, null);
+            string projectName = (string)projectModule.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
+            string projectLocation = (string)projectModule.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
 
             // Setting DialogResult closes the modal form only after this handler returns, so
             // loading continues below.
@@ -136,12 +136,12 @@ namespace NSNetworkEdit
 
             ModuleNetwork networkModule = ModuleNetwork.getInstance();
             networkModule.initModule();
-            txtDownIPAddress.Text = (string)networkModule.moduleCommand((int)((int)NETWORK_ATTR.GET_CIMONPC_IP), null);
-            txtIPAddress.Text = (string)networkModule.moduleCommand((int)((int)NETWORK_ATTR.GET_CIMONX_IP), null);
-            int fepPort = (int)networkModule.moduleCommand((int)NETWORK_ATTR.GET_FEP_PORT, null);
-            bool useDialog = (bool)networkModule.moduleCommand((int)((int)NETWORK_ATTR.GET_USE_DIALOG), null);
-            bool useLogin = (bool)networkModule.moduleCommand((int)((int)NETWORK_ATTR.GET_USE_LOGIN), null);
-            bool useConcurrent = (bool)networkModule.moduleCommand((int)((int)NETWORK_ATTR.GET_USE_CONCURRENT), null);
+            txtDownIPAddress.Text = (string)networkModule.moduleCommand((int)((int)PARAM_CODE_NETWORK.GetDownIPAddress), null);
+            txtIPAddress.Text = (string)networkModule.moduleCommand((int)((int)PARAM_CODE_NETWORK.GetIPAddress), null);
+            int fepPort = (int)networkModule.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
+            bool useDialog = (bool)networkModule.moduleCommand((int)((int)PARAM_CODE_NETWORK.GetUseNode), null);
+            bool useLogin = (bool)networkModule.moduleCommand((int)((int)PARAM_CODE_NETWORK.GetUseLogin), null);
+            bool useConcurrent = (bool)networkModule.moduleCommand((int)((int)PARAM_CODE_NETWORK.GetConcurrentClient), null);
 
             if (fepPort == OLE_MODE)
             {
@@ -176,7 +176,7 @@ namespace NSNetworkEdit
             }
 
             // The stored down port offset must also be within 0..99 for nudDownPort.
-            nudDownPort.Value = (int)networkModule.moduleCommand((int)NETWORK_ATTR.GET_DOWN_PORT, null);
+            nudDownPort.Value = (int)networkModule.moduleCommand((int)PARAM_CODE_NETWORK.GetDownPortOffset, null);
 
             String versionString;
             ToolTip versionTip;
@@ -204,7 +204,7 @@ namespace NSNetworkEdit
             else
                 chkUseNode.Checked = false;
             
-            SortedList tempStations = (SortedList)networkModule.moduleCommand((int)NETWORK_ATTR.GET_STATION_LIST, null);
+            SortedList tempStations = (SortedList)networkModule.moduleCommand((int)PARAM_CODE_NETWORK.GetNodeList, null);
             lstNode.Items.Clear();
             // Each node is cloned, so edits made here stay out of the module's station list. The
             // caller reads the result back through getNodes.
@@ -390,7 +390,7 @@ namespace NSNetworkEdit
             {
                 // Escape cancels the dialog in the same way as btnCancel. Any exception here is
                 // ignored, and the key goes on to base handling.
-                if (msg.WParam.ToInt32() == (int)VK.ESCAPE)
+                if (msg.WParam.ToInt32() == (int)Keys.Escape)
                 {
                     this.DialogResult = DialogResult.Cancel;
                 }

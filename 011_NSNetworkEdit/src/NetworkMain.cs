@@ -46,7 +46,7 @@ namespace NSNetworkEdit
             // The guard keeps a repeated initModule call from adding the "Network" key twice.
             if (!FileSecurity.fileKeys.Contains("Network"))
             {
-                FileSecurity.fileKeys.Add("Network", "NETWORK_FILE_KEY_PLACEHOLDER");
+                FileSecurity.fileKeys.Add("Network", "NMLFILES");
             }
         }
 
@@ -66,46 +66,46 @@ namespace NSNetworkEdit
             // here (string or boxed int), or the cast throws.
             switch (code)
             {
-                case (int) NETWORK_COMMAND.GET_IP:
+                case (int) PARAM_CODE_NETWORK.GetIPAddress:
                     return getIPAddress();
 
-                case (int) NETWORK_COMMAND.GET_FEP_PORT:
+                case (int) PARAM_CODE_NETWORK.GetFepPortOffset:
                     return getFepPortOffset();
 
-                case (int) NETWORK_COMMAND.GET_DOWN_IP:
+                case (int) PARAM_CODE_NETWORK.GetDownIPAddress:
                     return getDownIPAddress();
 
-                case (int) NETWORK_COMMAND.GET_DOWN_PORT:
+                case (int) PARAM_CODE_NETWORK.GetDownPortOffset:
                     return getDownPortOffset();
 
-                case (int) NETWORK_COMMAND.GET_USE_LOGIN:
+                case (int) PARAM_CODE_NETWORK.GetUseLogin:
                     return getUseLogin();
 
-                case (int) NETWORK_COMMAND.GET_USE_CONCURRENT:
+                case (int) PARAM_CODE_NETWORK.GetConcurrentClient:
                     return getUseConcurrent();
 
-                case (int) NETWORK_COMMAND.GET_USE_NODE:
+                case (int) PARAM_CODE_NETWORK.GetUseNode:
                     return getUseNode();
 
-                case (int)NETWORK_COMMAND.GET_NODE_LIST:
+                case (int)PARAM_CODE_NETWORK.GetNodeList:
                     return getNodeList();
 
-                case (int) NETWORK_COMMAND.SET_IP:
+                case (int) PARAM_CODE_NETWORK.SetIPAddress:
                     return setIPAddress((string) param[0]);
 
-                case (int) NETWORK_COMMAND.SET_FEP_PORT:
+                case (int) PARAM_CODE_NETWORK.SetFepPortOffset:
                     return setFepPortOffset((int) param[0]);
 
-                case (int) NETWORK_COMMAND.SET_DOWN_IP:
+                case (int) PARAM_CODE_NETWORK.SetDownIPAddress:
                     return setDownIPAddress((string) param[0]);
 
-                case (int) NETWORK_COMMAND.SET_DOWN_PORT:
+                case (int) PARAM_CODE_NETWORK.SetDownPortOffset:
                     return setDownPortOffset((int) param[0]);
 
-                case (int) NETWORK_COMMAND.CONFLICT_NETWORK:
+                case (int) PARAM_CODE_NETWORK.ConfNetwork:
                     return confNetwork(param[0]);
 
-                case (int) NETWORK_COMMAND.EXEC_NMS_SERVER:
+                case (int) PARAM_CODE_NETWORK.ExecServer:
                     return execServer();
             }
 
@@ -123,8 +123,8 @@ namespace NSNetworkEdit
         {
             ModuleProject moduleProject = ModuleProject.getInstance();
 
-            String rootProjectPath = (String) moduleProject.moduleCommand((int) PROJECT_COMMAND.GET_ROOT_PROJECT_PATH, null);
-            String projectName = (String) moduleProject.moduleCommand((int) PROJECT_COMMAND.GET_PROJECT_NAME, null);
+            String rootProjectPath = (String) moduleProject.moduleCommand((int) PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String projectName = (String) moduleProject.moduleCommand((int) PARAM_CODE_PROJECT.GetProjectName, null);
             createNetworkFile(ref rootProjectPath, ref projectName);
         }
 
@@ -260,7 +260,7 @@ namespace NSNetworkEdit
             }
             catch (Exception)
             {
-                string ExceptionCode = "(" + EXCEPTION_CODE.NOT_FOUND_NMS_SERVER + ")";
+                string ExceptionCode = "(" + EXCEPTION_CODE.execServer + ")";
                 string.Format(ExceptionCode);
             }
             return null;
@@ -390,8 +390,8 @@ namespace NSNetworkEdit
         {
             ModuleProject moduleProject = ModuleProject.getInstance();
 
-            String rootProjectPath = (String) moduleProject.moduleCommand((int) PROJECT_COMMAND.GET_ROOT_PROJECT_PATH, null);
-            String projectName = (String) moduleProject.moduleCommand((int) PROJECT_COMMAND.GET_PROJECT_NAME, null);
+            String rootProjectPath = (String) moduleProject.moduleCommand((int) PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String projectName = (String) moduleProject.moduleCommand((int) PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (projectName != null && projectName.Length > 0)
             {
@@ -491,8 +491,8 @@ namespace NSNetworkEdit
 
             ModuleProject moduleProject = ModuleProject.getInstance();
 
-            String rootProjectPath = (String) moduleProject.moduleCommand((int) PROJECT_COMMAND.GET_ROOT_PROJECT_PATH, null);
-            String projectName = (String) moduleProject.moduleCommand((int) PROJECT_COMMAND.GET_PROJECT_NAME, null);
+            String rootProjectPath = (String) moduleProject.moduleCommand((int) PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String projectName = (String) moduleProject.moduleCommand((int) PARAM_CODE_PROJECT.GetProjectName, null);
             string fileName = string.Format("{0}{1}\\DATA\\{1}.nml", rootProjectPath, projectName);
 
             string tempName = string.Format("{0}{1}\\DATA\\{2}.tmp", rootProjectPath, projectName, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
@@ -569,13 +569,13 @@ namespace NSNetworkEdit
 
                         if (searchRet != null)
                         {
-                            if (info.Operation == SEARCH_REPLACE.REPLACE)
+                            if (info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                             {
                                 isModified = true;
                             }
 
                             SEARCH_AND_REPLACE_RESULT retInfo;
-                            retInfo.Module = MODULE_TYPE.NETWORK;
+                            retInfo.Module = (int)MODULES.Network;
                             retInfo.FileName = "*Configuration*";
                             retInfo.Ref = searchRet;
                             // The server and download addresses both report Location "IP", so a
@@ -592,13 +592,13 @@ namespace NSNetworkEdit
 
                         if (searchRet != null)
                         {
-                            if (info.Operation == SEARCH_REPLACE.REPLACE)
+                            if (info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                             {
                                 isModified = true;
                             }
 
                             SEARCH_AND_REPLACE_RESULT retInfo;
-                            retInfo.Module = MODULE_TYPE.NETWORK;
+                            retInfo.Module = (int)MODULES.Network;
                             retInfo.FileName = "*Configuration*";
                             retInfo.Ref = searchRet;
                             retInfo.Location = "IP";
@@ -725,12 +725,12 @@ namespace NSNetworkEdit
                                 String searchRdevice = SharedEdit.SearchAndReplace(nodeName, info);
                                 if (searchRdevice != null)
                                 {
-                                    if (info.Operation == SEARCH_REPLACE.REPLACE)
+                                    if (info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                                     {
                                         isModified = true;
                                     }
                                     SEARCH_AND_REPLACE_RESULT retInfo;
-                                    retInfo.Module = MODULE_TYPE.NETWORK;
+                                    retInfo.Module = (int)MODULES.Network;
                                     retInfo.FileName = "*Configuration*";
                                     retInfo.Ref = searchRdevice;
                                     retInfo.Location = "NODE";
@@ -767,7 +767,7 @@ namespace NSNetworkEdit
             {
                 if (searchPara == null)
                 {
-                    MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "("+(EXCEPTION_CODE.NOT_READ_NETOWKR_INFO)+")");
+                    MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "("+(EXCEPTION_CODE.InitNetwork)+")");
                 }
             }
 

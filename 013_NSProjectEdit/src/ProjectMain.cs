@@ -227,7 +227,7 @@ namespace NSProjectEdit
                         {
                             if (searchPara == null)
                             {
-                                string msg = String.Format("{0}({1}", resourceManager.GetString("MSG_READ_HIGH_VERSION"), NSSharedEdit.EXCEPTION_CODE.EXCEP_READ_PROJECT_FILE);
+                                string msg = String.Format("{0}({1}", resourceManager.GetString("MSG_READ_HIGH_VERSION"), NSSharedEdit.EXCEPTION_CODE.ReadPrjFile);
                                 MessageBox.Show(msg);
                             }
                             nRet = 0;
@@ -296,17 +296,17 @@ namespace NSProjectEdit
 
                         string replaced = null;
                         string searchString = _info.FindString;
-                        string replaceString = _info.Operation == OPERATION.REPLACE ? _info.ChangeString : null;
+                        string replaceString = _info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace ? _info.ChangeString : null;
                         bool matchCase = _info.MatchCase;
 
                         replaced = SharedEdit.SearchAndReplace(strStartPage, _info);
                         if (replaced != null)
                         {
-                            if (_info.Operation == OPERATION.REPLACE) bBackup = true;
+                            if (_info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace) bBackup = true;
 
                             SEARCH_AND_REPLACE_RESULT res;
 
-                            res.Module = MODULE_TYPE.MODULE_PROJECTMENU;
+                            res.Module = (int)MODULES.Project;
                             res.FileName = "*Configuration*";
                             res.Ref = replaced;
                             res.Location = "START";
@@ -353,7 +353,7 @@ namespace NSProjectEdit
                 {
                     if (searchPara == null)
                     {
-                        string msg = String.Format("{0}({1}", resourceManager.GetString("MSG_READ_ERROR_PROJECT"), NSSharedEdit.EXCEPTION_CODE.EXCEP_READ_PROJECT_FILE);
+                        string msg = String.Format("{0}({1}", resourceManager.GetString("MSG_READ_ERROR_PROJECT"), NSSharedEdit.EXCEPTION_CODE.ReadPrjFile);
                         MessageBox.Show(msg);
                         return 0;
                     }

@@ -83,7 +83,8 @@ namespace NSSecurityEdit
         /// </summary>
         public string UserStartPage
         {
-            get { return this.cbUserStartPage.Text; }
+            // Index 0 is the ITEM_DEFAULT_PAGE entry, stored as no start page.
+            get { return this.cbUserStartPage.SelectedIndex == 0 ? "" : this.cbUserStartPage.Text; }
         }
         #endregion
 
@@ -116,7 +117,7 @@ namespace NSSecurityEdit
                 }
                 else
                 {
-                    this.cbUserStartPage.SelectedIndex = (int)ItemSelect.Default;
+                    this.cbUserStartPage.SelectedIndex = 0;
                 }
             }
         }
@@ -167,7 +168,7 @@ namespace NSSecurityEdit
                 userNumberID = tempInfo.UserNumberID;
 
             int userNumberOut = (int)(ModuleUser.getInstance().moduleCommand(
-                (int)ModuleUser.Command.REQUEST_USER, userNumberID));
+                (int)PARAM_CODE_USER.SelectOneUserInList, new object[] { userNumberID }));
             // -1 from the user module means no staff number was chosen.
             if (userNumberOut != -1)
             {
@@ -190,8 +191,8 @@ namespace NSSecurityEdit
         {
             // 插入專案中的 pgl 檔。
             ModuleProject project = ModuleProject.getInstance();
-            string baseFilePath = (string)project.moduleCommand((int)ModuleProject.Cmd.BaseFolderPath, null);
-            string mapPath = (string)project.moduleCommand((int)ModuleProject.Cmd.MapPath, null);  
+            string baseFilePath = (string)project.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string mapPath = (string)project.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);  
             // The trailing "\." names the folder itself, e.g. "D:\Proj\" and "Maps" give
             // "D:\Proj\Maps\.".
             string folder = String.Format("{0}{1}\\.", baseFilePath, mapPath);

@@ -42,8 +42,8 @@ namespace NSSecurityEdit
 
             // 솔루션 ,프로젝트정보 획득
             ModuleProject manager = ModuleProject.getInstance();
-            string strSolution = (string)manager.moduleCommand((int)MODULE_PROJECT_CODE.CODE_GET_SOLUTION, null);
-            string strProject = (string)manager.moduleCommand((int)MODULE_PROJECT_CODE.CODE_GET_PROJECT, null);
+            string strSolution = (string)manager.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string strProject = (string)manager.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             string fileName = string.Format(@"{0}{1}\DATA\{1}.sml", strSolution, strProject); //인증 파일경로
             string fileNameTmp = string.Format(@"{0}{1}\DATA\{2}.tmp", strSolution, strProject, DateTime.Now.ToString("yyyyMMddHHmmssfff"));  //임시파일경로
@@ -106,11 +106,11 @@ namespace NSSecurityEdit
                                 if (restored != null)
                                 {
                                     // 치환인가?
-                                    if (info.Operation == (int)OPERATION_TYPE.OP_REPLACE)
+                                    if (info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                                         matched = true;
 
                                     SEARCH_AND_REPLACE_RESULT sarr;
-                                    sarr.Module = (int)MODULE_INDEX.MODULE_SEC;
+                                    sarr.Module = (int)MODULES.Security;
                                     sarr.FileName = FILE_NAME_SECURITY;
                                     sarr.Ref = restored;
                                     sarr.Location = PARENT_ID;
@@ -122,11 +122,11 @@ namespace NSSecurityEdit
                                 restored = SharedEdit.SearchAndReplace(strStartPage, info);
                                 if (restored != null)
                                 {
-                                    if (info.Operation == (int)OPERATION_TYPE.OP_REPLACE)
+                                    if (info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                                         matched = true;
 
                                     SEARCH_AND_REPLACE_RESULT sarr;
-                                    sarr.Module = (int)MODULE_INDEX.MODULE_SEC;
+                                    sarr.Module = (int)MODULES.Security;
                                     sarr.FileName = FILE_NAME_SECURITY;
                                     sarr.Ref = strID;
                                     sarr.Location = PARENT_STARTPAGE;
@@ -166,7 +166,7 @@ namespace NSSecurityEdit
             catch (SystemException)
             {
                 if (searchPara == null)
-                    MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.NS_EXCEPTION_READING_ERROR + ")");
+                    MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.InitSecurity + ")");
 
             }
 
@@ -207,8 +207,8 @@ namespace NSSecurityEdit
         {
             // 솔루션 ,프로젝트정보 획득
             ModuleProject manager = ModuleProject.getInstance();
-            string strSolution = (string)manager.moduleCommand((int)MODULE_PROJECT_CODE.CODE_GET_SOLUTION, null);
-            string strProject = (string)manager.moduleCommand((int)MODULE_PROJECT_CODE.CODE_GET_PROJECT, null);
+            string strSolution = (string)manager.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string strProject = (string)manager.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (strProject != null && strProject.Length > 0)
             {
@@ -281,7 +281,7 @@ namespace NSSecurityEdit
         {
             if (FileSecurity.fileKeys.Contains("Security") == false)
             {
-                FileSecurity.fileKeys.Add("Security", "<SECURITY_FILE_KEY>");
+                FileSecurity.fileKeys.Add("Security", "SMLFILES");
             }
         }
 
@@ -300,8 +300,8 @@ namespace NSSecurityEdit
         {
             // 프로젝트 유효성 체크
             ModuleProject manager = ModuleProject.getInstance();
-            string strSolution = (string)manager.moduleCommand((int)MODULE_PROJECT_CODE.CODE_GET_SOLUTION, null);
-            string strProject = (string)manager.moduleCommand((int)MODULE_PROJECT_CODE.CODE_GET_PROJECT, null);
+            string strSolution = (string)manager.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string strProject = (string)manager.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
             if (strSolution == null || strSolution == "" || strProject == null || strProject == "")
             {
@@ -311,7 +311,7 @@ namespace NSSecurityEdit
 
             switch (code)
             {
-                case (int)ADDONMENU_CODE.MENU_PROJECT_CFG:
+                case (int)PARAM_CODE_SECURITY.ConfSecurity:
                     return confSecurity(param[0]);
             }
 

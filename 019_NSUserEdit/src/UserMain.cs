@@ -171,14 +171,14 @@ namespace NSUserEdit
                                 string strTemp = SharedEdit.SearchAndReplace(groupName, info);
                                 if (strTemp != null)
                                 {
-                                    if(info.Operation == (int)ReplaceOperation.REPLACE)
+                                    if(info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                                     {
                                         needToSaveChanges = true;
                                     }
 
                                     SEARCH_AND_REPLACE_RESULT result;
 
-                                    result.Module = (int)ModuleCode.USER_EDIT;
+                                    result.Module = (int)MODULES.User;
                                     result.FileName = "*Configuration*";
                                     // Ref is the new GroupInfo object. SearchedStr keeps the text
                                     // before replacement.
@@ -226,14 +226,14 @@ namespace NSUserEdit
                                 string strTemp = SharedEdit.SearchAndReplace(strName, info);
                                 if (strTemp != null)
                                 {
-                                    if (info.Operation == (int)ReplaceOperation.REPLACE)
+                                    if (info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                                     {
                                         needToSaveChanges = true;
                                     }
 
                                     SEARCH_AND_REPLACE_RESULT result;
 
-                                    result.Module = (int)ModuleCode.USER_EDIT;
+                                    result.Module = (int)MODULES.User;
                                     result.FileName = "*Configuration*";
                                     result.Ref = userInfo;
                                     result.Location = "USER";
@@ -249,14 +249,14 @@ namespace NSUserEdit
                                 strTemp = SharedEdit.SearchAndReplace(strGroup, info);
                                 if (strTemp != null)
                                 {
-                                    if (info.Operation == (int)ReplaceOperation.REPLACE)
+                                    if (info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                                     {
                                         needToSaveChanges = true;
                                     }
 
                                     SEARCH_AND_REPLACE_RESULT result;
 
-                                    result.Module = (int)ModuleCode.USER_EDIT;
+                                    result.Module = (int)MODULES.User;
                                     result.FileName = "*Configuration*";
                                     result.Ref = userInfo;
                                     result.Location = "GROUP";
@@ -286,14 +286,14 @@ namespace NSUserEdit
                                     string strTemp = SharedEdit.SearchAndReplace(strTelNo, info);
                                     if (strTemp != null)
                                     {
-                                        if(info.Operation == (int)ReplaceOperation.REPLACE)
+                                        if(info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                                         {
                                             needToSaveChanges = true;
                                         }
 
                                         SEARCH_AND_REPLACE_RESULT result;
 
-                                        result.Module = (int)ModuleCode.USER_EDIT;
+                                        result.Module = (int)MODULES.User;
                                         result.FileName = "*Configuration*";
                                         result.Ref = userInfo;
                                         result.Location = "TEL";
@@ -306,14 +306,14 @@ namespace NSUserEdit
                                     strTemp = SharedEdit.SearchAndReplace(strDesc, info);
                                     if (strTemp != null)
                                     {
-                                        if(info.Operation == (int)ReplaceOperation.REPLACE)
+                                        if(info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
                                         {
                                             needToSaveChanges = true;
                                         }
 
                                         SEARCH_AND_REPLACE_RESULT result;
 
-                                        result.Module = (int)ModuleCode.USER_EDIT;
+                                        result.Module = (int)MODULES.User;
                                         result.FileName = "*Configuration*";
                                         result.Ref = userInfo;
                                         result.Location = "DESC";
@@ -377,7 +377,7 @@ namespace NSUserEdit
             {
                 if (searchPara == null)
                 {
-                    MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.USER_FILE_READ_ERROR + ")");
+                    MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.InitUser + ")");
                 }
             }
             return searchedList;
@@ -561,13 +561,13 @@ namespace NSUserEdit
         /// </summary>
         public object moduleCommand(int code, object[] param)
         {
-			switch ((ModuleCommandCode)code)
+			switch ((PARAM_CODE_USER)code)
 			{
-			case ModuleCommandCode.POPUP_DIALOG:
+			case PARAM_CODE_USER.MainForm:
 				return showUserDlg(param[0]);
-			case ModuleCommandCode.SELECT_USER_IN_LIST:
+			case PARAM_CODE_USER.SelectUserInList:
 				return selectUserInList(param[0]);
-			case ModuleCommandCode.SELECT_ONE_USER_IN_LIST:
+			case PARAM_CODE_USER.SelectOneUserInList:
 				return selectOneUserInList(param[0]);
 			}
 			return null;
