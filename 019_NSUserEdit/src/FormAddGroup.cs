@@ -6,7 +6,8 @@ namespace NSUserEdit
 {
     /// <summary>
     /// Group name, new (null) or to rename a group. FormUserConfiguration adds the name to its
-    /// SortedList, which throws on a name already used, so OK stays off for an empty or used name.
+    /// working list, which throws on a name already used, so OK stays off for an empty or used
+    /// name.
     /// </summary>
     public class FormAddGroup : System.Windows.Forms.Form
     {
@@ -40,7 +41,7 @@ namespace NSUserEdit
         private void txtName_TextChanged(object sender, EventArgs e)
         {
             string name = getGroupName();
-            btnOK.Enabled = name.Length > 0 && (name == originName || !UserMain.m_GroupList.ContainsKey(name));
+            btnOK.Enabled = name.Length > 0 && (name == originName || !FormAddUser.openGroupList().ContainsKey(name));
         }
 
         private void InitializeComponent()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 using NSCommon;
 
@@ -29,7 +30,7 @@ namespace NSUserEdit
         public FormAddUser(UserInfo info)
         {
             InitializeComponent();
-            foreach (string groupName in UserMain.m_GroupList.Keys)
+            foreach (string groupName in openGroupList().Keys)
                 cbGroup.Items.Add(groupName);
             if (info != null)
             {
@@ -49,6 +50,18 @@ namespace NSUserEdit
             }
             txtID.Text = userID.ToString();
             txtName_TextChanged(null, null);
+        }
+
+        /// <summary>
+        /// The groups of the open FormUserConfiguration, whose working list also holds the groups
+        /// added or renamed there; UserMain.m_GroupList otherwise.
+        /// </summary>
+        internal static SortedList openGroupList()
+        {
+            foreach (Form f in Application.OpenForms)
+                if (f is FormUserConfiguration)
+                    return ((FormUserConfiguration)f).GetGroupList();
+            return UserMain.m_GroupList;
         }
 
         public int getID() { return userID; }
