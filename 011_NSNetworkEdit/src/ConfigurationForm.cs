@@ -313,14 +313,12 @@ namespace NSNetworkEdit
                     return;
 
                 EditConfigDelegate editConfig = EditConfig;
-                IAsyncResult feedback = null;
                 object[] param = new object[2];
                 param[0] = txtIPAddress.Text;
                 param[1] = name;
-                // EndInvoke waits until EditConfig has returned, so the edit runs to completion
-                // before this handler exits.
-                feedback = this.BeginInvoke(editConfig, param);
-                this.EndInvoke(feedback);
+                // Invoke runs EditConfig to completion before this handler exits (Mono blocks
+                // forever in EndInvoke on the control's own thread).
+                this.Invoke(editConfig, param);
             }
         }
 

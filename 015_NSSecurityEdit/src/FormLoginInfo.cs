@@ -123,8 +123,8 @@ namespace NSSecurityEdit
         }
 
         /// <summary>
-        /// btnOK carries DialogResult.OK, so the form closes after this handler unless a check
-        /// resets DialogResult.
+        /// The form closes with OK only when every check passes. (btnOK carries no DialogResult:
+        /// under Mono a DialogResult button closes the dialog even if the handler resets it.)
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
@@ -157,6 +157,7 @@ namespace NSSecurityEdit
             }
 
             // Note：將暫存資料丟給 SecurityMain 處理
+            this.DialogResult = DialogResult.OK;
         }
 
         private void btnUser_Click(object sender, EventArgs e)

@@ -297,9 +297,9 @@ namespace NSUserEdit
 				if(groupList.ContainsKey(gName))
 				{
 					GroupInfo group = (GroupInfo)groupList[gName];
-					// EndInvoke waits for EditConfig and returns its string result.
-					IAsyncResult res = BeginInvoke(new EditConfigDelegate(EditConfig), new Object[] {group});
-					Object resObj = EndInvoke(res);
+					// Invoke waits for EditConfig and returns its string result (Mono blocks forever
+					// in EndInvoke on the control's own thread).
+					Object resObj = Invoke(new EditConfigDelegate(EditConfig), new Object[] {group});
 					if (resObj != null)
 					{
 						currentNode.Text = (String)resObj;
@@ -328,8 +328,7 @@ namespace NSUserEdit
 			{
 				UserInfo info = (UserInfo)currentNode.Tag;
 				int id = info.getID();
-				IAsyncResult res = BeginInvoke(new EditConfigDelegate(EditConfig), new Object[] {info});
-				Object resObj = EndInvoke(res);
+				Object resObj = Invoke(new EditConfigDelegate(EditConfig), new Object[] {info});
 				if (resObj != null)
 				{
 					currentNode.Text = (String)resObj;

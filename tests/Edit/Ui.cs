@@ -32,7 +32,7 @@ namespace Tests.Edit
                     return;
                 }
                 try { queue.Dequeue()(top); }
-                catch (Exception e) { errors.Add(e.Message); top.Close(); }
+                catch (Exception e) { errors.Add("step " + (steps.Length - queue.Count) + " on " + top.GetType().Name + ": " + e); top.Close(); }
             };
             timer.Start();
             try { return call(); }

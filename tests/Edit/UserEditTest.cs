@@ -1,0 +1,79 @@
+using System.Collections;
+using System.Reflection;
+using System.Windows.Forms;
+using EditHost;
+using NSSharedEdit;
+using Xunit;
+
+namespace Tests.Edit
+{
+    [Collection("Edit")]
+    public class UserEditTest
+    {
+        static TreeNode Node(Form f, string text)
+        {
+            foreach (TreeNode n in Ui.Get<TreeView>(f, "treeUserList").Nodes[0].Nodes)
+            {
+                if (n.Text == text) return n;
+                foreach (TreeNode c in n.Nodes) if (c.Text == text) return c;
+            }
+            return null;
+        }
+
+        static void Select(Form f, string text)
+        {
+            Ui.Get<TreeView>(f, "treeUserList").SelectedNode = Node(f, text);
+            MethodInfo enable = f.GetType().GetMethod("enableMenu", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (enable != null) enable.Invoke(f, null);
+        }
+
+        static void User(Form f, string name, string tel, string group)
+        {
+            Ui.Set(f, "txtName", name);
+            if (tel != null) Ui.Set(f, "txtTelNo", tel);
+            if (group != null) Ui.Get<ComboBox>(f, "cbGroup").SelectedItem = group;
+            Ui.Click(f, "btnOK");
+        }
+
+        [Fact]
+        public void GroupsAndUsersSavedToUmlAndPicked()
+        {
+            Assert.Equal(1, Host.Open(Prj.Make("USR")));
+            Ui.Run(() => Host.ShowDialog("user", null),
+                f => Ui.Click(f, "btnAddGroup"),
+                f => { Ui.Set(f, "txtName", "OPS"); Ui.Click(f, "btnOK"); },
+                f => Ui.Click(f, "btnAddUser"),
+                f => User(f, "KIM", "010-1234", "OPS"),
+                f => Ui.Click(f, "btnAddUser"),
+                f => User(f, "LEE", null, null),
+                f => Ui.Click(f, "btnAddUser"),
+                f => User(f, "PARK", null, null),
+                f =>
+                {
+                    // drag LEE onto OPS
+                    f.GetType().GetField("sourceNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, Node(f, "LEE"));
+                    Select(f, "OPS");
+                    f.GetType().GetMethod("treeUserList_MouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null });
+                    Select(f, "PARK");
+                    Ui.Click(f, "btnRemoveUser");
+                },
+                f => { Select(f, "KIM"); Ui.Click(f, "btnEditUser"); },
+                f => User(f, "KIM2", null, null),
+                f => Ui.Click(f, "btnOK"));
+            string xml = Prj.Read(Prj.Data("USR", "uml"), "UMLFILES");
+            Assert.Contains("<GROUP name=\"OPS\"", xml);
+            Assert.Contains("name=\"KIM2\" group=\"OPS\"", xml);
+            Assert.Contains("value=\"0101234\"", xml);
+            Assert.Contains("name=\"LEE\" group=\"OPS\"", xml);
+            Assert.DoesNotContain("PARK", xml);
+
+            ModuleUser users = ModuleUser.getInstance();
+            int one = (int)Ui.Run(() => users.moduleCommand((int)PARAM_CODE_USER.SelectOneUserInList, new object[] { -1 }),
+                f => { Select(f, "LEE"); Ui.Click(f, "btnOK"); });
+            Assert.Contains("id=\"" + one + "\" name=\"LEE\"", xml);
+            SortedList many = (SortedList)Ui.Run(() => users.moduleCommand((int)PARAM_CODE_USER.SelectUserInList, new object[] { null }),
+                f => { Ui.Get<TreeView>(f, "treeUserList").Nodes[0].Checked = true; Ui.Click(f, "btnOK"); });
+            Assert.Equal(2, many.Count);
+        }
+    }
+}
