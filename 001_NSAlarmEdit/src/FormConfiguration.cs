@@ -359,8 +359,8 @@ namespace NSAlarmEdit
 			NSSharedEdit.ModuleProject moduleProject =
 				NSSharedEdit.ModuleProject.getInstance();
 
-			string path = (string)moduleProject.moduleCommand((int)NSSharedEdit.ModuleProject.MODULE_COMMAND_LIST.COMMAND_GET_TYPE_PATH, null);
-			string name = (string)moduleProject.moduleCommand((int)NSSharedEdit.ModuleProject.MODULE_COMMAND_LIST.COMMAND_GET_CURRENT_PROJECT_NAME, null);
+			string path = (string)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+			string name = (string)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
 
 			if(path == null || path == "" || name == null || name == "")
 			{
@@ -375,7 +375,7 @@ namespace NSAlarmEdit
 				NSSharedEdit.ModuleAlarm.getInstance();
 			
 			ArrayList moduleAlarmList =
-				(ArrayList)moduleAlarm.moduleCommand((int)NSSharedEdit.ModuleAlarm.MODULE_COMMAND_LIST.COMMAND_GET_ALARM_LIST, null);
+				(ArrayList)moduleAlarm.moduleCommand((int)NSSharedEdit.PARAM_CODE_ALARM.GetAlarmList, null);
 
 			foreach(NSCommon.AlarmInfo alarmInfo in moduleAlarmList)
 			{

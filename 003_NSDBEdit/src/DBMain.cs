@@ -357,13 +357,13 @@ namespace NSDBEdit
 
 								if (chagedStr != null)
 								{
-									if (info.Operation == (int)SEARCH_REPLACE_OP.REPLACE_ALL)
+									if (info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
 									{
 										bChanged = true;
 									}
 
 									SEARCH_AND_REPLACE_RESULT rst;
-									rst.Module = (int)NSCommon.FILE_TYPE.CONFIG_TYPE;
+									rst.Module = (int)MODULES.DB;
 									rst.FileName = "*Configuration*";
 									rst.Ref = chagedStr;
 									rst.Location = "TAG";
@@ -481,13 +481,13 @@ namespace NSDBEdit
 
 									if (chagedStr != null)
 									{
-										if (info.Operation == (int)SEARCH_REPLACE_OP.REPLACE_ALL)
+										if (info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
 										{
 											bChanged = true;
 										}
 
 										SEARCH_AND_REPLACE_RESULT rst;
-										rst.Module = (int)NSCommon.FILE_TYPE.CONFIG_TYPE;
+										rst.Module = (int)MODULES.DB;
 										rst.FileName = "*Configuration*";
 										rst.Ref = chagedStr;
 										rst.Location = "TAG";
@@ -522,7 +522,7 @@ namespace NSDBEdit
 			}
 			catch (SystemException)
 			{
-				MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.ERR_READING_DB + ")");
+				MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.InitDBList + ")");
 			}
 
 			return rstList;
@@ -564,14 +564,14 @@ namespace NSDBEdit
 		{
 			// Codes that read param[0] need a non-null array with at least one element; unknown
 			// codes return null.
-			COMMAND_CODE cmd = (COMMAND_CODE)code;
+			PARAM_CODE_DB cmd = (PARAM_CODE_DB)code;
 			switch (cmd)
 			{
-				case COMMAND_CODE.COM_CODE_SHOW_REG_CONFIG: return showRegTagConfiguration(param[0]);
-				case COMMAND_CODE.COM_CODE_GET_LIST: return getDBList();
-				case COMMAND_CODE.COM_CODE_REMOVE_TAG: return removeTag((string)(param[0]));
-				case COMMAND_CODE.COM_CODE_CLEAR_LIST: return clearDBList();
-				case COMMAND_CODE.COM_CODE_SHOW_DB_TAG_LIST: return showDBTagList(param[0]);
+				case PARAM_CODE_DB.MainForm: return showRegTagConfiguration(param[0]);
+				case PARAM_CODE_DB.GetDBList: return getDBList();
+				case PARAM_CODE_DB.RemoveTag: return removeTag((string)(param[0]));
+				case PARAM_CODE_DB.ClearDBList: return clearDBList();
+				case PARAM_CODE_DB.ShowDBTagList: return showDBTagList(param[0]);
 				default: return null;
 			}
 		}

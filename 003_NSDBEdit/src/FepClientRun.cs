@@ -82,8 +82,8 @@ namespace NSDBEdit
         bool initClient()
         {
             ModuleProject module = ModuleProject.getInstance();
-            string prjIndex = (string)module.moduleCommand((int)IMMODULECMD.GET_PROJECT_INDEX, null);
-            string prjDate = (string)module.moduleCommand((int)IMMODULECMD.GET_PROJECT_DATE, null);
+            string prjIndex = (string)module.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string prjDate = (string)module.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
             // Without a project index and date, no socket is opened and the constructor goes
             // straight to terminate.
             if ((null == prjDate) || ("" == prjDate) || (null == prjIndex) || ("" == prjIndex) )
@@ -92,9 +92,9 @@ namespace NSDBEdit
             }
 
             ModuleNetwork network = ModuleNetwork.getInstance();
-            string imIP = (string)network.moduleCommand((int)IMMODULECMD.GET_IM_IP, null);
-            string localIP = (string)network.moduleCommand((int)IMMODULECMD.GET_LOCAL_IP, null);
-            int fepID = (int)network.moduleCommand((int)IMMODULECMD.GET_FEP_ID, null);
+            string imIP = (string)network.moduleCommand((int)PARAM_CODE_NETWORK.GetDownIPAddress, null);
+            string localIP = (string)network.moduleCommand((int)PARAM_CODE_NETWORK.GetIPAddress, null);
+            int fepID = (int)network.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
 
             IPAddress ipEach = null, ipEach2 = null;
             string excMsg = "";
@@ -127,7 +127,7 @@ namespace NSDBEdit
                         _UdpClientSocket.Shutdown(SocketShutdown.Both);
                     }
                     _UdpClientSocket.Close();
-                    excMsg = string.Format("{0}({1})", err.Message, EXCEPTION_CODE.NETWORK_SOCKET_TO_WELROZA_X_FALIED);
+                    excMsg = string.Format("{0}({1})", err.Message, EXCEPTION_CODE.FepClientThread);
                     System.Windows.Forms.MessageBox.Show(excMsg);
                     return false;
                 }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 using NSCommon;
 using NSSharedEdit;
+using ModuleWelrozaX = NSSharedRun.ModuleWelrozaX;
 
 namespace NSDBEdit
 {
@@ -63,8 +64,8 @@ namespace NSDBEdit
 
             //	프로젝트가 없거나 경로가 없으면 에러
             ModuleProject project = ModuleProject.getInstance();
-            string name = (string)project.moduleCommand((int)MSG_PROJECT.MSG_PROJECT_NAME, null);
-            string path = (string)project.moduleCommand((int)MSG_PROJECT.MSG_PROJECT_PATH, null);
+            string name = (string)project.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
+            string path = (string)project.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
 
             if (name == "" || name == null || path == "" || path == null)
             {
@@ -74,7 +75,7 @@ namespace NSDBEdit
 
             // FEP가 아직 접속하지 않았으면 통신 버튼은 꺼둔다
             ModuleNetwork network = ModuleNetwork.getInstance();
-            int state = (int)network.moduleCommand((int)MSG_CLIENT.MSG_CONN_STATE, null);
+            int state = (int)network.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
             if (state != -1)			// 접속된 경우
                 this.btnUseFEP.Enabled = true;
             else
@@ -83,7 +84,7 @@ namespace NSDBEdit
 
             // List에 다 채워둔다
             ModuleDB db = ModuleDB.getInstance();
-            SortedList tags = (SortedList)db.moduleCommand((int)MSG_DB.MSG_DBTAG_LIST, null);
+            SortedList tags = (SortedList)db.moduleCommand((int)PARAM_CODE_DB.GetDBList, null);
             foreach (string file in tags.Keys)
             {
                 TreeNode key = DBMain.MakeNodes(this.trMDTagList, file, null);

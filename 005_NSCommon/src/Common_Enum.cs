@@ -14,7 +14,9 @@ namespace NSCommon
         BYE,		/* disconnect	*/
         SEQ_BLOCK_READ,
         TAG_LIST,
-        LOGIN
+        LOGIN,
+        SENDING_FEP_TAG_LIST,	/* tag list of WelrozaX: start */
+        READ_FEP_TAG_LIST	/* tag list of WelrozaX: one page */
     }
 
     public enum CRMCode

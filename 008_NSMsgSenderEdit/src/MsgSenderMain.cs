@@ -83,7 +83,7 @@ namespace NSMsgSenderEdit
 				
 				// Any root count other than exactly one is treated as a bad file: nothing is
 				// loaded, and the message box appears only on project load, never during a search.
-				if(msgSenderIter.Count != (int)eMSG_SENDER_FILE_COUNT.MSFC_ONE)
+				if(msgSenderIter.Count != 1)
 				{
 					//searchPara == null 일 때 : 신규 프로젝트 로딩 시
 					if(searchPara == null)
@@ -124,7 +124,7 @@ namespace NSMsgSenderEdit
 							// 검색된 문자열이 있으면
 							if(ref_str != null)
 							{
-								if(info.Operation == (int)eMR_OPERATION.MR_REPLACE)
+								if(info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
 								{
 									// Only a replace marks the file as changed; a plain search
 									// reports matches without rewriting the file.
@@ -132,7 +132,7 @@ namespace NSMsgSenderEdit
 								}
 								
 								SEARCH_AND_REPLACE_RESULT result;
-								result.Module = (uint)MODULE_SHARED_EDIT_COMMAND.MODULE_CONFIGURATION;
+								result.Module = (int)MODULES.MsgSender;
 								result.FileName = "*Configuration*";
 								result.Ref = ref_str;
 								result.Location = "TEL";
@@ -291,13 +291,13 @@ namespace NSMsgSenderEdit
 								// 검색된 문자열이 있으면
 								if(ref_str != null)
 								{
-									if(info.Operation == (int)eMR_OPERATION.MR_REPLACE)
+									if(info.Operation == (int)SEARCH_AND_REPLACE_OPERATION.Replace)
 									{
 										bChanged = true;
 									}
 									
 									SEARCH_AND_REPLACE_RESULT result;
-									result.Module = (uint)MODULE_SHARED_EDIT_COMMAND.MODULE_CONFIGURATION;
+									result.Module = (int)MODULES.MsgSender;
 									result.FileName = "*Configuration*";
 									result.Ref = ref_str;
 									result.Location = "ID";
@@ -343,7 +343,7 @@ namespace NSMsgSenderEdit
 				//searchPara == null 일 때 : 신규 프로젝트 로딩 시
 				if(searchPara == null)
 				{
-					MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.EC_READING + ")");
+					MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.InitMsgSender + ")");
 				}
 			}
 			
@@ -551,7 +551,7 @@ namespace NSMsgSenderEdit
 			// in the shared table.
 			if(FileSecurity.fileKeys.Contains("MsgSender") == false)
 			{
-				FileSecurity.fileKeys.Add("MsgSender", "<FILE_KEY>");
+				FileSecurity.fileKeys.Add("MsgSender", "MMLFILES");
 			}
 		}
 
@@ -567,7 +567,7 @@ namespace NSMsgSenderEdit
 		{
 	    	switch(code)
 	    	{
-	    		case (int)MSG_SENDER_EDIT_COMMAND.MSC_SHOW_SMS_CONFIGURATION:
+	    		case (int)PARAM_CODE_MSG_SENDER.MainForm:
 		    	{
 		    		// The caller must pass a param array with at least one element; the first
 		    		// element is handed to the configuration form.

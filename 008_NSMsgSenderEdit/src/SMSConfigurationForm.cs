@@ -33,9 +33,9 @@ namespace NSMsgSenderEdit
 
 			cbCRM.BeginUpdate();
 			{
-				string str = string.Format( "{0}", CRMCode.CDMA_127);
+				string str = string.Format( "{0}", CRMCode.LGT);
 				cbCRM.Items.Add( str);
-				str = string.Format( "{0}", CRMCode.CDMA_129);
+				str = string.Format( "{0}", CRMCode.SKT);
 				cbCRM.Items.Add( str);
 				cbCRM.EndUpdate();
 			}
@@ -113,13 +113,13 @@ namespace NSMsgSenderEdit
 				{
 					case 129:
 					{
-						this.cbCRM.Text = string.Format( "{0}", CRMCode.CDMA_129);
+						this.cbCRM.Text = string.Format( "{0}", CRMCode.SKT);
 						break;
 					}
 
 					default:
 					{
-						this.cbCRM.Text = string.Format( "{0}", CRMCode.CDMA_127);
+						this.cbCRM.Text = string.Format( "{0}", CRMCode.LGT);
 						break;
 					}
 				}
@@ -274,7 +274,7 @@ namespace NSMsgSenderEdit
 		{
 			// The entry text is the key: any other text, including the empty text set when no
 			// device info exists, maps to 127.
-			if( cbCRM.Text == string.Format( "{0}", CRMCode.CDMA_129))
+			if( cbCRM.Text == string.Format( "{0}", CRMCode.SKT))
 			{
 				return 129;
 			}

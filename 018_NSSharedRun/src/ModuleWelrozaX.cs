@@ -864,6 +864,11 @@ namespace NSSharedRun {
         #endregion
 
         #region public static function -------------------------------------------------
+        /// <summary>The shared connection object (the tag registration dialog's OLE button).</summary>
+        public static ModuleWelrozaX getInstance () { return SharedRun.getWelrozaObject (); }
+
+        public void WelrozaXDisconnection () { if (m_bird != null) Marshal.FinalReleaseComObject (m_bird); m_bird = null; }
+
         /// <summary>
         /// True only when exactly one process named Common.getProgramName() is running. Zero
         /// matches give false with no message. Two or more give false and show
