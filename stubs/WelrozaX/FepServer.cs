@@ -12,7 +12,7 @@ using NSCommon;
 
 namespace WelrozaX
 {
-    public class FepServer
+    public partial class FepServer
     {
         const int FRAME = 1024;
         readonly object sync = new object();
@@ -190,6 +190,9 @@ namespace WelrozaX
                         Put(f, failed);
                         return f;
                     }
+                case IMFEPCOMMAND.SENDING_FEP_TAG_LIST:
+                case IMFEPCOMMAND.READ_FEP_TAG_LIST:
+                    return TagList(req);
                 case IMFEPCOMMAND.LOGIN:
                     {
                         // "ID=password", the password PH_KEY-coded as the mobile client sent it
