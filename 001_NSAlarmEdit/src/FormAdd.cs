@@ -19,10 +19,10 @@ namespace NSAlarmEdit
 		protected TextBox txtValue = new TextBox();
 		protected TextBox txtGenMsg = new TextBox();
 		protected TextBox txtRelMsg = new TextBox();
-		private Button btnGenUser = new Button();
-		private Button btnRelUser = new Button();
-		private Button btnOK = new Button();
-		private Button btnCancel = new Button();
+		protected Button btnGenUser = new Button();
+		protected Button btnRelUser = new Button();
+		protected Button btnOK = new Button();
+		protected Button btnCancel = new Button();
 		protected SortedList genUserList = new SortedList();
 		protected SortedList relUserList = new SortedList();
 

@@ -299,11 +299,10 @@ namespace NSAlarmEdit
 			if(Alarm != null)
 			{
 				EditConfigDelegate method = new EditConfigDelegate(EditConfig);
-				// EndInvoke waits for EditConfig to finish, so the edit dialog closes before this
-				// handler returns; it is called on the UI thread that BeginInvoke posts to.
-				IAsyncResult result = this.BeginInvoke(method, new object[]{null, Alarm});
-
-				this.EndInvoke(result);	
+				// Invoke runs EditConfig on this (the UI) thread and waits for it, so the edit dialog
+				// closes before this handler returns; EndInvoke of a BeginInvoke on the UI thread itself
+				// never returns under Mono.
+				this.Invoke(method, new object[]{null, Alarm});
 			}
 		}
 

@@ -14,6 +14,7 @@ namespace NSDBEdit
         private TreeView trTagList = new TreeView();
         private Button btnOK = new Button();
         private Button btnCancel = new Button();
+        private string selected;
 
         public TagListForm()
         {
@@ -28,7 +29,11 @@ namespace NSDBEdit
             trTagList.SetBounds(8, 8, 284, 310);
             trTagList.PathSeparator = ".";
             trTagList.HideSelection = false;
-            trTagList.AfterSelect += delegate { btnOK.Enabled = selectedTagName() != null; };
+            trTagList.AfterSelect += delegate
+            {
+                selected = trTagList.SelectedNode.Nodes.Count == 0 ? trTagList.SelectedNode.FullPath : null;
+                btnOK.Enabled = selected != null;
+            };
             trTagList.NodeMouseDoubleClick += delegate { if (btnOK.Enabled) this.DialogResult = DialogResult.OK; };
             btnOK.SetBounds(136, 326, 75, 25);
             btnOK.Text = "OK";
@@ -55,10 +60,7 @@ namespace NSDBEdit
         /// </summary>
         public string selectedTagName()
         {
-            TreeNode node = trTagList.SelectedNode;
-            if (node == null || node.ImageIndex != DBMain.INDEX_TAGNAME)
-                return null;
-            return node.FullPath;
+            return selected;
         }
     }
 }

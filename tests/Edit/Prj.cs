@@ -24,6 +24,9 @@ namespace Tests.Edit
             load.Invoke(null, new object[] { MODULES.Network, dir + "NetworkEdit.dll", "NSNetworkEdit.NetworkMain" });
             load.Invoke(null, new object[] { MODULES.User, dir + "UserEdit.dll", "NSUserEdit.UserMain" });
             load.Invoke(null, new object[] { MODULES.Security, dir + "SecurityEdit.dll", "NSSecurityEdit.SecurityMain" });
+            load.Invoke(null, new object[] { MODULES.DB, dir + "DbEdit.dll", "NSDBEdit.DBMain" });
+            load.Invoke(null, new object[] { MODULES.Alarm, dir + "AlarmEdit.dll", "NSAlarmEdit.AlarmMain" });
+            load.Invoke(null, new object[] { MODULES.MsgSender, dir + "MsgSenderEdit.dll", "NSMsgSenderEdit.MsgSenderMain" });
             EditHost.Host.Load();
             Directory.CreateDirectory(root);
         }

@@ -1,0 +1,69 @@
+using System.Collections;
+using System.Linq;
+using System.Windows.Forms;
+using EditHost;
+using NSSharedEdit;
+using Tests.Edit;
+using Xunit;
+
+namespace Tests.Edit2
+{
+    [Collection("Edit")]
+    public class TagsTest
+    {
+        static void DoubleClick(Form f, string tree, string name)
+        {
+            TreeView tv = Ui.Get<TreeView>(f, tree);
+            TreeNode node = tv.Nodes.Find(name, true)[0];
+            f.GetType().GetMethod(tree + "_NodeMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(f, new object[] { tv, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
+        }
+
+        // Registration reads WelrozaX's list over FEP, tags are added and removed, OK writes
+        // <PRJ>.dml, the server's DB module reads it, and the tag picker returns a full name.
+        [Fact]
+        public void RegisterTagsOverFep()
+        {
+            WelrozaX.FepServer wx = new WelrozaX.FepServer();
+            wx.SetValue("PLANT.TEMP", "20");
+            wx.SetValue("PLANT.LEVEL", "3");
+            wx.SetValue("ALARM1", "0");
+            wx.Start("127.0.0.1", 61);
+            Host.Open(Prj.Make("TAGS"));
+            ModuleNetwork net = ModuleNetwork.getInstance();
+            net.moduleCommand((int)PARAM_CODE_NETWORK.SetIPAddress, new object[] { "127.0.0.1" });
+            net.moduleCommand((int)PARAM_CODE_NETWORK.SetFepPortOffset, new object[] { 61 });
+            net.moduleCommand((int)PARAM_CODE_NETWORK.SetDownIPAddress, new object[] { "127.0.0.1" });
+            try
+            {
+                Ui.Run(() => Host.ShowDialog("db", null),
+                    f => Ui.Click(f, "btnUseFEP"),
+                    f => ((NSDBEdit.FepClientRun)Ui.Get<object>(f, "client")).CompleteEvent.WaitOne(10000), // ReadingTagLists
+                    f =>
+                    {
+                        Assert.Equal(2, Ui.Get<TreeView>(f, "trWelrozaXTagList").Nodes.Count); // ALARM1, PLANT
+                        DoubleClick(f, "trWelrozaXTagList", "TEMP");
+                        DoubleClick(f, "trWelrozaXTagList", "ALARM1");
+                        DoubleClick(f, "trMDTagList", "ALARM1");
+                        Ui.Click(f, "btnOK");
+                    });
+            }
+            finally { wx.Stop(); }
+
+            Run.Open("TAGS");
+            Assert.True(NSSharedRun.ModuleDB.getInstance().initModule());
+            SortedList run = (SortedList)NSSharedRun.ModuleDB.getInstance().moduleCommand((int)NSSharedRun.PARAM_CODE_DB.GetDBList, null);
+            Assert.Equal(new[] { "PLANT.TEMP", "PLANT.TEMP:DESC" }, run.Keys.Cast<string>());
+
+            TextBox tb = new TextBox();
+            Ui.Run(() => ModuleDB.getInstance().moduleCommand((int)PARAM_CODE_DB.ShowDBTagList, new object[] { tb }),
+                f =>
+                {
+                    TreeView tv = Ui.Get<TreeView>(f, "trTagList");
+                    tv.SelectedNode = tv.Nodes.Find("TEMP", true)[0];
+                    Ui.Click(f, "btnOK");
+                });
+            Assert.Equal("PLANT.TEMP", tb.Text);
+        }
+    }
+}
