@@ -3,6 +3,10 @@ using System.IO;
 using System.Reflection;
 using NSSharedRun;
 
+// The modules keep their state in static loaders (edit and run side): test classes that use them
+// must not run at the same time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests.Edit2
 {
     /// <summary>The server's modules (project, DB, alarm, SMS) loaded from the test folder, as the server loads them.</summary>
