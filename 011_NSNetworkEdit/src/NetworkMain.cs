@@ -254,8 +254,9 @@ namespace NSNetworkEdit
                 // MobileServer execute
                 string mypath = Application.StartupPath;
                 // The server is looked for next to the running executable; a missing file ends in
-                // the catch below, and null is returned either way.
-                string filename = string.Format("{0}\\{1}", mypath, "MobileServer.exe");
+                // the catch below, and null is returned either way. (Path.Combine: under Mono a
+                // backslash would leave the server's own folder out of its assembly search.)
+                string filename = System.IO.Path.Combine(mypath, "MobileServer.exe");
                 System.Diagnostics.Process.Start(filename);
             }
             catch (Exception)
