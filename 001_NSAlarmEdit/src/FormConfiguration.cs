@@ -299,11 +299,10 @@ namespace NSAlarmEdit
 			if(Alarm != null)
 			{
 				EditConfigDelegate method = new EditConfigDelegate(EditConfig);
-				// EndInvoke waits for EditConfig to finish, so the edit dialog closes before this
-				// handler returns; it is called on the UI thread that BeginInvoke posts to.
-				IAsyncResult result = this.BeginInvoke(method, new object[]{null, Alarm});
-
-				this.EndInvoke(result);	
+				// Invoke runs EditConfig on this (the UI) thread and waits for it, so the edit dialog
+				// closes before this handler returns; EndInvoke of a BeginInvoke on the UI thread itself
+				// never returns under Mono.
+				this.Invoke(method, new object[]{null, Alarm});
 			}
 		}
 
@@ -359,8 +358,8 @@ namespace NSAlarmEdit
 			NSSharedEdit.ModuleProject moduleProject =
 				NSSharedEdit.ModuleProject.getInstance();
 
-			string path = (string)moduleProject.moduleCommand((int)NSSharedEdit.ModuleProject.MODULE_COMMAND_LIST.COMMAND_GET_TYPE_PATH, null);
-			string name = (string)moduleProject.moduleCommand((int)NSSharedEdit.ModuleProject.MODULE_COMMAND_LIST.COMMAND_GET_CURRENT_PROJECT_NAME, null);
+			string path = (string)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+			string name = (string)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
 
 			if(path == null || path == "" || name == null || name == "")
 			{
@@ -375,7 +374,7 @@ namespace NSAlarmEdit
 				NSSharedEdit.ModuleAlarm.getInstance();
 			
 			ArrayList moduleAlarmList =
-				(ArrayList)moduleAlarm.moduleCommand((int)NSSharedEdit.ModuleAlarm.MODULE_COMMAND_LIST.COMMAND_GET_ALARM_LIST, null);
+				(ArrayList)moduleAlarm.moduleCommand((int)NSSharedEdit.PARAM_CODE_ALARM.GetAlarmList, null);
 
 			foreach(NSCommon.AlarmInfo alarmInfo in moduleAlarmList)
 			{

@@ -83,7 +83,8 @@ namespace NSSecurityEdit
         /// </summary>
         public string UserStartPage
         {
-            get { return this.cbUserStartPage.Text; }
+            // Index 0 is the ITEM_DEFAULT_PAGE entry, stored as no start page.
+            get { return this.cbUserStartPage.SelectedIndex == 0 ? "" : this.cbUserStartPage.Text; }
         }
         #endregion
 
@@ -116,14 +117,14 @@ namespace NSSecurityEdit
                 }
                 else
                 {
-                    this.cbUserStartPage.SelectedIndex = (int)ItemSelect.Default;
+                    this.cbUserStartPage.SelectedIndex = 0;
                 }
             }
         }
 
         /// <summary>
-        /// btnOK carries DialogResult.OK, so the form closes after this handler unless a check
-        /// resets DialogResult.
+        /// The form closes with OK only when every check passes. (btnOK carries no DialogResult:
+        /// under Mono a DialogResult button closes the dialog even if the handler resets it.)
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
@@ -156,6 +157,7 @@ namespace NSSecurityEdit
             }
 
             // Note：將暫存資料丟給 SecurityMain 處理
+            this.DialogResult = DialogResult.OK;
         }
 
         private void btnUser_Click(object sender, EventArgs e)
@@ -167,7 +169,7 @@ namespace NSSecurityEdit
                 userNumberID = tempInfo.UserNumberID;
 
             int userNumberOut = (int)(ModuleUser.getInstance().moduleCommand(
-                (int)ModuleUser.Command.REQUEST_USER, userNumberID));
+                (int)PARAM_CODE_USER.SelectOneUserInList, new object[] { userNumberID }));
             // -1 from the user module means no staff number was chosen.
             if (userNumberOut != -1)
             {
@@ -190,8 +192,8 @@ namespace NSSecurityEdit
         {
             // 插入專案中的 pgl 檔。
             ModuleProject project = ModuleProject.getInstance();
-            string baseFilePath = (string)project.moduleCommand((int)ModuleProject.Cmd.BaseFolderPath, null);
-            string mapPath = (string)project.moduleCommand((int)ModuleProject.Cmd.MapPath, null);  
+            string baseFilePath = (string)project.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string mapPath = (string)project.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);  
             // The trailing "\." names the folder itself, e.g. "D:\Proj\" and "Maps" give
             // "D:\Proj\Maps\.".
             string folder = String.Format("{0}{1}\\.", baseFilePath, mapPath);
