@@ -1,3 +1,5 @@
+using System;
+
 namespace NSCommon
 {
     public class Communication
@@ -6,7 +8,7 @@ namespace NSCommon
         {
             int i;
             int s_len = src_len;
-            int k_len = key_len;
+            int k_len = Math.Min(key_len, key.Length);   // the key table may be shorter than key_len
             int index = 0;
             byte data = 0;
 

@@ -550,7 +550,7 @@ namespace NSServer
                         insertLogMsg(msg, (int)MSGTYPE.Warming);
                         continue;
                     }
-                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
 
                     int offset;
                     string dataFrame;
@@ -634,7 +634,7 @@ namespace NSServer
                             ModuleDB moduleDB = ModuleDB.getInstance();
                             bool status = (bool)moduleDB.moduleCommand((int)PARAM_CODE_DB.GetBusy, null);
                             m_ReceiveBuffer[1] = (status) ? (byte)0x77 : (byte)0x73;
-                            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+                            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
                             chkSum = 0;
                             for (i = 0; i < 1023; i++)
                                 chkSum += m_ReceiveBuffer[i];
@@ -685,7 +685,7 @@ namespace NSServer
             else
                 m_ReceiveBuffer[3] = 0x07;
 
-            Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+            Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
             byte chkSum = 0;
             for (int i = 0; i < 1023; i++)
                 chkSum += m_ReceiveBuffer[i];
@@ -749,7 +749,7 @@ namespace NSServer
                 else
                     m_ReceiveBuffer[offset++] = 0x2C;
 
-                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
                 byte chkSum = 0;
                 for (int i = 0; i < 1023; i++)
                     chkSum += m_ReceiveBuffer[i];
@@ -762,7 +762,7 @@ namespace NSServer
             else
             {
                 m_ReceiveBuffer[2] = 0x04;
-                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
                 byte chkSum = 0;
                 for (int i = 0; i < 1023; i++)
                     chkSum += m_ReceiveBuffer[i];
@@ -817,7 +817,7 @@ namespace NSServer
             if (foundPml == false || nFileCount == 0)
             {
                 m_ReceiveBuffer[2] = 0x04;
-                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
                 for (int i = 0; i < (1023); i++)
                     chkSum += m_ReceiveBuffer[i];
                 m_ReceiveBuffer[1023] = chkSum;
@@ -889,7 +889,7 @@ namespace NSServer
                 Array.Copy(buToSendBuffer, (nCurSeqCount * frameSize), m_ReceiveBuffer, offset, frameSize);
             }
 
-            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
             for (int i = 0; i < (1023); i++)
                 chkSum += m_ReceiveBuffer[i];
             m_ReceiveBuffer[1023] = chkSum;
@@ -953,7 +953,7 @@ namespace NSServer
                     }
                     msg = string.Format("클라이언트로부터 받은 프레임: {0},{1},{2}", reqTokens[0], nTotalCount, nReqSeqCount );
 
-                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
                     for (int i = 0; i < (1023); i++)
                         chkSum += m_ReceiveBuffer[i];
                     m_ReceiveBuffer[1023] = chkSum;
@@ -1015,7 +1015,7 @@ namespace NSServer
             if (nFileCount == 0)
             {
                 m_ReceiveBuffer[2] = 0x04;
-                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+                m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
                 for (int i = 0; i < (1023); i++)
                     chkSum += m_ReceiveBuffer[i];
                 m_ReceiveBuffer[1023] = chkSum;
@@ -1077,7 +1077,7 @@ namespace NSServer
                 Array.Copy(buToSendBuffer, (nCurSeqCount * frameSize), m_ReceiveBuffer, offset, frameSize);
             }
 
-            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+            m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
             for (int i = 0; i < (1023); i++)
                 chkSum += m_ReceiveBuffer[i];
             m_ReceiveBuffer[1023] = chkSum;
@@ -1138,7 +1138,7 @@ namespace NSServer
                         Array.Copy(fileData, (nReqSeqCount * frameSize), m_ReceiveBuffer, offset + 2, frameSize);
                     }
 
-                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, Communication.HASH_KEY_TBL.Length);
+                    m_ReceiveBuffer = Communication.hasingCode(m_ReceiveBuffer, 1023, Communication.HASH_KEY_TBL, 1023);
                     for (int i = 0; i < (1023); i++)
                         chkSum += m_ReceiveBuffer[i];
                     m_ReceiveBuffer[1023] = chkSum;

@@ -27,15 +27,16 @@ namespace Tests.Alarm
         {
             string prj = Dir + "DEMO/", rx = "<RECEIVER value=\"1\"/><RECEIVER value=\"2\"/>";
             Directory.CreateDirectory(prj + "DATA");
+            Tests.Server.ProjectFolder project = new Tests.Server.ProjectFolder(Dir, "DEMO");
             File.WriteAllText(prj + "DEMO.dml", "<DBHEADER version=\"2\"><GROUP name=\"P\"><TAG name=\"TEMP\"/><TAG name=\"PRESS\"/><TAG name=\"LEVEL\"/></GROUP></DBHEADER>");
             string alarms = Alarm("P.TEMP", 0, 80, "temp high", "temp normal", "", "") + Alarm("P.PRESS", 4, 5, "press low", "press ok", rx, rx)
                 + Alarm("P.NOPE", 2, 10, "nope on", "nope off", "", "");
             for (int op = 0; op < 5; op++) alarms += Alarm("P.LEVEL", op, 10, "on" + op, "off" + op, "", "");
             File.WriteAllText(prj + "DEMO.aml", "<ALMHEADER version=\"1\"><ALARMBASE>" + alarms + "</ALARMBASE></ALMHEADER>");
-            Secure(prj + "DATA/DEMO.nml", "<NETHEADER version=\"2\"><SERVER ip=\"127.0.0.1\" fepport=\"41\" downip=\"127.0.0.1\" downport=\"41\" uselogin=\"false\" concurrent=\"false\"/><CLIENT used=\"false\"/></NETHEADER>", "NMLFILES");
-            Secure(prj + "DATA/DEMO.uml", "<USRHEADER version=\"1\"><GROUPBASE><GROUP name=\"G\"/></GROUPBASE><USERBASE><USER id=\"1\" name=\"a\" group=\"G\"><INFO value=\"010-1111-2222\"/><DESC/></USER>"
+            project.WriteEncrypted("DATA/DEMO.nml", "<NETHEADER version=\"2\"><SERVER ip=\"127.0.0.1\" fepport=\"41\" downip=\"127.0.0.1\" downport=\"41\" uselogin=\"false\" concurrent=\"false\"/><CLIENT used=\"false\"/></NETHEADER>", "NMLFILES");
+            project.WriteEncrypted("DATA/DEMO.uml", "<USRHEADER version=\"1\"><GROUPBASE><GROUP name=\"G\"/></GROUPBASE><USERBASE><USER id=\"1\" name=\"a\" group=\"G\"><INFO value=\"010-1111-2222\"/><DESC/></USER>"
                 + "<USER id=\"2\" name=\"b\" group=\"G\"><INFO value=\"010-BAD\"/><DESC/></USER></USERBASE></USRHEADER>", "UMLFILES");
-            Secure(prj + "DATA/DEMO.mml", "<MSGSENDER version=\"1\"><SENDER telno=\"02-555-0100\"/><DEVICE type=\"0\" use=\"1\"><COMPORT number=\"" + Dir + "modem\"/><BAUDRATE value=\"9600\"/>"
+            project.WriteEncrypted("DATA/DEMO.mml", "<MSGSENDER version=\"1\"><SENDER telno=\"02-555-0100\"/><DEVICE type=\"0\" use=\"1\"><COMPORT number=\"" + Dir + "modem\"/><BAUDRATE value=\"9600\"/>"
                 + "<DATABITS value=\"8\"/><STOPBITS value=\"1\"/><PARITY value=\"-1\"/><CRM type=\"129\"/></DEVICE><WEB type=\"0\" use=\"1\"><ID value=\"i4test\"/><PASSWORD value=\"pw\"/></WEB></MSGSENDER>", "MMLFILES");
             Directory.CreateDirectory(NSMsgSenderRun.kr.co.youiwe.webservice.ServiceSMS.Folder);
             File.WriteAllText(Path.Combine(NSMsgSenderRun.kr.co.youiwe.webservice.ServiceSMS.Folder, "accounts.txt"), "i4test\tpw\t10\n");
@@ -64,13 +65,6 @@ namespace Tests.Alarm
         {
             return string.Format("<ALARM><TAG name=\"{0}\" comp=\"{1}\" value=\"{2}\"/><EVENT generate=\"0\"><SENDTO><MESSAGE value=\"{3}\"/>{5}</SENDTO></EVENT>"
                 + "<EVENT generate=\"1\"><SENDTO><MESSAGE value=\"{4}\"/>{6}</SENDTO></EVENT></ALARM>", tag, comp, value, on, off, onTo, offTo);
-        }
-
-        static void Secure(string file, string xml, string key)
-        {
-            File.WriteAllText(file + ".x", xml);
-            FileSecurity.encryptFile(file + ".x", file, key);
-            File.Delete(file + ".x");
         }
 
         static void Load(MODULES m, Type t)

@@ -1,8 +1,4 @@
-using System.Diagnostics;
 using System.IO;
-using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using EditHost;
@@ -45,49 +41,25 @@ namespace Tests.Edit
                 f => Ui.Click(f, "btnOK"),
                 Ui.Box("The security settings have been saved."));
 
-            File.WriteAllText(Path.Combine(ServerFixture.BinDir, Common.getInitFileName()),
-                "[Start]\nDirectory=" + Prj.Root + "\nProject=SRV5\nLanguage=en-US\nAutoRunWelrozaX=false\n");
-            ProcessStartInfo psi = new ProcessStartInfo(Path.Combine(ServerFixture.BinDir, "MobileServer"), Path.Combine(ServerFixture.BinDir, "MobileServer.exe"));
-            psi.UseShellExecute = false;
-            psi.WorkingDirectory = ServerFixture.BinDir;
-            Process p = Process.Start(psi);
+            ServerProcess server = new ServerProcess(new ProjectFolder(Prj.Root, "SRV5"), 55, "PHONE-55");
+            server.Launch();
             try
             {
                 IMDOWNCOMMAND ping = IMDOWNCOMMAND.PING;
-                byte[] ok = null;
-                for (int i = 0; i < 60 && ok == null && !p.HasExited; i++)
-                    ok = Request(Frame.Down(ping, "PHONE-55\0"), 500);
+                byte[] ok = server.Request(Frame.Down(ping, "PHONE-55\0"), 3000);
                 Assert.Equal((byte)ping, ok[2]);
-                Assert.Equal((byte)IMDOWNCOMMAND.ERROR, Request(Frame.Down(ping, "OTHER\0"), 3000)[2]);
+                Assert.Equal((byte)IMDOWNCOMMAND.ERROR, server.Request(Frame.Down(ping, "OTHER\0"), 3000)[2]);
 
                 Encoding euc = Common.getEUCKREncoding();
                 string pwd = euc.GetString(Communication.hasingCode(euc.GetBytes("a"), 1, euc.GetBytes("PH_KEY"), 6));
-                byte[] login = Request(Frame.Down(IMDOWNCOMMAND.LOGIN, "admin," + pwd + ",SRV5"), 3000);
+                byte[] login = server.Request(Frame.Down(IMDOWNCOMMAND.LOGIN, "admin," + pwd + ",SRV5"), 3000);
                 Assert.StartsWith("SRV5,7,", Frame.Text(login, 3, 20));
-                Assert.Equal(4, Request(Frame.Down(IMDOWNCOMMAND.LOGIN, "admin,x,SRV5"), 3000)[2]);
+                Assert.Equal(4, server.Request(Frame.Down(IMDOWNCOMMAND.LOGIN, "admin,x,SRV5"), 3000)[2]);
             }
-            finally
-            {
-                X11.CloseWindows("Mobile Server");
-                if (!p.WaitForExit(15000)) p.Kill();
-            }
-            string log = File.ReadAllText(new DirectoryInfo(Path.Combine(ServerFixture.BinDir, "SYSLOG")).GetFiles("*.log")
-                .OrderBy(f => f.LastWriteTime).Last().FullName);
+            finally { server.Stop(); }
+            string log = ServerProcess.SysLog();
             Assert.Contains("Project SRV5 loaded.", log);
             Assert.DoesNotContain("user file", log);
-        }
-
-        // One frame to 127.0.0.1:5400+55 (the .nml's downip and downport), the decoded reply or null.
-        static byte[] Request(byte[] frame, int timeout)
-        {
-            using (UdpClient c = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-            {
-                c.Client.ReceiveTimeout = timeout;
-                byte[] wire = Frame.Encode(frame);
-                c.Send(wire, wire.Length, new IPEndPoint(IPAddress.Loopback, Communication.DOWN_PORT_BASE + 55));
-                try { IPEndPoint from = null; return Frame.Decode(c.Receive(ref from)); }
-                catch (SocketException) { return null; }
-            }
         }
     }
 }

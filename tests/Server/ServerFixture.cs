@@ -1,13 +1,13 @@
 // Shared fixture for tests that talk to a running MobileServer (007) over UDP, as a mobile client does.
 //   ProjectFolder  builds <root>/<PRJ>/<PRJ>.pml, DATA/<PRJ>.nml (DES, key NMLFILES) and any other file.
 //   Frame          builds, encodes and decodes the 1024-byte client frames with NSCommon.Communication.
-//   ServerFixture  writes WelrozaMobile.ini beside MobileServer.exe in the test output folder and starts
+//   ServerProcess  writes WelrozaMobile.ini beside MobileServer.exe in the test output folder and starts
 //                  the program itself (bin/MobileServer MobileServer.exe, as scripts/run-server.sh does;
 //                  the server loads its modules from its own folder, which under the test host is not
 //                  the test folder, so it runs as its own process), sends frames, closes its window.
 // Use: put [Collection(ServerCollection.Name)] on a test class and take a ServerFixture in its
-// constructor; all such classes share one server. To give the server more project files (e.g.
-// DATA/<PRJ>.sml, .dml), write them in ServerFixture's constructor before Start().
+// constructor; all such classes share one server. A server on another project: a ServerProcess on a
+// ProjectFolder whose files are written before Launch() (e.g. tests/Tags/TagServerFixture).
 using System;
 using System.IO;
 using System.Diagnostics;
@@ -28,14 +28,15 @@ namespace Tests.Server
         public readonly string Name;
         public string Dir { get { return Root + Name + "/"; } }
 
-        public ProjectFolder(string name)
+        public ProjectFolder(string name) : this(Path.Combine(Path.GetTempPath(), "mobile-" + Guid.NewGuid().ToString("N").Substring(0, 8)) + "/", name)
         {
-            Root = Path.Combine(Path.GetTempPath(), "mobile-" + Guid.NewGuid().ToString("N").Substring(0, 8)) + "/";
-            Name = name;
             Directory.CreateDirectory(Dir + "DATA");
             File.WriteAllText(Dir + name + ".pml", "<PRJHEADER version=\"1\" name=\"" + name + "\" startpage=\"MAIN\" mode=\"0\" />");
             File.WriteAllText(Dir + name + ".dml", "<DBHEADER version=\"2\" />");   // the DB module (DbRun) needs one
         }
+
+        // A project folder that exists already, e.g. one the editors wrote.
+        public ProjectFolder(string root, string name) { Root = root; Name = name; }
 
         public void WriteFile(string relPath, byte[] data) { File.WriteAllBytes(Dir + relPath, data); }
 
@@ -110,30 +111,44 @@ namespace Tests.Server
         public static string Text(byte[] f, int offset, int count) { return euc.GetString(f, offset, count); }
     }
 
-    public class ServerFixture : IDisposable
+    // The shared server of the MobileServer collection: project TESTPRJ, admitting Node.
+    public class ServerFixture : ServerProcess
     {
         public const int DownPort = 20, FepPort = 20;           // i2's offsets: UDP 5420, FEP 1629
         public const string Node = "PHONE-1";                    // the one node id the .nml admits
+
+        public ServerFixture() : base(new ProjectFolder("TESTPRJ"), DownPort, Node)
+        {
+            Project.WriteNetwork(FepPort, DownPort, Node);
+            Launch();
+        }
+    }
+
+    // MobileServer on a project whose files the caller writes before Launch().
+    public class ServerProcess : IDisposable
+    {
         public readonly ProjectFolder Project;
+        readonly int port;                                       // the .nml's downport
+        readonly string node;                                    // a node id the .nml admits
         public Process Server { get; private set; }
 
-        public IPEndPoint EndPoint { get { return new IPEndPoint(IPAddress.Loopback, Communication.DOWN_PORT_BASE + DownPort); } }
+        public IPEndPoint EndPoint { get { return new IPEndPoint(IPAddress.Loopback, Communication.DOWN_PORT_BASE + port); } }
         // The test output folder: MobileServer.exe, its modules and the mono copy named MobileServer.
         public static string BinDir { get { return AppDomain.CurrentDomain.BaseDirectory; } }
 
-        public ServerFixture()
+        public ServerProcess(ProjectFolder project, int downport, string node)
         {
-            Project = new ProjectFolder("TESTPRJ");
-            Project.WriteNetwork(FepPort, DownPort, Node);
-            Project.WriteIni(BinDir);
-            Launch();
+            Project = project;
+            port = downport;
+            this.node = node;
         }
 
-        // Starts the server and waits until it answers a PING.
+        // Writes the ini for the project, starts the server and waits until it answers a PING.
         public void Launch()
         {
+            Project.WriteIni(BinDir);
             Server = Start();
-            for (int i = 0; i < 60 && Request(Frame.Down(IMDOWNCOMMAND.PING, Node + "\0"), 500) == null; i++)
+            for (int i = 0; i < 60 && Request(Frame.Down(IMDOWNCOMMAND.PING, node + "\0"), 500) == null; i++)
                 if (Server.HasExited) throw new InvalidOperationException("MobileServer exited: is another MobileServer running on this machine?");
         }
 
@@ -176,7 +191,14 @@ namespace Tests.Server
             }
         }
 
-        public void Dispose()
+        // The newest SYSLOG file the server wrote on closing.
+        public static string SysLog()
+        {
+            FileInfo log = new DirectoryInfo(Path.Combine(BinDir, "SYSLOG")).GetFiles("*.log").OrderBy(f => f.LastWriteTime).Last();
+            return File.ReadAllText(log.FullName);
+        }
+
+        public virtual void Dispose()
         {
             Stop();
             try { Directory.Delete(Project.Root, true); } catch (IOException) { }

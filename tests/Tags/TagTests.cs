@@ -50,7 +50,8 @@ namespace Tests.Tags
             fx.WelrozaX.SetValue("TANK.LEVEL", "40");
             fx.WelrozaX.Start("127.0.0.1", TagServerFixture.Port);
             ReadUntil("0=40");
-            string log = fx.Stop();
+            fx.Stop();
+            string log = ServerProcess.SysLog();
             fx.Launch();
             Assert.Contains("Cannot communicate with WelrozaX.", log);
             Assert.Contains("Tags not registered('GHOST,GHOST:DESC')", log);
