@@ -77,8 +77,8 @@ namespace NSDBRun
         }
 
         /// <summary>
-        /// Returns true only when a plain dml file exists, passes the header check and has been
-        /// loaded into the list.
+        /// Returns true only when a plain dml file exists (or has been decrypted from DATA), passes
+        /// the header check and has been loaded into the list.
         /// </summary>
         private bool initDBList()
         {
@@ -96,9 +96,8 @@ namespace NSDBRun
 
             try
             {
-                // If only the encrypted copy under DATA exists, it is decrypted to the plain path,
-                // but ret stays false. The list is therefore empty after this call, and loading
-                // needs a second call once the plain file is present.
+                // If only the encrypted copy under DATA exists, it is decrypted to the plain path
+                // and then loaded from there.
                 if (File.Exists(strDMLpath) == false)
                 {
                     string secureDMLpath = string.Format("{0}{1}\\DATA\\{1}.dml", prjdir, prjname);
@@ -114,7 +113,8 @@ namespace NSDBRun
                         FileSecurity.decryptFile(secureDMLpath, strDMLpath, (string)FileSecurity.fileKeys["DB"]);
                     }
                 }
-                else
+
+                if (File.Exists(strDMLpath))
                 {
                     // version check
                     XPathDocument xDocChk = new XPathDocument(strDMLpath);

@@ -440,6 +440,20 @@ namespace NSServer
             item.SubItems.Add(msg);
             item.ToolTipText = msg;
             item.ForeColor = fColor;
+            // The list is changed on the window's own thread (under Mono a ListView scrolled from
+            // another thread waits forever); the calling thread does not wait for it.
+            if (lstLog.InvokeRequired)
+                lstLog.BeginInvoke(new AddLogItemDelegate(addLogItem), item);
+            else
+                addLogItem(item);
+            
+            LogMsgStorer.addItem(dt, type, msg);
+        }
+
+        private delegate void AddLogItemDelegate(ListViewItem item);
+
+        private void addLogItem(ListViewItem item)
+        {
             lstLog.Items.Add(item);
             lstLog.Refresh();            
 
@@ -449,8 +463,6 @@ namespace NSServer
                 ListViewItem item2 = itemCol[itemCol.Count - 1];
                 item2.EnsureVisible();
             }
-            
-            LogMsgStorer.addItem(dt, type, msg);
         }
         #endregion 
         #endregion

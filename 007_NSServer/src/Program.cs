@@ -42,6 +42,11 @@ namespace NSServer
 
                 currentRunTitle = process.MainWindowTitle;
 
+                // Mono answers "null" for another process's window title: there the title is the one
+                // updateUI gives the server window.
+                if (Type.GetType("Mono.Runtime") != null)
+                    currentRunTitle = string.Format("{0}{1}", ResourceClass.rcManager.GetString("MAIN_TITLE"), Common.getProgramVersion());
+
                 // The window is located by the running instance's main window title.
                 IntPtr hWnd = Common.FindWindow(null, currentRunTitle);
 

@@ -107,7 +107,8 @@ namespace NSMsgSenderRun
 			while(DateTime.Now < end && resp.IndexOf(expect) < 0 && resp.IndexOf("ERROR") < 0)
 			{
 				Thread.Sleep(20);
-				resp += m_port.ReadExisting();
+				if(m_port.BytesToRead > 0)
+					resp += m_port.ReadExisting();
 			}
 			return resp;
 		}

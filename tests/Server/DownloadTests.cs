@@ -37,6 +37,38 @@ namespace Tests.Server
         }
 
         [Fact]
+        public void ManyRequestsInARowAreAllAnswered()
+        {
+            // Each one adds a line to the log window; once it was full, the server answered no more.
+            for (int i = 1; i <= 60; i++)
+                Assert.True(fx.Request(Frame.Down(IMDOWNCOMMAND.PING, ServerFixture.Node + "\0")) != null, "no answer to PING " + i);
+            Assert.Equal(1, fx.Request(Frame.Down(IMDOWNCOMMAND.FILES, ""))[3]);
+        }
+
+        [Fact]
+        public void ModemPortThatDoesNotAnswerLeavesTheServerServing()
+        {
+            string port = fx.Project.Root + "silent";                 // a pseudo-terminal nobody answers on
+            Process pty = Process.Start(new ProcessStartInfo("python3", "-c \"import os,pty,sys,time; m,s=pty.openpty(); os.symlink(os.ttyname(s), sys.argv[1]); time.sleep(300)\" " + port) { UseShellExecute = false });
+            fx.Stop();
+            fx.Project.WriteEncrypted("DATA/TESTPRJ.mml", "<MSGSENDER version=\"1\"><SENDER telno=\"0200\"/><DEVICE type=\"0\" use=\"1\"><COMPORT number=\"" + port + "\"/><BAUDRATE value=\"9600\"/>"
+                + "<DATABITS value=\"8\"/><STOPBITS value=\"1\"/><PARITY value=\"-1\"/><CRM type=\"129\"/></DEVICE><WEB type=\"0\" use=\"0\"/></MSGSENDER>", "MMLFILES");
+            try
+            {
+                fx.Launch();
+                Assert.NotNull(fx.Request(Frame.Down(IMDOWNCOMMAND.PING, ServerFixture.Node + "\0")));
+                fx.Stop();
+                Assert.Contains(port + ": (MsgSenderDeviceThread)", ServerProcess.SysLog());
+            }
+            finally
+            {
+                pty.Kill();
+                File.Delete(fx.Project.Dir + "DATA/TESTPRJ.mml");
+                fx.Launch();
+            }
+        }
+
+        [Fact]
         public void FilesListsTheProjectFolder()
         {
             fx.Project.WriteFile("MAIN.dat", new byte[300]);

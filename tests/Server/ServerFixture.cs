@@ -169,6 +169,7 @@ namespace Tests.Server
             X11.CloseWindows("Mobile Server");
             bool closed = Server.WaitForExit(15000);
             if (!closed) Server.Kill();
+            Server.WaitForExit();                                // gone before the next one starts (single-instance check)
             return closed;
         }
 

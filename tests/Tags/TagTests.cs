@@ -81,6 +81,17 @@ namespace Tests.Tags
         }
 
         [Fact]
+        public void FirstStartFromTheEncryptedDmlServesTheTags()
+        {
+            fx.Stop();
+            fx.WriteDml();
+            fx.Launch();
+            Fep(IMFEPCOMMAND.PING, 0, TagServerFixture.Phone + "\0");
+            Fep(IMFEPCOMMAND.BLOCK_REG, (byte)IMFEPFLAG.Clear, "TANK.LEVEL\0");
+            ReadUntil("0=" + fx.WelrozaX.GetValue("TANK.LEVEL"));
+        }
+
+        [Fact]
         public void LoginChecksTheSml()
         {
             byte[] ok = Login("oper", "secret");
