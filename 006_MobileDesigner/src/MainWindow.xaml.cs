@@ -1012,7 +1012,9 @@ namespace MobileDesigner
             statusBar.Child = new Status();
             drawingBar.Child = new DrawingBar();
             exploreBar.Child = new ExploreBar();
-            mainWindow.workSpace.MouseDown += new System.Windows.Input.MouseButtonEventHandler(workSpace_MouseDown);
+            // The ScrollViewer marks the left press handled when it takes the focus, so the
+            // handler also takes presses already handled.
+            mainWindow.workSpace.AddHandler(System.Windows.UIElement.MouseDownEvent, new System.Windows.Input.MouseButtonEventHandler(workSpace_MouseDown), true);
             mainWindow.workSpace.MouseMove += new System.Windows.Input.MouseEventHandler(workSpace_MouseMove);
             mainWindow.workSpace.MouseUp += new System.Windows.Input.MouseButtonEventHandler(workSpace_MouseUp);
         }
