@@ -30,26 +30,26 @@ namespace MobileDesigner
             this.StartPosition = FormStartPosition.CenterParent;
             this.ClientSize = new Size(280, 190);
 
-            AddLabel("Size", 15);
+            AddLabel(ResourceClass.rcManager.GetString("LABEL_SIZE"), 15);
             cbSize.DropDownStyle = ComboBoxStyle.DropDownList;
             foreach (System.Windows.Size sz in PageViewManager.PageFitSizes)
                 cbSize.Items.Add(string.Format("{0} x {1}", sz.Width, sz.Height));
             cbSize.SelectedIndexChanged += new EventHandler(cbSize_SelectedIndexChanged);
             AddControl(cbSize, 12);
 
-            AddLabel("Width", 45);
+            AddLabel(ResourceClass.rcManager.GetString("LABEL_WIDTH"), 45);
             nudWidth.Maximum = 10000;
             nudWidth.Minimum = 1;
             nudWidth.Value = (decimal)pageData.PageSize.Width;
             AddControl(nudWidth, 42);
 
-            AddLabel("Height", 75);
+            AddLabel(ResourceClass.rcManager.GetString("LABEL_HEIGHT"), 75);
             nudHeight.Maximum = 10000;
             nudHeight.Minimum = 1;
             nudHeight.Value = (decimal)pageData.PageSize.Height;
             AddControl(nudHeight, 72);
 
-            AddLabel("Scale", 105);
+            AddLabel(ResourceClass.rcManager.GetString("LABEL_SCALE"), 105);
             cbScale.DropDownStyle = ComboBoxStyle.DropDownList;
             foreach (FIT_PAGE fit in Enum.GetValues(typeof(FIT_PAGE)))
             {
@@ -65,12 +65,12 @@ namespace MobileDesigner
             btnColor.Click += new EventHandler(btnColor_Click);
             AddControl(btnColor, 132);
 
-            btnOK.Text = "OK";
+            btnOK.Text = ResourceClass.rcManager.GetString("LABEL_OK");
             btnOK.Location = new Point(110, 160);
             btnOK.Click += new EventHandler(btnOK_Click);
             this.Controls.Add(btnOK);
 
-            btnCancel.Text = "Cancel";
+            btnCancel.Text = ResourceClass.rcManager.GetString("LABEL_CANCEL");
             btnCancel.Location = new Point(193, 160);
             btnCancel.DialogResult = DialogResult.Cancel;
             this.Controls.Add(btnCancel);

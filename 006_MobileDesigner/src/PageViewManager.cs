@@ -195,7 +195,7 @@ namespace MobileDesigner
                 if (!saveWithoutAsking)
                 {
                     Forms.DialogResult result = Forms.MessageBox.Show(
-                        string.Format("Save changes to {0}?", Path.GetFileName(page.FileName)),
+                        string.Format(ResourceClass.rcManager.GetString("MSG_SAVE_CHANGES"), Path.GetFileName(page.FileName)),
                         ResourceClass.rcManager.GetString("MAIN_TITLE"), Forms.MessageBoxButtons.YesNoCancel);
                     if (result == Forms.DialogResult.Cancel)
                         return false;

@@ -42,13 +42,13 @@ namespace MobileDesigner
             }
 
             btnOK = new Button();
-            btnOK.Text = "OK";
+            btnOK.Text = ResourceClass.rcManager.GetString("LABEL_OK");
             btnOK.Location = new Point(164, 44);
             btnOK.Click += new EventHandler(btnOK_Click);
             this.Controls.Add(btnOK);
 
             btnCancel = new Button();
-            btnCancel.Text = "Cancel";
+            btnCancel.Text = ResourceClass.rcManager.GetString("LABEL_CANCEL");
             btnCancel.Location = new Point(245, 44);
             btnCancel.DialogResult = DialogResult.Cancel;
             this.Controls.Add(btnCancel);
