@@ -294,6 +294,7 @@ namespace NSMsgSenderEdit
             this.txtSenderTelNo.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             resources.ApplyResources(this.txtSenderTelNo, "txtSenderTelNo");
             this.txtSenderTelNo.Name = "txtSenderTelNo";
+            this.txtSenderTelNo.TextChanged += new System.EventHandler(this.txtSenderTelNo_TextChanged);
             // 
             // SMSConfigurationForm
             // 

@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
 """Stand-in for the CDMA modem that MsgSenderDeviceRun (009) sends SMS through.
 
-Makes a pseudo-terminal, links its name to LINK (default /tmp/cdma0; put that path in the .mml
+Makes a pseudo-terminal, links its name to LINK (default /dev/ttyUSB-cdma0, a name that Mono's
+SerialPort.GetPortNames lists, so the SMS settings dialog offers it; put that path in the .mml
 DEVICE/COMPORT@number) and answers the SMS text-mode AT commands: AT, ATE0/ATE1, AT+CMGF=0/1,
 AT+CMGS="<number>",<type> then the text up to Ctrl-Z (ESC cancels). Each message it is given is
 appended to LOG as "time<TAB>number<TAB>type<TAB>text" (CR/LF as \\r \\n) and answered with
@@ -10,7 +11,7 @@ Run:  python3 bin/cdma_modem.py [LINK] [LOG]     (stops with Ctrl-C or kill)
 """
 import os, pty, re, sys, time, tty
 
-link = sys.argv[1] if len(sys.argv) > 1 else '/tmp/cdma0'
+link = sys.argv[1] if len(sys.argv) > 1 else '/dev/ttyUSB-cdma0'
 log = sys.argv[2] if len(sys.argv) > 2 else 'cdma_modem.log'
 master, slave = pty.openpty()
 tty.setraw(slave)

@@ -3,7 +3,8 @@
 // remaining message counts are kept in <folder of this assembly>/SmsGateway/accounts.txt, one
 // "id<TAB>password<TAB>count" a line; each accepted message lowers the count and is recorded in
 // SmsGateway/sent.log as "seq<TAB>time<TAB>id<TAB>sender<TAB>receiver<TAB>message" (CR/LF as \r \n).
-// Keys are checked as MsgSenderWebRun makes them: MD5 hex of id+password (+ receiver for a send).
+// Ids are compared ignoring case (the ID box upper-cases what is typed). Keys are checked as
+// MsgSenderWebRun makes them: MD5 hex of id+password (+ receiver for a send).
 // Replies: a count or a sequence number above 0; failures -1 unknown id, -2 wrong key, -3 no count
 // left, -4 bad telephone number, -5 empty message (the codes MsgSenderWebRun treats as failures).
 using System;
@@ -28,7 +29,7 @@ namespace NSMsgSenderRun.kr.co.youiwe.webservice
             lock (m_lock)
             {
                 List<string[]> accounts = readAccounts();
-                string[] acc = accounts.Find(a => a[0] == id);
+                string[] acc = accounts.Find(a => string.Equals(a[0], id, StringComparison.OrdinalIgnoreCase));
                 if (acc == null) return -1;
                 if (!sameKey(key, id + acc[1])) return -2;
                 return int.Parse(acc[2]);
@@ -40,7 +41,7 @@ namespace NSMsgSenderRun.kr.co.youiwe.webservice
             lock (m_lock)
             {
                 List<string[]> accounts = readAccounts();
-                string[] acc = accounts.Find(a => a[0] == id);
+                string[] acc = accounts.Find(a => string.Equals(a[0], id, StringComparison.OrdinalIgnoreCase));
                 if (acc == null) return "-1";
                 if (!sameKey(key, id + acc[1] + receiverTel)) return "-2";
                 int count = int.Parse(acc[2]);
