@@ -4,7 +4,7 @@
 // and parameter MainWindow uses, and on close saves as Save All and exits as the designer does.
 //
 // Usage: EditHost.exe [-open <root>\<PRJ>\<PRJ>.pml | -new] [dialog ...]
-//   dialog: project, network, db, user, security, alarm, trend, sms, server
+//   dialog: project, network, db, user, security, alarm, sms, server
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -66,7 +66,6 @@ namespace EditHost
                 case "user": return ModuleUser.getInstance().moduleCommand((int)PARAM_CODE_USER.MainForm, param);
                 case "security": return ModuleSecurity.getInstance().moduleCommand((int)PARAM_CODE_SECURITY.ConfSecurity, param);
                 case "alarm": return ModuleAlarm.getInstance().moduleCommand((int)PARAM_CODE_ALARM.MainForm, param);
-                case "trend": return ModuleTrend.getInstance().moduleCommand((int)PARAM_CODE_TREND.ConfTrend, param);
                 case "sms": return ModuleMsgSender.getInstance().moduleCommand((int)PARAM_CODE_MSG_SENDER.MainForm, param);
                 case "server": return ModuleNetwork.getInstance().moduleCommand((int)PARAM_CODE_NETWORK.ExecServer, null);
             }
