@@ -516,7 +516,9 @@ namespace NSUserEdit
 				// Dropping onto the user's current group changes nothing.
 				if(gName != destName)
 				{
+					((GroupInfo)groupList[gName]).removeUser(userInfo.getID());
 					userInfo.setGroup(destName);
+					((GroupInfo)groupList[destName]).addUser(userInfo);
 					TreeNode newNode = new TreeNode();
 					newNode.Text = sourceNode.Text;
 					newNode.Tag = userInfo;
