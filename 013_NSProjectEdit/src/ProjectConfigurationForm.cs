@@ -113,10 +113,11 @@ namespace NSProjectEdit
         {
             get
             {
-                // Drive nodes carry their own trailing backslash, so a FullPath doubles it, e.g.
+                // Drive nodes carry their own trailing separator, so a FullPath doubles it, e.g.
                 // "My Computer\C:\\Windows" becomes "C:\\Windows" in txtPath, and this returns
-                // "C:\Windows".
-                return this.txtPath.Text.Replace("\\\\", "\\");
+                // "C:\Windows" (under Mono "/\tmp\x" returns "/tmp/x").
+                string sep = Path.DirectorySeparatorChar.ToString();
+                return this.txtPath.Text.Replace("\\", sep).Replace(sep + sep, sep);
             }
         }
 
@@ -131,8 +132,10 @@ namespace NSProjectEdit
             if (noder.Nodes.Count == 1 && noder.Nodes[0].Text.Equals("@%"))
             {
                 noder.Nodes.Clear();
-                // Strips the root node's label and its separator, leaving a drive-based path.
-                string wnPath = noder.FullPath.Substring(noder.FullPath.IndexOf("\\") + 1);
+                // Strips the root node's label and its separator, leaving a drive-based path
+                // whose doubled separator after the drive is made single, as in SelectedPath.
+                string sep = Path.DirectorySeparatorChar.ToString();
+                string wnPath = noder.FullPath.Substring(noder.FullPath.IndexOf("\\") + 1).Replace("\\", sep).Replace(sep + sep, sep);
 
                 // If the listing fails (drive not ready, access denied), the placeholder is
                 // already gone, so the node stays empty.
@@ -141,7 +144,7 @@ namespace NSProjectEdit
                     string[] folderList = System.IO.Directory.GetDirectories(wnPath);
                     foreach (string folder in folderList)
                     {
-                        TreeNode nodeFolder = noder.Nodes.Add(folder.Substring(folder.LastIndexOf("\\") + 1));
+                        TreeNode nodeFolder = noder.Nodes.Add(folder.Substring(folder.LastIndexOf(Path.DirectorySeparatorChar) + 1));
                         nodeFolder.ImageIndex = ProjectMain.INDEX_FOLDER;
                         nodeFolder.SelectedImageIndex = ProjectMain.INDEX_FOLDER;
                         // Each new folder gets its own placeholder for the next level.
