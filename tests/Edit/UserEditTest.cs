@@ -27,6 +27,14 @@ namespace Tests.Edit
             if (enable != null) enable.Invoke(f, null);
         }
 
+        // as a mouse drag does it: the pressed node, the group the drag selected, the release
+        static void Drag(Form f, string user, string group)
+        {
+            f.GetType().GetField("sourceNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, Node(f, user));
+            Select(f, group);
+            f.GetType().GetMethod("treeUserList_MouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null });
+        }
+
         static void User(Form f, string name, string tel, string group)
         {
             Ui.Set(f, "txtName", name);
@@ -50,10 +58,7 @@ namespace Tests.Edit
                 f => User(f, "PARK", null, null),
                 f =>
                 {
-                    // drag LEE onto OPS
-                    f.GetType().GetField("sourceNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, Node(f, "LEE"));
-                    Select(f, "OPS");
-                    f.GetType().GetMethod("treeUserList_MouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null });
+                    Drag(f, "LEE", "OPS");
                     Select(f, "PARK");
                     Ui.Click(f, "btnRemoveUser");
                 },
@@ -74,6 +79,21 @@ namespace Tests.Edit
             SortedList many = (SortedList)Ui.Run(() => users.moduleCommand((int)PARAM_CODE_USER.SelectUserInList, new object[] { null }),
                 f => { Ui.Get<TreeView>(f, "treeUserList").Nodes[0].Checked = true; Ui.Click(f, "btnOK"); });
             Assert.Equal(2, many.Count);
+        }
+
+        // A dragged user leaves its old group: removing that group afterwards keeps the user.
+        [Fact]
+        public void DraggedUserSurvivesRemovalOfOldGroup()
+        {
+            string pml = Prj.Make("DRAG");
+            Prj.Write(Prj.Data("DRAG", "uml"), "UMLFILES", "<USRHEADER version=\"1\"><GROUPBASE><GROUP name=\"(DEFAULT)\"/><GROUP name=\"A\"/><GROUP name=\"B\"/></GROUPBASE><USERBASE>"
+                + "<USER id=\"1\" name=\"KIM\" group=\"A\"><INFO type=\"0\" value=\"0101\"/><DESC/></USER></USERBASE></USRHEADER>");
+            Host.Open(pml);
+            Ui.Run(() => Host.ShowDialog("user", null),
+                f => { Drag(f, "KIM", "B"); Select(f, "A"); Ui.Click(f, "btnRemoveGroup"); },
+                Ui.Box(NSUserEdit.UserMain.resourceManager.GetString("MSG_REMOVE_GROUP"), DialogResult.Yes),
+                f => Ui.Click(f, "btnOK"));
+            Assert.Contains("name=\"KIM\" group=\"B\"", Prj.Read(Prj.Data("DRAG", "uml"), "UMLFILES"));
         }
     }
 }
