@@ -189,7 +189,7 @@ namespace NSAlarmRun
                         int nCompTag = 0;
 
                         // Comp is the integer OPERATIONS value; an unknown number or text that
-                        // does not parse falls back to EQUALS.
+                        // does not parse falls back to EQ.
                         if (int.TryParse(strComp, out nCompTag))
                         {
                             switch (nCompTag)

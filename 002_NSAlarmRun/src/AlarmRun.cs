@@ -133,7 +133,7 @@ namespace NSAlarmRun
 
 						bool bCanGenerate = false;
 
-                        // The threshold is the left operand: LESS_THAN fires when threshold < live
+                        // The threshold is the left operand: MORE_LESS fires when threshold < live
                         // value, so with threshold 10 a live value of 12 raises it.
                         switch (operation)
                         {

@@ -108,7 +108,7 @@ namespace NSDBEdit
                     // above.
                     _WelrozaXServerEP = new IPEndPoint(ipEach2, (int)Communication.FEP_PORT_BASE + fepID);
                     // Port 0 lets the OS pick the local port; the socket binds to the address from
-                    // GET_IM_IP.
+                    // GetDownIPAddress.
                     _LocalClicentEP = new IPEndPoint(ipEach, 0);
                     _UdpClientSocket.Bind(_LocalClicentEP);
 

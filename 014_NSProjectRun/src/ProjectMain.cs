@@ -124,8 +124,8 @@ namespace NSProjectRun
                 // lower-version notice as an older version, and loading goes on.
                 if (strVersion!=null && Int32.TryParse(strVersion, out nVersion))
                 {
-                    // A newer version than this binary stops the load with a message box. An older
-                    // version only writes to the log.
+                    // A newer version than this binary stops the load with an alert in the log. An
+                    // older version only writes a notice to the log.
                     if (nVersion > Common.getBinaryVersion())
                     {
                         pParam = new Object[2];
@@ -220,7 +220,7 @@ namespace NSProjectRun
                         stream = new StreamReader(strPathIni);
                         string directory = stream.ReadLine();
                         // ReadLine returns null on an empty file, so ToUpper throws here; the
-                        // catch below turns that into a message box and a false result.
+                        // catch below turns that into an alert in the log and a false result.
                         string project = stream.ReadLine().ToUpper();    //имя проекта - прописными
 
                         if (directory != null && directory.Length > 0 &&
