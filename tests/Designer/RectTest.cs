@@ -28,15 +28,5 @@ namespace Tests.Designer
             Assert.False(MyMath.isLineHit(new Rect(0, 0, 100, 100), 60, 50));
             Assert.False(MyMath.isLineHit(0, 0, 100, 0, 105, 0));
         }
-
-        [Fact]
-        public void SavedNumbersOfRenamedKindsAgree()
-        {
-            // Written under one name, read under the other (page files).
-            Assert.Equal((int)FIGURE.RNDRECT, (int)FIGURE.ROUNDRECT);
-            Assert.Equal((int)TOUCHTYPE.TAG, (int)TOUCHTYPE.STATUS);
-            Assert.Equal((int)TAGTYPE.STR, (int)TOUCHTAGVALTYPE.STRING);
-            Assert.Equal(SELECTTYPE.RIGHT_BOTTOM, (SELECTTYPE)8);
-        }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Globalization;
 using EditHost;
 using NSSharedEdit;
 using Xunit;
@@ -33,8 +32,6 @@ namespace Tests.Edit
             Assert.Contains("name=\"xyUSER\"", Prj.Read(Prj.Data("SRCH", "uml"), "UMLFILES"));
             Assert.Contains("login_id=\"XYID\"", Prj.Read(Prj.Data("SRCH", "sml"), "SMLFILES"));
             Assert.Contains("startpage=\"XYPAGE\"", System.IO.File.ReadAllText(pml));
-
-            SharedEdit.updateUI(new CultureInfo("ko-KR"));
         }
 
         static string[] Modules(ArrayList results)

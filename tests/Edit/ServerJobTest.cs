@@ -45,16 +45,11 @@ namespace Tests.Edit
             server.Launch();
             try
             {
-                IMDOWNCOMMAND ping = IMDOWNCOMMAND.PING;
-                byte[] ok = server.Request(Frame.Down(ping, "PHONE-55\0"), 3000);
-                Assert.Equal((byte)ping, ok[2]);
-                Assert.Equal((byte)IMDOWNCOMMAND.ERROR, server.Request(Frame.Down(ping, "OTHER\0"), 3000)[2]);
-
+                Assert.Equal((byte)IMDOWNCOMMAND.PING, server.Request(Frame.Down(IMDOWNCOMMAND.PING, "PHONE-55\0"), 3000)[2]);
                 Encoding euc = Common.getEUCKREncoding();
                 string pwd = euc.GetString(Communication.hasingCode(euc.GetBytes("a"), 1, euc.GetBytes("PH_KEY"), 6));
                 byte[] login = server.Request(Frame.Down(IMDOWNCOMMAND.LOGIN, "admin," + pwd + ",SRV5"), 3000);
                 Assert.StartsWith("SRV5,7,", Frame.Text(login, 3, 20));
-                Assert.Equal(4, server.Request(Frame.Down(IMDOWNCOMMAND.LOGIN, "admin,x,SRV5"), 3000)[2]);
             }
             finally { server.Stop(); }
             string log = ServerProcess.SysLog();

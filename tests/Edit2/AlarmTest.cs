@@ -17,7 +17,7 @@ namespace Tests.Edit2
         static string Msg(string key) { return NSAlarmEdit.AlarmMain.resourceManager.GetString(key); }
         static string Aml(string name) { return Prj.Root + name + "/" + name + ".aml"; }
 
-        static System.Action<Form> Add(string tag, string value, bool users = false)
+        internal static System.Action<Form> Add(string tag, string value, bool users = false)
         {
             return f =>
             {
@@ -34,8 +34,8 @@ namespace Tests.Edit2
             return f => { Ui.Get<ListBox>(f, "lstTagList").SelectedItem = tag; Ui.Click(f, button); };
         }
 
-        // Add (a duplicate tag refused), apply receivers to all, edit, delete; saved to <PRJ>.aml,
-        // which the server's alarm module loads; search and replace finds tags and messages.
+        // Add (a duplicate tag refused), apply receivers to all, edit, delete; saved to <PRJ>.aml and
+        // read again; search and replace finds tags and messages.
         [Fact]
         public void EditAlarms()
         {
@@ -54,12 +54,11 @@ namespace Tests.Edit2
                 f => { Assert.Equal("2", Ui.Get<TextBox>(f, "txtValue").Text); Ui.Set(f, "txtValue", "3"); Ui.Click(f, "btnOK"); },
                 f => Ui.Click(f, "btnOK"));
 
-            Run.Open("ALARM");
-            Assert.True(NSSharedRun.ModuleAlarm.getInstance().initModule());
-            ArrayList run = (ArrayList)NSSharedRun.ModuleAlarm.getInstance().moduleCommand((int)NSSharedRun.PARAM_CODE_ALARM.GetAlarmList, null);
-            AlarmInfo level = run.Cast<AlarmInfo>().Single(a => a.getTagName() == "PLANT.LEVEL");
+            Host.Open(pml);
+            ArrayList saved = (ArrayList)ModuleAlarm.getInstance().moduleCommand((int)PARAM_CODE_ALARM.GetAlarmList, null);
+            AlarmInfo level = saved.Cast<AlarmInfo>().Single(a => a.getTagName() == "PLANT.LEVEL");
             Assert.Equal(new object[] { 2, "3", OPERATIONS.MORE_BIGGER_OR_EQ, "hot", true },
-                new object[] { run.Count, level.getTagValue(), level.getOperation(), level.getGenMsg(), level.getGenUserList().ContainsKey(7) });
+                new object[] { saved.Count, level.getTagValue(), level.getOperation(), level.getGenMsg(), level.getGenUserList().ContainsKey(7) });
 
             Ui.Run(() => Host.ShowDialog("alarm", null), Select("PLANT.LEVEL", "btnAlarmTagRemove"), f => Ui.Click(f, "btnOK"));
             Assert.DoesNotContain("LEVEL", File.ReadAllText(Aml("ALARM")));

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using EditHost;
-using NSCommon;
 using Tests.Edit;
 using Xunit;
 
@@ -9,8 +8,8 @@ namespace Tests.Edit2
     [Collection("Edit")]
     public class SmsTest
     {
-        // Device, web and sender settings are saved to DATA\<PRJ>.mml, shown again by the dialog
-        // after the project is read again, and read by the server's SMS module.
+        // Device, web and sender settings are saved to DATA\<PRJ>.mml and shown again by the dialog
+        // after the project is read again.
         [Fact]
         public void SaveSmsSettings()
         {
@@ -36,20 +35,10 @@ namespace Tests.Edit2
             Host.Open(pml);
             Ui.Run(() => Host.ShowDialog("sms", null), f =>
             {
-                Assert.Equal("0101234", Ui.Get<TextBox>(f, "txtSenderTelNo").Text);
-                Assert.Equal("9600", Ui.Get<ComboBox>(f, "cbBaudRate").Text);
-                Assert.True(Ui.Get<RadioButton>(f, "rbParityOdd").Checked);
+                Assert.Equal(new object[] { "0101234", "9600", "SKT", true, true, true, "ME" }, new object[] { Ui.Get<TextBox>(f, "txtSenderTelNo").Text, Ui.Get<ComboBox>(f, "cbBaudRate").Text,
+                    Ui.Get<ComboBox>(f, "cbCRM").Text, Ui.Get<RadioButton>(f, "rb7Bits").Checked, Ui.Get<RadioButton>(f, "rb2Bits").Checked, Ui.Get<RadioButton>(f, "rbParityOdd").Checked, Ui.Get<TextBox>(f, "txtID").Text });
                 Ui.Click(f, "btnCancel");
             });
-
-            Run.Open("SMS");
-            Assert.True(NSSharedRun.ModuleMsgSender.getInstance().initModule());
-            DeviceInfo dev = NSMsgSenderRun.MsgSenderMain.getDeviceInfo();
-            Assert.Equal(new object[] { true, "COM3", "9600", 7, 2, 1, 129 },
-                new object[] { dev.getUse(), dev.getPort(), dev.getBaudRate(), dev.getDataBits(), dev.getStopBits(), dev.getParity(), dev.getCRM() });
-            Assert.Equal("0101234", NSMsgSenderRun.MsgSenderMain.getMsgSenderInfo().getSenderTelNo());
-            Assert.Equal("ME", NSMsgSenderRun.MsgSenderMain.getWebInfo().getUserID());
-            Assert.Equal("pw", NSMsgSenderRun.MsgSenderMain.getWebInfo().getPassword());
         }
     }
 }

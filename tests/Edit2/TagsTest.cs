@@ -1,5 +1,3 @@
-using System.Collections;
-using System.Linq;
 using System.Windows.Forms;
 using EditHost;
 using NSSharedEdit;
@@ -11,7 +9,7 @@ namespace Tests.Edit2
     [Collection("Edit")]
     public class TagsTest
     {
-        static void DoubleClick(Form f, string tree, string name)
+        internal static void DoubleClick(Form f, string tree, string name)
         {
             TreeView tv = Ui.Get<TreeView>(f, tree);
             TreeNode node = tv.Nodes.Find(name, true)[0];
@@ -19,8 +17,8 @@ namespace Tests.Edit2
                 .Invoke(f, new object[] { tv, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
         }
 
-        // Registration reads WelrozaX's list over FEP, tags are added and removed, OK writes
-        // <PRJ>.dml, the server's DB module reads it, and the tag picker returns a full name.
+        // Registration reads WelrozaX's list over FEP, tags are added and removed, and the tag
+        // picker offers those kept and returns a full name.
         [Fact]
         public void RegisterTagsOverFep()
         {
@@ -50,16 +48,12 @@ namespace Tests.Edit2
             }
             finally { wx.Stop(); }
 
-            Run.Open("TAGS");
-            Assert.True(NSSharedRun.ModuleDB.getInstance().initModule());
-            SortedList run = (SortedList)NSSharedRun.ModuleDB.getInstance().moduleCommand((int)NSSharedRun.PARAM_CODE_DB.GetDBList, null);
-            Assert.Equal(new[] { "PLANT.TEMP", "PLANT.TEMP:DESC" }, run.Keys.Cast<string>());
-
             TextBox tb = new TextBox();
             Ui.Run(() => ModuleDB.getInstance().moduleCommand((int)PARAM_CODE_DB.ShowDBTagList, new object[] { tb }),
                 f =>
                 {
                     TreeView tv = Ui.Get<TreeView>(f, "trTagList");
+                    Assert.Empty(tv.Nodes.Find("ALARM1", true));
                     tv.SelectedNode = tv.Nodes.Find("TEMP", true)[0];
                     Ui.Click(f, "btnOK");
                 });

@@ -8,6 +8,7 @@
 // Use: put [Collection(ServerCollection.Name)] on a test class and take a ServerFixture in its
 // constructor; all such classes share one server. A server on another project: a ServerProcess on a
 // ProjectFolder whose files are written before Launch() (e.g. tests/Tags/TagServerFixture).
+// Collections run one after another: one MobileServer on a machine, and the modules' static loaders.
 using System;
 using System.IO;
 using System.Diagnostics;
@@ -16,9 +17,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
 using NSCommon;
 using NSServer;
 using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests.Server
 {
@@ -190,6 +194,34 @@ namespace Tests.Server
                 try { IPEndPoint from = null; return c.Receive(ref from); }
                 catch (SocketException) { return null; }
             }
+        }
+
+        // Reads (BLOCK_READ) as a registered mobile client until all "index=value" items come; the DB module polls WelrozaX every 500 ms.
+        public void ReadUntil(params string[] items)
+        {
+            Stopwatch w = Stopwatch.StartNew();
+            while (items.Except(Frame.Text(Request(Frame.Fep(IMFEPCOMMAND.BLOCK_READ, 0, "")), 2, Frame.Size - 3).Split('\0')[0].Split('\x1')).Any())
+            {
+                Assert.True(w.Elapsed.TotalSeconds < 10, "no " + string.Join(",", items));
+                Thread.Sleep(300);
+            }
+        }
+
+        // As the node's mobile client: registers the tags ("NAME=VALUE") and reads until the server's DB has these values.
+        public void Watch(params string[] tags)
+        {
+            Request(Frame.Fep(IMFEPCOMMAND.PING, 0, node + "\0"));
+            Request(Frame.Fep(IMFEPCOMMAND.BLOCK_REG, (byte)IMFEPFLAG.Clear, string.Join("\x1", tags.Select(t => t.Split('=')[0])) + "\0"));
+            ReadUntil(tags.Select((t, i) => i + "=" + t.Split('=')[1]).ToArray());
+        }
+
+        // The CDMA modem stand-in (bin/cdma_modem.py) on a pseudo-terminal linked at link; the server
+        // opens it through LD_PRELOAD=bin/libptylines.so, which it inherits from the test run.
+        public static Process Modem(string link, string log)
+        {
+            Process modem = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(BinDir, "cdma_modem.py") + "\" " + link + " " + log) { UseShellExecute = false, RedirectStandardOutput = true });
+            for (int i = 0; i < 100 && !File.Exists(link); i++) Thread.Sleep(50);
+            return modem;
         }
 
         // The newest SYSLOG file the server wrote on closing.

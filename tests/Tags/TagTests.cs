@@ -1,8 +1,6 @@
 // Issue 3, jobs of the tag database (004), the mobile tag protocol (007 MobileServer.cs FEP family),
 // the login (016) and the concurrent-user check (012), against the WelrozaX stand-in (TagServerFixture).
 using System;
-using System.Diagnostics;
-using System.Linq;
 using System.Threading;
 using NSCommon;
 using NSServer;
@@ -20,17 +18,6 @@ namespace Tests.Tags
         byte[] Fep(IMFEPCOMMAND cmd, byte flag, string data, int timeoutMs = 3000) { return fx.Request(Frame.Fep(cmd, flag, data), timeoutMs); }
         static string Text(byte[] r, int offset) { return Frame.Text(r, offset, Frame.Size - 1 - offset).Split('\0')[0]; }
 
-        // Reads (BLOCK_READ) until the expected "index=value" comes; the DB module polls WelrozaX every 500 ms.
-        void ReadUntil(string item, int seconds = 10)
-        {
-            Stopwatch w = Stopwatch.StartNew();
-            while (!Text(Fep(IMFEPCOMMAND.BLOCK_READ, 0, ""), 2).Split('\x1').Contains(item))
-            {
-                Assert.True(w.Elapsed.TotalSeconds < seconds, "no " + item);
-                Thread.Sleep(300);
-            }
-        }
-
         byte[] Login(string id, string pwd)
         {
             byte[] coded = Common.getEUCKREncoding().GetBytes(pwd);      // as the mobile client codes it
@@ -41,15 +28,13 @@ namespace Tests.Tags
         [Fact]
         public void DbMirrorsWelrozaXAndResumesAfterAnOutage()
         {
-            Fep(IMFEPCOMMAND.PING, 0, TagServerFixture.Phone + "\0");
-            Fep(IMFEPCOMMAND.BLOCK_REG, (byte)IMFEPFLAG.Clear, "TANK.LEVEL\0");
             fx.WelrozaX.SetValue("TANK.LEVEL", "20");
-            ReadUntil("0=20");
+            fx.Watch("TANK.LEVEL=20");
             fx.WelrozaX.Stop();
             Thread.Sleep(20000);                                         // > 10 failed exchanges
             fx.WelrozaX.SetValue("TANK.LEVEL", "40");
             fx.WelrozaX.Start("127.0.0.1", TagServerFixture.Port);
-            ReadUntil("0=40");
+            fx.ReadUntil("0=40");
             fx.Stop();
             string log = ServerProcess.SysLog();
             fx.Launch();
@@ -66,14 +51,14 @@ namespace Tests.Tags
 
             byte[] reg = Fep(IMFEPCOMMAND.BLOCK_REG, (byte)IMFEPFLAG.Clear, "TANK.LEVEL\x1PUMP\x1GHOST\x1NOPE\0");
             Assert.Equal("GHOST\x1NOPE", Text(reg, 2));                 // no value yet / not in the DB
-            ReadUntil("1=" + fx.WelrozaX.GetValue("PUMP"));
+            fx.ReadUntil("1=" + fx.WelrozaX.GetValue("PUMP"));
             byte[] last = Fep(IMFEPCOMMAND.BLOCK_READ, 0, "");
             Assert.Equal(last, Fep(IMFEPCOMMAND.NAK, 0, ""));
 
             byte[] write = Fep(IMFEPCOMMAND.WRITE, 0, "PUMP=7\x1NOPE=1\0");
             Assert.Equal("NOPE", Text(write, 2));                        // WelrozaX's failed names
             Assert.Equal("7", fx.WelrozaX.GetValue("PUMP"));
-            ReadUntil("1=7");
+            fx.ReadUntil("1=7");
 
             Assert.Null(Fep(IMFEPCOMMAND.BYE, 0, TagServerFixture.Phone + "\0", 1000));
             Assert.Null(Fep(IMFEPCOMMAND.BLOCK_READ, 0, "", 1000));
@@ -86,9 +71,7 @@ namespace Tests.Tags
             fx.Stop();
             fx.WriteDml();
             fx.Launch();
-            Fep(IMFEPCOMMAND.PING, 0, TagServerFixture.Phone + "\0");
-            Fep(IMFEPCOMMAND.BLOCK_REG, (byte)IMFEPFLAG.Clear, "TANK.LEVEL\0");
-            ReadUntil("0=" + fx.WelrozaX.GetValue("TANK.LEVEL"));
+            fx.Watch("TANK.LEVEL=" + fx.WelrozaX.GetValue("TANK.LEVEL"));
         }
 
         [Fact]
