@@ -523,12 +523,19 @@ namespace NSAlarmRun
                 insertItem(ref xmlDom, ref curInfo);
             }
 
-            writeFile(ref xmlDom, file2);
+            try
+            {
+                writeFile(ref xmlDom, file2);
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             lock (m_msgList.SyncRoot)
             {
-                // The buffer is cleared even when writeFile swallowed a failure, so events from a
-                // failed write are dropped.
+                // The buffer is cleared only after writeFile succeeded, so events from a failed
+                // write are kept for the next write.
                 m_msgList.Clear();
             }
         }
@@ -573,6 +580,7 @@ namespace NSAlarmRun
             }
             catch (Exception)
             {
+                throw;
             }
         }
     } // class
