@@ -236,6 +236,7 @@ namespace NSAlarmRun
 					if(list.Count == 0)
 					{
                         bAbortMessageDisplayed = true;
+                        m_alarmThread = null;
 
                         ModuleServer moduleServer = ModuleServer.getInstance();
                         moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[] { AlarmMain.resourceManager.GetString("STOP_ALARM"), 0 });
