@@ -189,7 +189,7 @@ namespace NSDBEdit
 					// DBHEADER/GROUP[A]/GROUP[B]/TAG[C], and existing groups are reused.
 					for (int len = partString.Length - 1; iIndex < len; iIndex++)
 					{
-						xpath += String.Format("/GROUP[@name='{0}']", partString[iIndex]);
+						xpath += String.Format("/GROUP[@name={0}]", xpathLiteral(partString[iIndex]));
 
 						tmpNode = xd.SelectSingleNode(xpath);
 						if (tmpNode == null)
@@ -205,7 +205,7 @@ namespace NSDBEdit
 					}
 				}
 
-				xpath += String.Format("/TAG[@name='{0}']", partString[iIndex]);
+				xpath += String.Format("/TAG[@name={0}]", xpathLiteral(partString[iIndex]));
 				tmpNode = xd.SelectSingleNode(xpath);
 
 				if (tmpNode == null)
@@ -215,6 +215,15 @@ namespace NSDBEdit
 					rootNode.AppendChild(tagNode);
 				}
 			}
+		}
+
+		private static string xpathLiteral(string s)
+		{
+			if (s.IndexOf('\'') < 0)
+				return "'" + s + "'";
+			if (s.IndexOf('"') < 0)
+				return "\"" + s + "\"";
+			return "concat('" + s.Replace("'", "',\"'\",'") + "')";
 		}
 
 		// DB 파일 생성
