@@ -480,7 +480,7 @@ namespace NSDBEdit
 
                             foreach (TreeNode tNode in node)
                             {
-                                this.m_htNode[id].Add(string.Format("{0}", tNode.FullPath), tNode);
+                                this.m_htNode[id][string.Format("{0}", tNode.FullPath)] = tNode;
                                 tNode.BackColor = System.Drawing.SystemColors.Highlight;
                                 tNode.ForeColor = System.Drawing.SystemColors.HighlightText;
                             }
@@ -559,6 +559,7 @@ namespace NSDBEdit
                                 // 선택된 태그가 TreeView 역방향으로 선택됐는지 확인
                                 ArrayList cBackNode = new ArrayList();
                                 DBMain.SearchTagsInNode(ctrl.Nodes[i], ref cBackNode);
+                                cBackNode.Reverse();
 
                                 foreach (TreeNode cChild in cBackNode)
                                 {
