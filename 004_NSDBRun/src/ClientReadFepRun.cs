@@ -240,13 +240,15 @@ namespace NSDBRun
                         //패킷 수신
                         byte[] recvBytes = new byte[TOTAL_FRAME_BYTES];
 
-                        // The endpoint is passed by ref, so it is replaced with the sender of the
-                        // reply.
-                        int nRead = _UdpClientSocket.ReceiveFrom(recvBytes, ref _WelrozaXServerEP);
+                        // The sender of the reply is received separately, and only a reply from
+                        // the server's address is read.
+                        EndPoint senderEP = new IPEndPoint(IPAddress.Any, 0);
+                        int nRead = _UdpClientSocket.ReceiveFrom(recvBytes, ref senderEP);
                         int ret = -1;
 
-                        // A short reply or a bad checksum leaves ret at -1 and counts as a retry.
-                        if (nRead == TOTAL_FRAME_BYTES)
+                        // A short reply, another sender or a bad checksum leaves ret at -1 and counts as
+                        // a retry.
+                        if (nRead == TOTAL_FRAME_BYTES && ((IPEndPoint)senderEP).Address.Equals(((IPEndPoint)_WelrozaXServerEP).Address))
                         {
                             chkSum = 0;
                             for (int i = 0; i < 1023; i++)
