@@ -106,17 +106,16 @@ namespace NSDBRun
 
                             if (obj.GetType() == typeof(double))
                             {
-                                // Compares by the new value's type. If the stored value has the
-                                // other type, the cast throws, the catch below swallows it, and
-                                // the pass starts again from index 0.
-                                if (DBList[DBKey] == null || ((DBList[DBKey] != null) && (double)DBList[DBKey] != (double)obj))
+                                // Compares by the new value's type. A stored value of the other
+                                // type counts as a change.
+                                if (DBList[DBKey] == null || !(DBList[DBKey] is double) || (double)DBList[DBKey] != (double)obj)
                                 {
                                     isGet = true;
                                 }
                             }
                             else
                             {
-                                if (DBList[DBKey] == null || ((DBList[DBKey] != null) && (string)DBList[DBKey] != (string)obj))
+                                if (DBList[DBKey] == null || !(DBList[DBKey] is string) || (string)DBList[DBKey] != (string)obj)
                                 {
                                     isGet = true;
                                 }
