@@ -81,7 +81,7 @@ namespace NSCommon
 
             FileStream reader = new FileStream(ReadFilename,
                                                FileMode.Open,
-                                               FileAccess.ReadWrite,
+                                               FileAccess.Read,
                                                FileShare.ReadWrite);
 
             ICryptoTransform decrypt = cryptic.CreateDecryptor();
