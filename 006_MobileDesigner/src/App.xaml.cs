@@ -48,6 +48,7 @@ namespace MobileDesigner
 				Common.ShowWindow(ptr, 1); // SW_SHOWNORMAL
 				Common.SetForegroundWindow(ptr);
 				prc = null;
+				this.Shutdown();
 			}
 		}
 	}
