@@ -141,7 +141,7 @@ namespace MobileDesigner
 			{
 				if (searchPara != null && result.GetType() == typeof(bool))
 				{
-					return true;
+					return sarVectors.Count > 0 ? (object)sarVectors : true;
 				}
 				else if (searchPara != null && result.GetType() == typeof(System.Collections.ArrayList))
 				{
@@ -150,7 +150,7 @@ namespace MobileDesigner
 				}
 			}
 
-			return true;
+			return sarVectors.Count > 0 ? (object)sarVectors : true;
         }
 
         public override bool isEmpty()
