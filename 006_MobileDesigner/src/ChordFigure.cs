@@ -159,7 +159,7 @@ namespace MobileDesigner
                 if (searchPara != null && ctlValue.GetType() == typeof(bool))
                 {
                     // No Matches
-                    return true;
+                    return (arResult.Count > 0) ? (Object)arResult : true;
                 }
                 else if (searchPara != null && ctlValue.GetType() == typeof(ArrayList))
                 {
