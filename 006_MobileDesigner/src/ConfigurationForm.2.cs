@@ -72,7 +72,7 @@ namespace MobileDesigner {
                     byte [] data = null;
                     // Type 1 keeps the image itself as Base64 in m_strSource, and only that type
                     // shows the transparent colour settings. Any other type treats m_strSource as
-                    // a file path that is read from disk, so a missing file throws here.
+                    // a file path that is read from disk, and a missing file leaves the picture empty.
                     if (imgFig.m_nImageType == 1) {
                         strToolTip = ResourceClass.rcManager.GetString("TOOLTIP_IMAGE_TYPE");
                         data = FileConvert.Base64ToBytes(imgFig.m_strSource);
@@ -89,16 +89,20 @@ namespace MobileDesigner {
                         if (strTrimStr != null && strTrimStr.Length > 0) {
                             strToolTip = Path.GetFileName(imgFig.m_strSource);
                         }
-                        data = File.ReadAllBytes(imgFig.m_strSource);
+                        if (File.Exists(imgFig.m_strSource)) {
+                            data = File.ReadAllBytes(imgFig.m_strSource);
+                        }
                         gbTrans.Visible = false;
                     }
                     // The picture box keeps only the thumbnail, so the full image and its stream
                     // can be disposed straight away.
-                    MemoryStream ms = new MemoryStream(data);
-                    Image img = Image.FromStream(ms);
-                    picClipImg.Image = img.GetThumbnailImage(picClipImg.Width, picClipImg.Height, null, IntPtr.Zero);
-                    img.Dispose();
-                    ms.Dispose();
+                    if (data != null) {
+                        MemoryStream ms = new MemoryStream(data);
+                        Image img = Image.FromStream(ms);
+                        picClipImg.Image = img.GetThumbnailImage(picClipImg.Width, picClipImg.Height, null, IntPtr.Zero);
+                        img.Dispose();
+                        ms.Dispose();
+                    }
 
                     ToolTip tp = new ToolTip();
                     tp.AutoPopDelay = 5000;
@@ -315,6 +319,13 @@ namespace MobileDesigner {
             if (ctrls != null) {
                 TouchControl touchCtrl = (TouchControl)ctrls;
                 chkActOnlyOneTouch.Checked = touchCtrl.isOneTouchMode;
+                chkTouchColorEffect.Checked = touchCtrl.UseColorEffect;
+                if (touchCtrl.UseColorEffect) {
+                    System.Windows.Media.Color touchPen = touchCtrl.PenColorForEffect;
+                    btnTouchPenColorEffect.BackColor = Color.FromArgb(touchPen.A, touchPen.R, touchPen.G, touchPen.B);
+                    System.Windows.Media.Color touchBack = touchCtrl.BackColorForEffect;
+                    btnTouchBackColorEffect.BackColor = Color.FromArgb(touchBack.A, touchBack.R, touchBack.G, touchBack.B);
+                }
                 if (touchCtrl.Items != null) {
                     TouchItem item = touchCtrl.Items;
                     // Exact type checks are used, so a subclass of these touch item types would
@@ -653,9 +664,15 @@ namespace MobileDesigner {
                     ColorControl ctrls = new ColorControl();
                     ctrls.TagName = strTrimStr;
                     for (int i = 0; i < 16; i++) {
-                        // Rows are saved only when their value text is filled. int.Parse throws on
-                        // text that is not a number, and that exception leaves the OK handler.
+                        // Rows are saved only when their value text is filled. Text that is not a
+                        // number blocks applying and leaves the dialog open.
                         if (m_txtTagValItem [i].Text.Length > 0) {
+                            int nTagVal;
+                            if (!int.TryParse(m_txtTagValItem [i].Text, out nTagVal)) {
+                                m_txtTagValItem [i].Focus();
+                                bSuccess = false;
+                                continue;
+                            }
                             System.Windows.Media.Color penCol = new System.Windows.Media.Color();
                             penCol.A = m_btnPenItem [i].BackColor.A;
                             penCol.R = m_btnPenItem [i].BackColor.R;
@@ -667,7 +684,7 @@ namespace MobileDesigner {
                             backCol.G = m_btnBackItem [i].BackColor.G;
                             backCol.B = m_btnBackItem [i].BackColor.B;
                             ColorItem item = new ColorItem(
-                                int.Parse(m_txtTagValItem [i].Text),//비교값
+                                nTagVal,//비교값
                                 m_cbTagOperItem [i].SelectedIndex,  //비교방법
                                 penCol,  //펜 컬러
                                 backCol);//백그라운드 컬러
