@@ -187,7 +187,8 @@ namespace MobileDesigner
 
                 object[] attributes = info[0].GetCustomAttributes(typeof(DescriptionAttribute), false);
 
-                cbDiplayFormat.Items.Add(((DescriptionAttribute)attributes[0]).Description);
+                if (!cbDiplayFormat.Items.Contains(((DescriptionAttribute)attributes[0]).Description))
+                    cbDiplayFormat.Items.Add(((DescriptionAttribute)attributes[0]).Description);
                 cbDiplayFormat.Enabled = false;
             }
         }
@@ -213,7 +214,8 @@ namespace MobileDesigner
 
                 object[] attributes = info[0].GetCustomAttributes(typeof(DescriptionAttribute), false);
 
-                cbDiplayFormat.Items.Add(((DescriptionAttribute)attributes[0]).Description);
+                if (!cbDiplayFormat.Items.Contains(((DescriptionAttribute)attributes[0]).Description))
+                    cbDiplayFormat.Items.Add(((DescriptionAttribute)attributes[0]).Description);
                 cbDiplayFormat.Enabled = false;
             }
         }
@@ -345,6 +347,14 @@ namespace MobileDesigner
                     // pixels of this scaled copy. For example, a 200x100 image in a 100x50 box
                     // maps mouse (10,10) to the scaled pixel, which covers source pixel (20,20).
                     Bitmap wkBitmap = new Bitmap(img, new Size(picClipImg.Width, picClipImg.Height));
+
+                    if (x < 0 || y < 0 || x >= wkBitmap.Width || y >= wkBitmap.Height)
+                    {
+                        wkBitmap.Dispose();
+                        img.Dispose();
+                        imageStream.Dispose();
+                        return;
+                    }
 
                     System.Drawing.Color tempcolor = wkBitmap.GetPixel(x, y);
 
