@@ -88,9 +88,10 @@ namespace MobileDesigner
             if (projPath != null && projPath.Length > 0 && projName != null && projName.Length > 0)
             {
                 string strFileName = (string)(pageList.SelectedItem);
-                // Strips the " * " marker so the name matches the file on disk. A null selection
-                // throws here, because a double-click can land on the list without selecting an
-                // item.
+                if (strFileName == null)
+                    return;
+                // Strips the " * " marker so the name matches the file on disk. A double-click can
+                // land on the list without selecting an item, and then nothing is opened.
                 strFileName = strFileName.Replace(" * ", "");
                 // The project path is used as a prefix without a separator, so it must already end
                 // in one. For example "C:\P\" + "Demo" + "\Main.pgl" gives C:\P\Demo\Main.pgl.
