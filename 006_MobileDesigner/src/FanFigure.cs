@@ -142,15 +142,15 @@ namespace MobileDesigner
             // Thickness must be present and numeric, since int.Parse throws otherwise.
             setThickness(int.Parse(thick));
 
-            // The return is true when there is no search, or when the controls return a bool. The
-            // name's own search record in searchReplaceList reaches the caller only when the
-            // controls also return an ArrayList, which is merged with it.
+            // The return is true when there is no search, or when nothing matched. The name's own
+            // search record in searchReplaceList is returned, merged with any ArrayList the
+            // controls return.
             object ret = createCtrlFromXML(iter, searchPara);
             if (ret != null)
             {
                 if ((searchPara != null) && (ret.GetType() == typeof(bool)))
                 {
-                    return true;
+                    return (searchReplaceList.Count > 0) ? (object)searchReplaceList : true;
                 }
                 else if (searchPara != null && ret.GetType() == typeof(ArrayList))
                 {
@@ -158,7 +158,7 @@ namespace MobileDesigner
                     return searchReplaceList;
                 }
             }
-            return true;
+            return (searchReplaceList.Count > 0) ? (object)searchReplaceList : true;
         }
 
         public override bool isEmpty()
