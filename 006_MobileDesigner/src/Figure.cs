@@ -438,12 +438,11 @@ namespace MobileDesigner
 			{
 				int nMax = getVectorSize();
 				bool breturn = true;
+				mouseRect.inflateRect(3,3);
 				for( int index = 0; index < nMax; index ++)
 				{
 					MyPoint pt = (MyPoint)getVectorElementAt(index);
-					// The mouse rect is grown again on every pass, so each later point is tested
-					// against a larger area: after n points, the margin is 3*n.
-					mouseRect.inflateRect(3,3);
+					// Every point is tested against the same area, grown once by 3 on each side.
 					if(!mouseRect.isHitPoint(pt.m_x, pt.m_y))
 					{ breturn = false; break; }
 				}
@@ -776,8 +775,8 @@ namespace MobileDesigner
 		}
 
 		/// <summary>
-		/// Returns null for any type not listed. The coordinate list and the control list are
-		/// copied shallowly, so the clone shares its Rect, MyPoint and control objects with the
+		/// Returns null for any type not listed. The coordinate objects are copied one by one, but
+		/// the control list is copied shallowly, so the clone shares its control objects with the
 		/// source.
 		/// </summary>
 		public object CloneBase()
@@ -830,8 +829,8 @@ namespace MobileDesigner
 		}
 
 		/// <summary>
-		/// Shares the same shallow-copy behaviour as CloneBase: the target gets new lists that hold
-		/// the same element objects.
+		/// Copies as CloneBase does: MyArrayList.Clone copies the coordinate objects one by one,
+		/// and the target's control list holds the same control objects.
 		/// </summary>
 		public virtual void CopyTo(Figure toObject)
 		{
