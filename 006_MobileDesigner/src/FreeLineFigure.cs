@@ -118,17 +118,17 @@ namespace MobileDesigner
             object retVal = createCtrlFromXML(iter, searchPara);
             if (retVal != null)
             {
-                // During a search, a bool from the controls discards this figure's own matches in
+                // During a search, a bool from the controls keeps this figure's own matches in
                 // retAr.
                 if (searchPara != null && retVal.GetType() == typeof(bool))
-                    return true;
+                    return retAr.Count > 0 ? (object)retAr : true;
                 else if (retVal.GetType() == typeof(ArrayList))
                 {
                     retAr.AddRange((ArrayList)retVal);
                     return retAr;
                 }
             }
-            return true;
+            return retAr.Count > 0 ? (object)retAr : true;
         }
 
         public override void paint(DrawingVisual dv)
