@@ -129,11 +129,11 @@ namespace MobileDesigner
             object o = createCtrlFromXML(iter, searchPara);
             if (o != null)
             {
-                // A bool from the children during a search returns true without the hits gathered
-                // above.
+                // A bool from the children during a search returns the hits gathered above, or
+                // true when there are none.
                 if (searchPara != null && o.GetType() == typeof(bool))
                 {
-                    return true;
+                    return a.Count > 0 ? (object)a : true;
                 }
                 if (o.GetType() == typeof(ArrayList))
                 {
@@ -142,6 +142,10 @@ namespace MobileDesigner
                 }
             }
 
+            if (a.Count > 0)
+            {
+                return a;
+            }
             return true;
         }
 
