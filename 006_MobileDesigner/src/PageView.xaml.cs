@@ -567,9 +567,12 @@ namespace MobileDesigner
 				return;
 			}
 
-			/** ダブルクリックの時は、何もしない **/
+			/** ダブルクリックの時は、終了フラグの解除のみ行う **/
 			if (e.ClickCount != 1)
+			{
+				isEndingDrawing = false;
 				return;
+			}
 
 			/** 1クリックのとき **/
 			string name = PageData.GetNewObjectName();
