@@ -140,7 +140,7 @@ namespace MobileDesigner
             if (obj2 != null)
             {
                 if (searchPara != null && obj2.GetType() == typeof(bool))
-                    return (true);
+                    return (searchRs.Count > 0 ? (Object)searchRs : true);
                 else if (searchPara != null && obj2.GetType() == typeof(ArrayList))
                 {
                     // The figure's own rename result comes first, followed by the results from its
@@ -151,7 +151,7 @@ namespace MobileDesigner
             }
 
 
-            return (true);
+            return (searchRs.Count > 0 ? (Object)searchRs : true);
         }
 
         /// <summary>
