@@ -149,13 +149,13 @@ namespace MobileDesigner
             }
 
             // The collected results are returned only when a search is running and
-            // createCtrlFromXML returned a list. Every other path returns true.
+            // something was collected. Every other path returns true.
             object cres = createCtrlFromXML(iter, searchPara);
             if (cres != null)
             {
                     if (searchPara != null && cres.GetType() == typeof(bool))
                     {
-                        return true;
+                        return (arData.Count > 0) ? (object)arData : true;
                     }
                     else if (searchPara != null && cres.GetType() == typeof(ArrayList))
                     {
@@ -164,7 +164,7 @@ namespace MobileDesigner
                     }
             }
 
-            return true;
+            return (searchPara != null && arData.Count > 0) ? (object)arData : true;
         }
 
         public override bool isEmpty()
