@@ -66,7 +66,7 @@ namespace MobileDesigner
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode() ^ m_x ^ m_y;
+            return unchecked((m_x * 397) ^ m_y);
         }
     }
 }
