@@ -334,7 +334,7 @@ namespace MobileDesigner
             {
                 if (searchPara != null && o.GetType() == typeof(bool))
                 {
-                    return true;
+                    return arrSearchedWords.Count > 0 ? (object)arrSearchedWords : true;
                 }
                 // Matches found in the controls are appended after this object's own name and text
                 // matches.
@@ -344,7 +344,7 @@ namespace MobileDesigner
                     return arrSearchedWords;
                 }
             }
-            return true;
+            return arrSearchedWords.Count > 0 ? (object)arrSearchedWords : true;
         }
 
         #endregion
