@@ -28,7 +28,7 @@ namespace NSServer
         public static CultureInfo m_EnglishCulture = new CultureInfo("en-US");
         public static CultureInfo m_KoreanCulture = new CultureInfo("ko-KR");
 
-        static SortedList m_clientList = new SortedList();
+        static SortedList m_clientList = SortedList.Synchronized(new SortedList());
         /* UI 관련 변수 */
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ListView lstLog;
@@ -133,10 +133,13 @@ namespace NSServer
         #region 태그 값 갱신을 모든 클라이언트에 전달
         public static void UpdateTagVal(object taginfo)
         {
-            for (int i = 0; i < m_clientList.Count; i++)
+            lock (m_clientList.SyncRoot)
             {
-                ClientInfo client = (ClientInfo)m_clientList.GetByIndex(i);
-                client.UpdateTagVal(taginfo);
+                for (int i = 0; i < m_clientList.Count; i++)
+                {
+                    ClientInfo client = (ClientInfo)m_clientList.GetByIndex(i);
+                    client.UpdateTagVal(taginfo);
+                }
             }
         }
         #endregion
@@ -919,7 +922,7 @@ namespace NSServer
             string[] reqTokens = strDataFrame.Split(',');
             if (reqTokens.Length <= 1)
                 return;
-            string strFilePath = string.Format("{0}{1}\\{2}", baseDir, projectName, reqTokens[0]);
+            string strFilePath = string.Format("{0}{1}\\{2}", baseDir, projectName, Path.GetFileName(reqTokens[0]));
             bool fFileExists = File.Exists(strFilePath);
             if (fFileExists)
             {
@@ -1105,7 +1108,7 @@ namespace NSServer
             string projectName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
             string[] reqTokens = strDataFrame.Split(',');
             // ALM
-            string reqFilePath = string.Format("{0}{1}\\ALMLOG\\{2}.aog", baseDir, projectName, reqTokens[0]);            
+            string reqFilePath = string.Format("{0}{1}\\ALMLOG\\{2}.aog", baseDir, projectName, Path.GetFileName(reqTokens[0]));            
             bool fFileExists = File.Exists(reqFilePath);
             if (fFileExists)
             {
@@ -1341,10 +1344,13 @@ namespace NSServer
             object[] param = new object[] { projectName, strIP, nPort };
             if ((bool)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.IsValidNode, param))
             {
-                if (m_clientList.ContainsKey(strIP) == false)
+                lock (m_clientList.SyncRoot)
                 {
-                    ClientInfo client = new ClientInfo(projectName, strIP, nPort);
-                    m_clientList.Add(strIP, client);
+                    if (m_clientList.ContainsKey(strIP) == false)
+                    {
+                        ClientInfo client = new ClientInfo(projectName, strIP, nPort);
+                        m_clientList.Add(strIP, client);
+                    }
                 }
             }
             else
@@ -1425,7 +1431,12 @@ namespace NSServer
                             object[] param = new object[] { uuid, clientIP, port };
                             moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.ByeClient, param);
 
-                            m_clientList.RemoveAt(i);
+                            lock (m_clientList.SyncRoot)
+                            {
+                                int idx = m_clientList.IndexOfValue(client);
+                                if (idx >= 0)
+                                    m_clientList.RemoveAt(idx);
+                            }
 
                             insertLogMsg(string.Format(ResourceClass.rcManager.GetString("MSG_BYE_CLIENT"), clientIP), (int)MSGTYPE.Notification);
                         }
