@@ -41,9 +41,11 @@ namespace NSMsgSenderEdit
 		#region Method in NSMsgSenderEdit.MsgSenderMain Class
 		private Object readFile(Object searchPara)
 		{
-			// Only the device info is cleared up front; sender and web info keep their previous
-			// objects until a valid MSGSENDER root is read below.
+			// All settings are cleared up front so that nothing from a previously loaded project
+			// is kept or written into this project's file.
+			m_msgSenerInfo = null;
 			m_deviceInfo = null;
+			m_webInfo = null;
 			
 			ModuleProject pModuleProject = ModuleProject.getInstance();
 			string root = (string)(pModuleProject.moduleCommand(0, null));
