@@ -64,10 +64,18 @@ namespace NSMsgSenderEdit
 			this.DialogResult = DialogResult.OK;
 		}
 
+		// Cancel closes without the save prompt, as Escape does.
+		private void btnCancel_Click(object sender, EventArgs e)
+		{
+			this.isSaved = true;
+			this.DialogResult = DialogResult.Cancel;
+		}
+
 		private void DeviceConfigurationForm_Load(object sender, EventArgs e)
 		{
-			// FormClosing asks about saving only while this is false, so setting it first keeps a
-			// close from Load or Escape from prompting.
+			// FormClosing asks about saving only while this is false; it stays true while Load runs
+			// and is cleared at the end unless Load is closing the form. Cancel and Escape set it
+			// again.
 			isSaved = true;
 			// prj파일 정보가 있는지 확인
 			ModuleProject projPtr = ModuleProject.getInstance();
@@ -201,6 +209,11 @@ namespace NSMsgSenderEdit
 			{
 				// Index 1 is pageWeb, the second page added to tabSMS.
 				this.tabSMS.SelectedIndex = 1;
+			}
+
+			if( this.DialogResult != DialogResult.Cancel)
+			{
+				isSaved = false;
 			}
 		}
 
@@ -409,6 +422,7 @@ namespace NSMsgSenderEdit
 				if (msg.WParam.ToInt32() == (Int32)(Keys.Escape))
 				{
 					// On a modal dialog this closes it as Cancel.
+					this.isSaved = true;
 					this.DialogResult = DialogResult.Cancel;
 				}
 				else
