@@ -288,6 +288,7 @@ namespace NSNetworkRun
                     m_UseNodes = false;
                 }
 
+                m_NodeList.Clear();
                 record = nav.Select("/NETHEADER/CLIENT/NODE");
                 while (record.MoveNext())
                 {
@@ -304,8 +305,8 @@ namespace NSNetworkRun
                         !(m_NodeList.ContainsKey(strName)))
                     {
                         NodeInfo nodeInfo = new NodeInfo(strName, strDevice, strID);
-                        // Nodes are added to the list and never removed, so calling initModule
-                        // again keeps entries from earlier loads.
+                        // The list is cleared before the nodes are read, so calling initModule
+                        // again keeps only the entries from the current load.
                         m_NodeList.Add(nodeInfo.getName, nodeInfo);
                     }
                 }
