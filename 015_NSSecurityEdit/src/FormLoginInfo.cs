@@ -139,7 +139,7 @@ namespace NSSecurityEdit
             }
 
             // 新增時，登入者編號不可重複
-            if (tempInfo == null && loginList.ContainsKey(this.LoginID))
+            if (this.txtLoginID.Enabled && loginList.ContainsKey(this.LoginID))
             {
                 MessageBox.Show(SecurityMain.resourceManager.GetString("MSG_EXISTED_LOGIN_ID"));
                 this.DialogResult = DialogResult.None;      // 為了不關閉資料輸入視窗
