@@ -98,7 +98,7 @@ namespace NSSecurityRun
                         loginInfo.UserStartPage = userStartPage;
 
                         int loginLv = 100;
-                        int.TryParse(loginLvStr, out loginLv);
+                        if (!int.TryParse(loginLvStr, out loginLv)) loginLv = 100;
                         loginInfo.Level = loginLv;
 
                         bool autoLoginToWelrozaX = (loginCimonx != null && loginCimonx == "1") ? true : false;
