@@ -86,7 +86,8 @@ namespace NSSharedEdit
             }
             else
             {
-                if (strSource.Contains(strFind))
+                // An empty find text replaces nothing.
+                if (strFind.Length > 0 && strSource.Contains(strFind))
                 {
                     // A null ChangeString removes each hit, because String.Replace treats a null
                     // replacement as empty.
