@@ -196,7 +196,10 @@ namespace NSUserEdit
 
                             // Adding under the replaced name means users whose group attribute got
                             // the same replacement still match below.
-                            m_GroupList.Add(groupName, rootGroupInfo);
+                            if (m_GroupList.ContainsKey(groupName) == false)
+                            {
+                                m_GroupList.Add(groupName, rootGroupInfo);
+                            }
                         }
                     }
                     it = nav.Select("/USRHEADER/USERBASE/USER");
