@@ -133,8 +133,8 @@ namespace NSUserRun
 					sl.Add(id, null);
 				}
 				
-				// The decrypted copy is removed only when parsing completes; an early return or
-				// exception leaves it in the DATA folder.
+				// The decrypted copy is removed once parsing completes; the finally block also
+				// removes it after an early return or exception.
 				if (File.Exists(temp)) {
 					File.Delete(temp);
 				}
@@ -145,6 +145,10 @@ namespace NSUserRun
 				args = new object[]{ err, MESSAGE_TYPE_WARNING };
 				svr_mod.moduleCommand(CmdDisplayMessage, args);
 				bResult = false;
+			} finally {
+				if (File.Exists(temp)) {
+					File.Delete(temp);
+				}
 			}
 			
 			return bResult;
