@@ -173,10 +173,11 @@ namespace NSDBEdit
                         byte[] recvData = new byte[TOTAL_FRAME_BYTES];
                         // ReceiveFrom blocks for up to the 3000 ms receive timeout; a timeout
                         // raises an exception that the general handler counts as a retry.
-                        int recvLen = _UdpClientSocket.ReceiveFrom(recvData, ref _WelrozaXServerEP);
+                        EndPoint replyEP = new IPEndPoint(IPAddress.Any, 0);
+                        int recvLen = _UdpClientSocket.ReceiveFrom(recvData, ref replyEP);
                         int nReturn = -1;
                         //체크섬 계산
-                        if (TOTAL_FRAME_BYTES == recvLen)
+                        if (TOTAL_FRAME_BYTES == recvLen && ((IPEndPoint)replyEP).Address.Equals(((IPEndPoint)_WelrozaXServerEP).Address))
                         {
                             checkSum = 0;
                             for (int i = 0; i < (TOTAL_FRAME_BYTES - 1); i++)

@@ -141,9 +141,10 @@ namespace NSDBRun
 
                         byte[] recvBytes = new byte[TOTAL_FRAME_BYTES];
 
-                        int nRead = _UdpClientSocket.ReceiveFrom(recvBytes, ref _WelrozaXServerEP);
+                        EndPoint replyEP = new IPEndPoint(IPAddress.Any, 0);
+                        int nRead = _UdpClientSocket.ReceiveFrom(recvBytes, ref replyEP);
 
-                        if (nRead != TOTAL_FRAME_BYTES)
+                        if (nRead != TOTAL_FRAME_BYTES || !((IPEndPoint)replyEP).Address.Equals(((IPEndPoint)_WelrozaXServerEP).Address))
                         {
                             return null;
                         }

@@ -204,9 +204,10 @@ namespace NSNetworkRun
                     _UdpClientSocket.SendTo(byteValues, _WelrozaXServerEP);
 
                     byte[] recvBuf = new byte[TOTAL_FRAME_BYTES];
-                    // ReceiveFrom overwrites _WelrozaXServerEP with the sender of the reply.
-                    int nRecieve = _UdpClientSocket.ReceiveFrom(recvBuf, ref _WelrozaXServerEP);
-                    if ((nRecieve == TOTAL_FRAME_BYTES) && (recvBuf[0] == 0x03))
+                    // Only a reply from the server's address is accepted.
+                    EndPoint replyEP = new IPEndPoint(IPAddress.Any, 0);
+                    int nRecieve = _UdpClientSocket.ReceiveFrom(recvBuf, ref replyEP);
+                    if ((nRecieve == TOTAL_FRAME_BYTES) && (recvBuf[0] == 0x03) && ((IPEndPoint)replyEP).Address.Equals(((IPEndPoint)_WelrozaXServerEP).Address))
                     {
                         retVal = true;
                     }
