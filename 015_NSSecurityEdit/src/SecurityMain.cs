@@ -142,7 +142,7 @@ namespace NSSecurityEdit
                             login.LoginPwd = strPwd;
                             login.UserStartPage = strStartPage;
                             int level = 100;
-                            int.TryParse(strLevel, out level);
+                            if (!int.TryParse(strLevel, out level)) level = 100;
                             login.Level = level;
                             bool autoLogin = (strWelrozaX != null && strWelrozaX == "1") ? true : false;
                             login.AutoLoginToWelrozaX = autoLogin;
