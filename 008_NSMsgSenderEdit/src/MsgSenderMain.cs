@@ -333,8 +333,8 @@ namespace NSMsgSenderEdit
 					}
 				}
 				
-				// The plaintext temporary copy is removed only on the success path; if an
-				// exception occurs after decryption it is left on disk.
+				// The plaintext temporary copy is removed here; the finally block also removes it
+				// after an exception.
 				if(File.Exists(strOriginalDecrypt))
 				{
 					File.Delete(strOriginalDecrypt);
@@ -346,6 +346,13 @@ namespace NSMsgSenderEdit
 				if(searchPara == null)
 				{
 					MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.InitMsgSender + ")");
+				}
+			}
+			finally
+			{
+				if(File.Exists(strOriginalDecrypt))
+				{
+					File.Delete(strOriginalDecrypt);
 				}
 			}
 			

@@ -158,8 +158,7 @@ namespace NSMsgSenderRun
 					XPathDocument xpath = new XPathDocument(strMMLTFileName);
 					XPathNavigator nav = xpath.CreateNavigator();
 					XPathNodeIterator iter = nav.Select("/MSGSENDER");
-					// Exactly one MSGSENDER root is required; otherwise the read fails. On this
-					// return path the decrypted temp file is not deleted.
+					// Exactly one MSGSENDER root is required; otherwise the read fails.
 					if(iter.Count != 1)
 					{
 						moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("MSG_INVALID_FILE_FORMAT"), MSGTYPE.Alert});
@@ -324,8 +323,8 @@ namespace NSMsgSenderRun
 						nav2.MoveToParent();
 					}
 
-					// The decrypted temp file is deleted only on success. The exception and
-					// bad-format paths leave it on disk.
+					// The decrypted temp file is deleted here; the finally block also deletes it on
+					// the exception and bad-format paths.
 					if(File.Exists(strMMLTFileName))
 					{
 						File.Delete(strMMLTFileName);
@@ -337,6 +336,13 @@ namespace NSMsgSenderRun
 			{
 				moduleS.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, new object[]{resourceManager.GetString("MSG_READING_ERROR"), MSGTYPE.Alert});
 				return false;
+			}
+			finally
+			{
+				if(File.Exists(strMMLTFileName))
+				{
+					File.Delete(strMMLTFileName);
+				}
 			}
 			// A missing settings file still returns true, but all three info objects remain null.
 			return true;

@@ -771,6 +771,13 @@ namespace NSNetworkEdit
                     MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "("+(EXCEPTION_CODE.InitNetwork)+")");
                 }
             }
+            finally
+            {
+                if (File.Exists(tempName))
+                {
+                    File.Delete(tempName);
+                }
+            }
 
             return searchResults;
         }

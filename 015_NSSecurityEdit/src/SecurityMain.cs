@@ -169,6 +169,13 @@ namespace NSSecurityEdit
                     MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.InitSecurity + ")");
 
             }
+            finally
+            {
+                if (File.Exists(fileNameTmp))
+                {
+                    File.Delete(fileNameTmp);
+                }
+            }
 
             return result;
         }

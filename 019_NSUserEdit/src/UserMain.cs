@@ -383,6 +383,13 @@ namespace NSUserEdit
                     MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.InitUser + ")");
                 }
             }
+            finally
+            {
+                if (System.IO.File.Exists(strTempXmlPath) == true)
+                {
+                    System.IO.File.Delete(strTempXmlPath);
+                }
+            }
             return searchedList;
         }
         /// <summary>
