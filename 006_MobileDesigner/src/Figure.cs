@@ -769,9 +769,7 @@ namespace MobileDesigner
 			int nSum = 0;
 			for(int i=0;i<m_coordinates.Count;i++)
 				nSum ^= ((CloneObject)(m_coordinates[i])).GetHashCode();
-			// base.GetHashCode is mixed in, so two figures that are Equal can still hash
-			// differently.
-			return base.GetHashCode() ^ nSum;
+			return nSum;
 		}
 
 		/// <summary>

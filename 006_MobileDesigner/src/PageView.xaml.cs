@@ -1062,10 +1062,8 @@ namespace MobileDesigner
 				hashCode = hashCode ^ this[i].GetHashCode();
 			}
 
-			// base.GetHashCode() is the reference-based hash, so two lists that Equals reports as
-			// equal can still hash differently; the XOR of the elements alone only depends on the
-			// contents, and an empty list contributes 0.
-			return base.GetHashCode() ^ hashCode;
+			// The XOR of the elements depends only on the contents, and an empty list gives 0.
+			return hashCode;
 		}
 	}
 }
