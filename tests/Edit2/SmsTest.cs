@@ -39,6 +39,18 @@ namespace Tests.Edit2
                     Ui.Get<ComboBox>(f, "cbCRM").Text, Ui.Get<RadioButton>(f, "rb7Bits").Checked, Ui.Get<RadioButton>(f, "rb2Bits").Checked, Ui.Get<RadioButton>(f, "rbParityOdd").Checked, Ui.Get<TextBox>(f, "txtID").Text });
                 Ui.Click(f, "btnCancel");
             });
+
+            // A project without settings shows none of the last project's; closing the window
+            // after an edit asks whether to save.
+            Ui.Run(() => Host.Open(Prj.Make("SMS2")));
+            string[] shown = null;
+            Ui.Run(() => Host.ShowDialog("sms", null), f =>
+            {
+                shown = new[] { Ui.Get<TextBox>(f, "txtSenderTelNo").Text, Ui.Get<TextBox>(f, "txtID").Text };
+                Ui.Set(f, "txtSenderTelNo", "0109999");
+                f.BeginInvoke(new MethodInvoker(f.Close));
+            }, Ui.Box("Save the changes?", DialogResult.No));
+            Assert.Equal(new[] { "", "" }, shown);
         }
     }
 }
