@@ -14,8 +14,8 @@ namespace Tests.Edit
             string pml = Prj.Make("SRCH", Prj.Version, "ZQPAGE");
             Prj.Write(Prj.Data("SRCH", "nml"), "NMLFILES", "<NETHEADER version=\"2\"><SERVER ip=\"127.0.0.1\" fepport=\"56\" downip=\"127.0.0.1\" downport=\"56\" uselogin=\"false\" concurrent=\"false\"/>"
                 + "<CLIENT used=\"true\"><NODE name=\"ZQNODE\" device=\"PHONE\" id=\"ID1\"/></CLIENT></NETHEADER>");
-            Prj.Write(Prj.Data("SRCH", "uml"), "UMLFILES", "<USRHEADER version=\"1\"><GROUPBASE><GROUP name=\"(DEFAULT)\"/></GROUPBASE>"
-                + "<USERBASE><USER id=\"0\" name=\"ZQUSER\" group=\"(DEFAULT)\"><INFO type=\"0\" value=\"1\"/><DESC>d</DESC></USER></USERBASE></USRHEADER>");
+            Prj.Write(Prj.Data("SRCH", "uml"), "UMLFILES", "<USRHEADER version=\"1\"><GROUPBASE><GROUP name=\"(DEFAULT)\"/><GROUP name=\"xyG\"/><GROUP name=\"ZQG\"/></GROUPBASE>"
+                + "<USERBASE><USER id=\"0\" name=\"ZQUSER\" group=\"ZQG\"><INFO type=\"0\" value=\"1\"/><DESC>d</DESC></USER></USERBASE></USRHEADER>");
             Prj.Write(Prj.Data("SRCH", "sml"), "SMLFILES", "<SECHEADER version=\"2\"><LOGIN login_id=\"ZQID\" login_pwd=\"p\" login_level=\"1\" login_cimonx=\"0\" user_id=\"-1\" startpage=\"\"/></SECHEADER>");
             Assert.Equal(1, Host.Open(pml));
 
@@ -29,9 +29,16 @@ namespace Tests.Edit
             info.ChangeString = "xy";
             SharedEdit.SearchAndReplace(info);
             Assert.Contains("name=\"xyNODE\"", Prj.Read(Prj.Data("SRCH", "nml"), "NMLFILES"));
-            Assert.Contains("name=\"xyUSER\"", Prj.Read(Prj.Data("SRCH", "uml"), "UMLFILES"));
+            Assert.Contains("name=\"xyUSER\" group=\"xyG\"", Prj.Read(Prj.Data("SRCH", "uml"), "UMLFILES"));   // ZQG joins xyG
             Assert.Contains("login_id=\"XYID\"", Prj.Read(Prj.Data("SRCH", "sml"), "SMLFILES"));
             Assert.Contains("startpage=\"XYPAGE\"", System.IO.File.ReadAllText(pml));
+
+            // An empty find text replaces nothing, and Save All then keeps every user.
+            info.FindString = "";
+            info.MatchCase = true;
+            SharedEdit.SearchAndReplace(info);
+            SharedEdit.notiSaved();
+            Assert.Contains("name=\"xyUSER\"", Prj.Read(Prj.Data("SRCH", "uml"), "UMLFILES"));
         }
 
         static string[] Modules(ArrayList results)
