@@ -24,7 +24,10 @@ namespace Tests.Edit
         [Fact]
         public void AccountsSavedToSml()
         {
-            Assert.Equal(1, Host.Open(Prj.Make("SEC")));
+            string pml = Prj.Make("SEC");
+            Prj.Write(Prj.Data("SEC", "uml"), "UMLFILES", "<USRHEADER version=\"1\"><GROUPBASE><GROUP name=\"(DEFAULT)\"/></GROUPBASE>"
+                + "<USERBASE><USER id=\"3\" name=\"KIM\" group=\"(DEFAULT)\"><INFO type=\"0\" value=\"1\"/><DESC/></USER></USERBASE></USRHEADER>");
+            Assert.Equal(1, Host.Open(pml));
             Ui.Run(() => Host.ShowDialog("security", null),
                 f => Ui.Click(f, "btnAdd"),
                 f => Login(f, "admin", "a", "b"),
@@ -36,6 +39,8 @@ namespace Tests.Edit
                 Ui.Box("The security settings have been saved."));
             Ui.Run(() => Host.ShowDialog("security", null),
                 f => Ui.Click(f, "btnAdd"),
+                f => Ui.Click(f, "btnUser"),                        // a staff number picked first
+                f => { TreeView t = Ui.Get<TreeView>(f, "treeUserList"); t.SelectedNode = t.Nodes[0].Nodes[0]; Ui.Click(f, "btnOK"); },
                 f => Login(f, "admin", "p", "p"),
                 Ui.Box("This login ID already exists."),
                 f => Ui.Click(f, "btnCancel"),
