@@ -17,6 +17,15 @@ namespace Tests.Edit2
                 .Invoke(f, new object[] { tv, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
         }
 
+        static void Click(Form f, string name, Keys modifier)
+        {
+            TreeView tv = Ui.Get<TreeView>(f, "trWelrozaXTagList");
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            f.GetType().GetMethod("trWelrozaXTagList_KeyDown", flags).Invoke(f, new object[] { tv, new KeyEventArgs(modifier) });
+            f.GetType().GetMethod("trWelrozaXTagList_NodeMouseClick", flags)
+                .Invoke(f, new object[] { tv, new TreeNodeMouseClickEventArgs(tv.Nodes.Find(name, true)[0], MouseButtons.Left, 1, 0, 0) });
+        }
+
         // Registration reads WelrozaX's list over FEP, tags are added and removed, and the tag
         // picker offers those kept and returns a full name.
         [Fact]
@@ -40,6 +49,10 @@ namespace Tests.Edit2
                     f =>
                     {
                         Assert.Equal(2, Ui.Get<TreeView>(f, "trWelrozaXTagList").Nodes.Count); // ALARM1, PLANT
+                        Click(f, "TEMP", Keys.None);
+                        Click(f, "LEVEL", Keys.Shift);                          // the tag above: both
+                        Assert.Equal(new[] { "PLANT.LEVEL", "PLANT.TEMP" }, new System.Collections.SortedList(Ui.Get<System.Collections.Hashtable[]>(f, "m_htNode")[0]).Keys);
+                        Click(f, "PLANT", Keys.Control);                        // their group joins them
                         DoubleClick(f, "trWelrozaXTagList", "TEMP");
                         DoubleClick(f, "trWelrozaXTagList", "ALARM1");
                         DoubleClick(f, "trMDTagList", "ALARM1");
