@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Alarm
 {
-    // Job 3 of issue 4: a mobile client lists the project's alarm logs (ALMLOG\<yyyyMMddHH>.aog) and
+    // A mobile client lists the project's alarm logs (ALMLOG\<yyyyMMddHH>.aog) and
     // downloads one, from the running server (007 DownAlarmFileListProc, DownAlarmFileProc).
     [Collection(ServerCollection.Name)]
     public class AlarmLogDownloadTests

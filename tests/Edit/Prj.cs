@@ -9,7 +9,7 @@ namespace Tests.Edit
     /// <summary>Project folders for the editor tests; the modules are loaded once, as EditHost does.</summary>
     public static class Prj
     {
-        static readonly string root = Path.Combine(Path.GetTempPath(), "i5edit-" + Guid.NewGuid().ToString("N")) + "/";
+        static readonly string root = Path.Combine(Path.GetTempPath(), "edittest-" + Guid.NewGuid().ToString("N")) + "/";
 
         /// <summary>
         /// EditHost.Host.Load, but DynamicLoader.loadModules looks in Application.StartupPath, the

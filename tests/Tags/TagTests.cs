@@ -1,4 +1,4 @@
-// Issue 3, jobs of the tag database (004), the mobile tag protocol (007 MobileServer.cs FEP family),
+// Jobs of the tag database (004), the mobile tag protocol (007 MobileServer.cs FEP family),
 // the login (016) and the concurrent-user check (012), against the WelrozaX stand-in (TagServerFixture).
 using System;
 using System.Threading;
