@@ -6,10 +6,9 @@ using System.Windows.Forms;
 using EditHost;
 using NSCommon;
 using NSSharedEdit;
-using Tests.Edit;
 using Xunit;
 
-namespace Tests.Edit2
+namespace Tests.Edit
 {
     [Collection("Edit")]
     public class AlarmTest

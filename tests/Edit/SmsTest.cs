@@ -1,9 +1,8 @@
 using System.Windows.Forms;
 using EditHost;
-using Tests.Edit;
 using Xunit;
 
-namespace Tests.Edit2
+namespace Tests.Edit
 {
     [Collection("Edit")]
     public class SmsTest

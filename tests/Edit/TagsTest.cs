@@ -1,10 +1,9 @@
 using System.Windows.Forms;
 using EditHost;
 using NSSharedEdit;
-using Tests.Edit;
 using Xunit;
 
-namespace Tests.Edit2
+namespace Tests.Edit
 {
     [Collection("Edit")]
     public class TagsTest

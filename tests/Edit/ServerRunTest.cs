@@ -6,11 +6,10 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using EditHost;
-using Tests.Edit;
 using Tests.Server;
 using Xunit;
 
-namespace Tests.Edit2
+namespace Tests.Edit
 {
     [Collection("Edit")]
     public class ServerRunTest
