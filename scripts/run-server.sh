@@ -17,7 +17,7 @@ if [ $# -ge 2 ]; then
     "$(cd "$1" && pwd)" "$2" "${3:-en-US}" > "$BIN/WelrozaMobile.ini"
 fi
 export MONO_IOMAP=all
-# bin/MobileServer is a copy of the mono runtime (see 007_NSServer.csproj): the process is then
+# bin/MobileServer is a copy of the mono runtime (see NSServer.csproj): the process is then
 # named MobileServer, which the single-instance check and LogoForm rely on.
 if [ -n "$DISPLAY" ]; then
   exec "$BIN/MobileServer" "$BIN/MobileServer.exe"

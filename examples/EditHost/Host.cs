@@ -1,4 +1,4 @@
-// EditHost: does the designer's (006, WPF) part for the editor modules and no more, since WPF
+// EditHost: does the designer's (MobileDesigner, WPF) part for the editor modules and no more, since WPF
 // does not run here. It loads the modules as Logo.xaml.cs and MainWindow.Window_Loaded do, opens
 // or creates a project as MainWindow.Open/NewProject do, opens the module dialogs with the code
 // and parameter MainWindow uses, and on close saves as Save All and exits as the designer does.

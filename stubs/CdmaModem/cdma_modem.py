@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for the CDMA modem that MsgSenderDeviceRun (009) sends SMS through.
+"""Stand-in for the CDMA modem that MsgSenderDeviceRun (NSMsgSenderRun) sends SMS through.
 
 Makes a pseudo-terminal, links its name to LINK (default /dev/ttyUSB-cdma0, a name that Mono's
 SerialPort.GetPortNames lists, so the SMS settings dialog offers it; put that path in the .mml

@@ -1,5 +1,5 @@
 // Stand-in for the 2008 WPF ribbon library (assembly RibbonControlsLibrary, namespace
-// Microsoft.Windows.Controls.Ribbon), which no registry serves. Only the members 006_MobileDesigner
+// Microsoft.Windows.Controls.Ribbon), which no registry serves. Only the members MobileDesigner
 // uses, built on .NET 4.8's System.Windows.Controls.Ribbon: a RibbonCommand carries a control's
 // label and images and runs its CanExecute/Executed handlers wherever the command is raised.
 using System;

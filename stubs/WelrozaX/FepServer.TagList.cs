@@ -1,5 +1,5 @@
 // Stand-in for the SCADA runtime WelrozaX: the tag-list answers its FEP service gives the tag
-// registration dialog (003 FepClientRun): SENDING_FEP_TAG_LIST starts a transfer, each
+// registration dialog (NSDBEdit FepClientRun): SENDING_FEP_TAG_LIST starts a transfer, each
 // READ_FEP_TAG_LIST ([2..5] start index) gets one page of names from its tag table.
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 // Stand-in for the SCADA runtime WelrozaX (another program, absent on these machines): its FEP
-// UDP service as the run modules speak it (004 ClientReadFepRun/ClientWriteRun, 016
-// ClientLoginRun, 012 ConcurrentUserCheckRun). It holds a table of tags with values, the
-// accounts it accepts and the number of mobile clients it allows at once.
+// UDP service as the run modules speak it (NSDBRun ClientReadFepRun/ClientWriteRun,
+// NSSecurityRun ClientLoginRun, NSNetworkRun ConcurrentUserCheckRun). It holds a table of tags
+// with values, the accounts it accepts and the number of mobile clients it allows at once.
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.Alarm
 {
     // A mobile client lists the project's alarm logs (ALMLOG\<yyyyMMddHH>.aog) and
-    // downloads one, from the running server (007 DownAlarmFileListProc, DownAlarmFileProc).
+    // downloads one, from the running server (MobileServer DownAlarmFileListProc, DownAlarmFileProc).
     [Collection(ServerCollection.Name)]
     public class AlarmLogDownloadTests
     {

@@ -1,4 +1,4 @@
-// Jobs of the alarm (002 AlarmRun) and message-sender (009) run modules through the running
+// Jobs of the alarm (NSAlarmRun) and message-sender (NSMsgSenderRun) run modules through the running
 // server (tests/Server ServerProcess) on project ALMPRJ: the WelrozaX stand-in serves FEP in this
 // process at 127.0.0.1:1609+41, the SMS gateway's account is in bin/SmsGateway/accounts.txt and the
 // CDMA modem stand-in runs on a pseudo-terminal linked under the project root.

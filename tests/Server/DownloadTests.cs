@@ -1,4 +1,4 @@
-// Jobs of MobileServer's download family (007 MobileServer.cs DownPingProc, DownFileListProc,
+// Jobs of MobileServer's download family (MobileServer.cs DownPingProc, DownFileListProc,
 // DownFileProc), the start and the close, through the running server (ServerFixture).
 using System;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-// Shared fixture for tests that talk to a running MobileServer (007) over UDP, as a mobile client does.
+// Shared fixture for tests that talk to a running MobileServer over UDP, as a mobile client does.
 //   ProjectFolder  builds <root>/<PRJ>/<PRJ>.pml, DATA/<PRJ>.nml (DES, key NMLFILES) and any other file.
 //   Frame          builds, encodes and decodes the 1024-byte client frames with NSCommon.Communication.
 //   ServerProcess  writes WelrozaMobile.ini beside MobileServer.exe in the test output folder and starts

@@ -1,4 +1,4 @@
-// Fixture for the tag and login tests: MobileServer (007) in FEP mode, started as in tests/Server,
+// Fixture for the tag and login tests: MobileServer in FEP mode, started as in tests/Server,
 // with the WelrozaX stand-in (stubs/WelrozaX) serving FEP in this process at 127.0.0.1:1609+31;
 // mobile frames go to 127.0.0.1:5400+31. Project TAGPRJ: DATA/.dml (encrypted) TANK.LEVEL, PUMP, GHOST; .sml OPER
 // (level 3, page PAGE1); .nml uselogin and concurrent on, no node list. WelrozaX knows TANK.LEVEL,

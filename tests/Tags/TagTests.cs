@@ -1,5 +1,5 @@
-// Jobs of the tag database (004), the mobile tag protocol (007 MobileServer.cs FEP family),
-// the login (016) and the concurrent-user check (012), against the WelrozaX stand-in (TagServerFixture).
+// Jobs of the tag database (NSDBRun), the mobile tag protocol (MobileServer.cs FEP family),
+// the login (NSSecurityRun) and the concurrent-user check (NSNetworkRun), against the WelrozaX stand-in (TagServerFixture).
 using System;
 using System.Threading;
 using NSCommon;
