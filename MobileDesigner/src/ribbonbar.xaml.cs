@@ -894,10 +894,11 @@ namespace MobileDesigner
             if (strTitle != null && strTitle.Trim().Length > 0)
             {
                 NSSharedEdit.ModuleProject mp = NSSharedEdit.ModuleProject.getInstance();
-                string WELROZA_PATH = (string)mp.moduleCommand(0, null);
-                string POINTERX_PATH = (string)mp.moduleCommand(1, null);
-                // The two module paths joined form the folder that pages are compared against.
-                string str = string.Format(@"{0}{1}", WELROZA_PATH, POINTERX_PATH);
+                string rootProjectPath = (string)mp.moduleCommand(0, null);
+                string projectName = (string)mp.moduleCommand(1, null);
+                // The root path and the project name joined form the folder that pages are
+                // compared against.
+                string str = string.Format(@"{0}{1}", rootProjectPath, projectName);
 
                 string path = System.IO.Path.GetDirectoryName(strTitle);
                 string fileName = System.IO.Path.GetFileNameWithoutExtension(strTitle);

@@ -82,23 +82,23 @@ namespace NSDBEdit
         bool initClient()
         {
             ModuleProject module = ModuleProject.getInstance();
-            string prjIndex = (string)module.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
-            string prjDate = (string)module.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
-            // Without a project index and date, no socket is opened and the constructor goes
+            string rootProjectPath = (string)module.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            string projectName = (string)module.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
+            // Without a project path and name, no socket is opened and the constructor goes
             // straight to terminate.
-            if ((null == prjDate) || ("" == prjDate) || (null == prjIndex) || ("" == prjIndex) )
+            if ((null == projectName) || ("" == projectName) || (null == rootProjectPath) || ("" == rootProjectPath) )
             {
                 return false;
             }
 
             ModuleNetwork network = ModuleNetwork.getInstance();
-            string imIP = (string)network.moduleCommand((int)PARAM_CODE_NETWORK.GetDownIPAddress, null);
-            string localIP = (string)network.moduleCommand((int)PARAM_CODE_NETWORK.GetIPAddress, null);
+            string strLocalHostIP = (string)network.moduleCommand((int)PARAM_CODE_NETWORK.GetDownIPAddress, null);
+            string strWelrozaXServerIP = (string)network.moduleCommand((int)PARAM_CODE_NETWORK.GetIPAddress, null);
             int fepID = (int)network.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
 
-            IPAddress ipEach = null, ipEach2 = null;
+            IPAddress ipLocal = null, ipServer = null;
             string excMsg = "";
-            if ((-1 != fepID) && IPAddress.TryParse(localIP, out ipEach2) && IPAddress.TryParse(imIP, out ipEach))
+            if ((-1 != fepID) && IPAddress.TryParse(strWelrozaXServerIP, out ipServer) && IPAddress.TryParse(strLocalHostIP, out ipLocal))
             {
                 try
                 {
@@ -106,10 +106,10 @@ namespace NSDBEdit
                     _UdpClientSocket.ReceiveTimeout = 3000;
                     // Server port is the FEP base port plus the FEP id; an id of -1 was rejected
                     // above.
-                    _WelrozaXServerEP = new IPEndPoint(ipEach2, (int)Communication.FEP_PORT_BASE + fepID);
+                    _WelrozaXServerEP = new IPEndPoint(ipServer, (int)Communication.FEP_PORT_BASE + fepID);
                     // Port 0 lets the OS pick the local port; the socket binds to the address from
                     // GetDownIPAddress.
-                    _LocalClicentEP = new IPEndPoint(ipEach, 0);
+                    _LocalClicentEP = new IPEndPoint(ipLocal, 0);
                     _UdpClientSocket.Bind(_LocalClicentEP);
 
                     _SndBuffer = new byte[TOTAL_FRAME_BYTES];

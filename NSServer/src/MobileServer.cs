@@ -719,7 +719,7 @@ namespace NSServer
                 return;
             }
 
-            int passLength = -1;
+            int loginLevel = -1;
             insertLogMsg(ResourceClass.rcManager.GetString("TRY_LOGIN"), (int)MSGTYPE.Notification);
             string passWord = tokens[1];
             if (tokens.Length > 3)
@@ -733,8 +733,8 @@ namespace NSServer
             LoginInfo loginInfo = new LoginInfo();
             object[] param = new object[] { tokens[0], passWord, loginInfo };
             ModuleSecurity moduleSecurity = ModuleSecurity.getInstance();
-            passLength = (int)moduleSecurity.moduleCommand((int)PARAM_CODE_SECURITY.Login, param);
-            if (passLength != -1)
+            loginLevel = (int)moduleSecurity.moduleCommand((int)PARAM_CODE_SECURITY.Login, param);
+            if (loginLevel != -1)
             {
                 Encoding eucEncoding = Common.getEUCKREncoding();
                 ModuleProject moduleProject = ModuleProject.getInstance();
@@ -745,11 +745,11 @@ namespace NSServer
                 data.CopyTo(m_ReceiveBuffer, offset);
                 offset += dataLength;
                 m_ReceiveBuffer[offset++] = 0x2C;
-                string strPassLength = passLength.ToString();
-                byte[] pass = eucEncoding.GetBytes(strPassLength);
-                int passlen = pass.Length;
-                pass.CopyTo(m_ReceiveBuffer, offset);
-                offset += passlen;
+                string strLoginLevel = loginLevel.ToString();
+                byte[] level = eucEncoding.GetBytes(strLoginLevel);
+                int levelLen = level.Length;
+                level.CopyTo(m_ReceiveBuffer, offset);
+                offset += levelLen;
                 m_ReceiveBuffer[offset++] = 0x2C;
                 string startPage = loginInfo.UserStartPage;
 
@@ -1227,22 +1227,22 @@ namespace NSServer
                 {
                     string tagName = (string)nakTagList[i];
                     int byteLen = eucEncoding.GetByteCount(tagName);
-                    byte[] disTable = eucEncoding.GetBytes(tagName);
+                    byte[] itemBytes = eucEncoding.GetBytes(tagName);
                     nTotByteLen += byteLen;
                     if (returnVal == null)
                     {
                         returnVal = new byte[byteLen + 1];
-                        disTable.CopyTo(returnVal, 0);
+                        itemBytes.CopyTo(returnVal, 0);
                         returnVal[nTotByteLen++] = 0x01;
                     }
                     else
                     {
-                        int looper = returnVal.Length;
-                        byte[] temExp = new byte[looper];
-                        returnVal.CopyTo(temExp, 0);
-                        returnVal = new byte[looper + byteLen + 1];
-                        temExp.CopyTo(returnVal, 0);
-                        Array.Copy(disTable, 0, returnVal, looper, byteLen);
+                        int oldLength = returnVal.Length;
+                        byte[] oldBuffer = new byte[oldLength];
+                        returnVal.CopyTo(oldBuffer, 0);
+                        returnVal = new byte[oldLength + byteLen + 1];
+                        oldBuffer.CopyTo(returnVal, 0);
+                        Array.Copy(itemBytes, 0, returnVal, oldLength, byteLen);
                         returnVal[nTotByteLen++] = 0x01;
                     }
                 }
@@ -1294,7 +1294,7 @@ namespace NSServer
                         valString = string.Format("{0}={1}", i.ToString(), strVal);
                     }
                     int byteLen = eucEncoding.GetByteCount(valString);
-                    byte[] disTable = eucEncoding.GetBytes(valString);
+                    byte[] itemBytes = eucEncoding.GetBytes(valString);
                     nTotByteLen += byteLen;
 
                     if (nTotByteLen > 1021)
@@ -1306,17 +1306,17 @@ namespace NSServer
                     if (returnVal == null)
                     {
                         returnVal = new byte[byteLen+1];
-                        disTable.CopyTo(returnVal, 0);
+                        itemBytes.CopyTo(returnVal, 0);
                         returnVal[nTotByteLen++] = 0x01;
                     }
                     else
                     {
-                        int looper = returnVal.Length;
-                        byte[] temExp = new byte[looper];
-                        returnVal.CopyTo(temExp, 0);
-                        returnVal = new byte[looper + byteLen+1];
-                        temExp.CopyTo(returnVal, 0);
-                        Array.Copy(disTable, 0, returnVal, looper, byteLen);
+                        int oldLength = returnVal.Length;
+                        byte[] oldBuffer = new byte[oldLength];
+                        returnVal.CopyTo(oldBuffer, 0);
+                        returnVal = new byte[oldLength + byteLen+1];
+                        oldBuffer.CopyTo(returnVal, 0);
+                        Array.Copy(itemBytes, 0, returnVal, oldLength, byteLen);
                         returnVal[nTotByteLen++] = 0x01;
                     }
                 }
