@@ -143,11 +143,11 @@ namespace MobileDesigner
                 openDialog.CheckPathExists = true;
 
                 ModuleProject mp = ModuleProject.getInstance();
-                string driveName = (string)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+                string rootProjectPath = (string)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
                 string projectName = (string)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
-                if ((driveName != null && driveName.Length > 0) || (projectName != null && projectName.Length > 0))
+                if ((rootProjectPath != null && rootProjectPath.Length > 0) || (projectName != null && projectName.Length > 0))
                 {
-                    openDialog.InitialDirectory = driveName + projectName;
+                    openDialog.InitialDirectory = rootProjectPath + projectName;
                 }
                 System.Windows.Forms.DialogResult result = openDialog.ShowDialog();
 
@@ -235,11 +235,11 @@ namespace MobileDesigner
         {
             bool result = false;
             ModuleProject mp = ModuleProject.getInstance();
-            String driveName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String rootProjectPath = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
             String projectName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
             // Saving needs either a project directory or a project name to be set. Otherwise the
             // user is told to configure the project.
-            if ((driveName != null && driveName.Length > 0) || (projectName != null && projectName.Length > 0))
+            if ((rootProjectPath != null && rootProjectPath.Length > 0) || (projectName != null && projectName.Length > 0))
             {
                 PageView pageView = mainWindow.workSpace.Content as PageView;
                 if (pageView == null)
@@ -267,14 +267,14 @@ namespace MobileDesigner
         public static void SaveAs() 
         {
             ModuleProject mp = ModuleProject.getInstance();
-            String driveName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String rootProjectPath = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
             String projectName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
-            if ((driveName != null && driveName.Length > 0) || (projectName != null && projectName.Length > 0))
+            if ((rootProjectPath != null && rootProjectPath.Length > 0) || (projectName != null && projectName.Length > 0))
             {
                 System.Windows.Forms.SaveFileDialog saveDialog = new System.Windows.Forms.SaveFileDialog();
                 saveDialog.Filter = "Mobile Designer Files (*.pgl)|*.pgl|All Files (*.*)|*.*";
                 saveDialog.DefaultExt = ".pgl";
-                saveDialog.InitialDirectory = driveName + projectName;
+                saveDialog.InitialDirectory = rootProjectPath + projectName;
                 saveDialog.FileName = ResourceClass.rcManager.GetString("DEFAULT_PAGE_NAME");
                 // The suggested name is upper-cased to match the upper-cased names OpenProject
                 // compares.
@@ -1190,15 +1190,15 @@ namespace MobileDesigner
             string fileName = string.Format("{0}\\{1}", path, Common.getInitFileName());
             
             ModuleProject mp = ModuleProject.getInstance();
-            String driveName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+            String rootProjectPath = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
             String projectName = (String)mp.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
             string lang = System.Threading.Thread.CurrentThread.CurrentCulture.ToString();
 
             // Unlike Save, this needs both a directory and a project name. Otherwise the INI file
             // is not touched, including the language and recent-file entries.
-            if ((driveName != null && driveName.Length > 0) && (projectName != null && projectName.Length > 0))
+            if ((rootProjectPath != null && rootProjectPath.Length > 0) && (projectName != null && projectName.Length > 0))
             {
-                Common.WritePrivateProfileString(Common.StartSection, Common.DirectoryKey, driveName, fileName);
+                Common.WritePrivateProfileString(Common.StartSection, Common.DirectoryKey, rootProjectPath, fileName);
                 Common.WritePrivateProfileString(Common.StartSection, Common.ProjectKey, projectName, fileName);
                 Common.WritePrivateProfileString(Common.StartSection, Common.LanguageKey, lang, fileName);
                 string newList = "";

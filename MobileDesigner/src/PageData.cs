@@ -420,7 +420,7 @@ namespace MobileDesigner
         // Read Page Save File
         public Object OpenPage(String fileName, Object searchPara)
         {
-            String dwname;
+            String pageDir;
             String fullPath;
             ArrayList searchList = new ArrayList();
 
@@ -429,17 +429,18 @@ namespace MobileDesigner
             {
                 NSSharedEdit.ModuleProject moduleProject = NSSharedEdit.ModuleProject.getInstance();
 
-                String strTempPath = (String)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
-                String strArtNode = (String)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
+                String strRootProjectPath = (String)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetRootProjectPath, null);
+                String strProjectName = (String)moduleProject.moduleCommand((int)NSSharedEdit.PARAM_CODE_PROJECT.GetProjectName, null);
                 if (
-                    (strTempPath != null && strTempPath.Length > 0) ||
-                    (strArtNode != null && strArtNode.Length > 0)
+                    (strRootProjectPath != null && strRootProjectPath.Length > 0) ||
+                    (strProjectName != null && strProjectName.Length > 0)
                 )
                 {
-                    dwname = String.Format("{0}{1}", strTempPath, strArtNode);
-                    // The search path joins temp path and node with no separator, then appends the
-                    // page name with a ".pgl" extension; it fails only when both parts are empty.
-                    fullPath = String.Format("{0}\\{1}.pgl", dwname, fileName);
+                    pageDir = String.Format("{0}{1}", strRootProjectPath, strProjectName);
+                    // The search path joins root path and project name with no separator, then
+                    // appends the page name with a ".pgl" extension; it fails only when both parts
+                    // are empty.
+                    fullPath = String.Format("{0}\\{1}.pgl", pageDir, fileName);
                 }
                 else
                 {
@@ -450,7 +451,7 @@ namespace MobileDesigner
             // Analyze Page Save File From Explorer
             else
             {
-                dwname = Path.GetDirectoryName(fileName);
+                pageDir = Path.GetDirectoryName(fileName);
                 fullPath = fileName;
             }
 
@@ -519,7 +520,7 @@ namespace MobileDesigner
                 pageColor = System.Windows.Media.Color.FromArgb(255, (byte)nPageBgclrR, (byte)nPageBgclrG, (byte)nPageBgclrB);
 
                 // Read Shapes(Objects)
-                Object retVal = CreateObjectFromXML(pageNavigator.Select("/PGHEADER/OBJBASE"), dwname, searchPara);
+                Object retVal = CreateObjectFromXML(pageNavigator.Select("/PGHEADER/OBJBASE"), pageDir, searchPara);
 
                 // When Search And Replace Property Is Active
                 NSSharedEdit.SEARCH_AND_REPLACE_INFO info;

@@ -75,8 +75,8 @@ namespace NSDBEdit
 
             // FEP가 아직 접속하지 않았으면 통신 버튼은 꺼둔다
             ModuleNetwork network = ModuleNetwork.getInstance();
-            int state = (int)network.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
-            if (state != -1)			// 접속된 경우
+            int fepPortOffset = (int)network.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
+            if (fepPortOffset != -1)			// 접속된 경우
                 this.btnUseFEP.Enabled = true;
             else
                 this.btnUseFEP.Enabled = false;

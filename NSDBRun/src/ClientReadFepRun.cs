@@ -122,14 +122,14 @@ namespace NSDBRun
             ModuleNetwork modNet = ModuleNetwork.getInstance();
 
             string recvIP = (string)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetDownIPAddress, null);
-            string primaryCIPDIP = (string)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetIPAddress, null);
+            string primaryIP = (string)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetIPAddress, null);
             int primaryClientId = (int)modNet.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
 
             IPAddress ipRecv = null;
             IPAddress ipPrimary = null;
 
             string strError = "";
-            if (primaryClientId != -1 && IPAddress.TryParse(primaryCIPDIP, out ipPrimary) && IPAddress.TryParse(recvIP, out ipRecv))
+            if (primaryClientId != -1 && IPAddress.TryParse(primaryIP, out ipPrimary) && IPAddress.TryParse(recvIP, out ipRecv))
             {
                 try
                 {

@@ -80,9 +80,9 @@ namespace NSMsgSenderEdit
 			// prj파일 정보가 있는지 확인
 			ModuleProject projPtr = ModuleProject.getInstance();
 			string workspaceName = (string)projPtr.moduleCommand( 0, null);
-			string fileName = (string)projPtr.moduleCommand( 1, null);
+			string projectName = (string)projPtr.moduleCommand( 1, null);
 
-			if( workspaceName == null || workspaceName == "" || fileName == null || fileName == "")
+			if( workspaceName == null || workspaceName == "" || projectName == null || projectName == "")
 			{
 				MessageBox.Show(   MsgSenderMain .resourceManager.GetString( "MSG_NO_OPEN_PROJECT"));
 				// On a modal dialog this closes the form once Load returns; the fields below are

@@ -91,7 +91,7 @@ namespace NSMsgSenderRun
 				// throws InvalidCastException.
 				foreach(int nKey in listUser.Keys)
 				{
-					string strTelNO = (string)moduleU.moduleCommand((int)PARAM_CODE_USER.GetUserByID, new object[]{nKey});
+					string strTelNO = (string)moduleU.moduleCommand((int)PARAM_CODE_USER.GetTelNoByUserID, new object[]{nKey});
 					if(strTelNO != null && strTelNO.Length > 0)
 					{
 						// bUsing is never reset, so once any sender is available it stays true for

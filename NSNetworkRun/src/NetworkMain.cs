@@ -137,10 +137,10 @@ namespace NSNetworkRun
                 XPathDocument doc = new XPathDocument(tempfilename);
                 XPathNavigator nav = doc.CreateNavigator();
 
-                XPathNodeIterator record_role = nav.Select("/NETHEADER");
+                XPathNodeIterator headerIter = nav.Select("/NETHEADER");
                 // Exactly one NETHEADER root is required. If it is missing or repeated, the file
                 // is rejected.
-                if (record_role.Count != 1)
+                if (headerIter.Count != 1)
                 {
                     param = new object[2];
                     param[0] = resourceManager.GetString("MSG_INVALID_FILE_FORMAT");
@@ -149,8 +149,8 @@ namespace NSNetworkRun
                     return false;
                 }
 
-                record_role.MoveNext();
-                string strVersion = record_role.Current.GetAttribute("version", "");
+                headerIter.MoveNext();
+                string strVersion = headerIter.Current.GetAttribute("version", "");
                 int nVersion = -1;
                 // A missing or non-numeric version attribute is treated as version 1.
                 if ((strVersion == null) || (!int.TryParse(strVersion, out nVersion)))

@@ -97,8 +97,8 @@ namespace NSProjectRun
                 // its own message, and any other root as an invalid format.
                 if (itr.Count != 1)
                 {
-                    XPathNodeIterator itr1 = navigator.Select("/PGHEADER");
-                    if (itr1.Count != 1)
+                    XPathNodeIterator headerIter = navigator.Select("/PGHEADER");
+                    if (headerIter.Count != 1)
                     {
                         pParam = new Object[2];
                         pParam[0] = resourceManager.GetString("MSG_INVALID_FILE_FORMAT");

@@ -193,15 +193,15 @@ namespace NSSecurityEdit
             // 插入專案中的 pgl 檔。
             ModuleProject project = ModuleProject.getInstance();
             string baseFilePath = (string)project.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
-            string mapPath = (string)project.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);  
+            string projectName = (string)project.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);  
             // The trailing "\." names the folder itself, e.g. "D:\Proj\" and "Maps" give
             // "D:\Proj\Maps\.".
-            string folder = String.Format("{0}{1}\\.", baseFilePath, mapPath);
+            string folder = String.Format("{0}{1}\\.", baseFilePath, projectName);
             this.cbUserStartPage.Items.Clear();
             this.cbUserStartPage.Items.Add(SecurityMain.resourceManager.GetString("ITEM_DEFAULT_PAGE"));
             
             // 開啟檔案
-            if (baseFilePath.Length > 0 && mapPath.Length > 0)
+            if (baseFilePath.Length > 0 && projectName.Length > 0)
             {
                 if (Directory.Exists(folder))
                 {

@@ -54,9 +54,9 @@ namespace NSSecurityRun
             ModuleServer moduleServer = ModuleServer.getInstance();
             
             string projDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
-            string prjCode = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
+            string projName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
 
-            if (prjCode == null || prjCode == "" || projDir == null || projDir == "")
+            if (projName == null || projName == "" || projDir == null || projDir == "")
             {
                 object[] param = new object[] { SecurityMain.resourceManager.GetString("MSG_NO_OPEN_PROJECT"), (int)MSGTYPE.Warming };
                 moduleServer.moduleCommand((int)PARAM_CODE_SERVER.InsertLogMsg, param);

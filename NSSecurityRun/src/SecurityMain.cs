@@ -22,10 +22,10 @@ namespace NSSecurityRun
             ModuleServer moduleServer = ModuleServer.getInstance();
             ModuleProject moduleProject = ModuleProject.getInstance();
             string projDir = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetRootProjectPath, null);
-            string prjCode = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
-            string smlFilePath = string.Format(@"{0}{1}\DATA\{1}.sml", projDir, prjCode);
+            string projName = (string)moduleProject.moduleCommand((int)PARAM_CODE_PROJECT.GetProjectName, null);
+            string smlFilePath = string.Format(@"{0}{1}\DATA\{1}.sml", projDir, projName);
 
-            string tempOutputPath = string.Format(@"{0}{1}\DATA\{2}.tmp", projDir, prjCode, 
+            string tempOutputPath = string.Format(@"{0}{1}\DATA\{2}.tmp", projDir, projName, 
                                                                            System.DateTime.Now.ToString("yyyyMMddHHmmssfff"));
             bool bRtn = false;
             try
@@ -45,8 +45,8 @@ namespace NSSecurityRun
 
                 XPathDocument xpathDoc = new XPathDocument(tempOutputPath);
                 XPathNavigator xpathNav = xpathDoc.CreateNavigator();
-                XPathNodeIterator xpathNodeIterator1 = xpathNav.Select("/SECHEADER");
-                if (xpathNodeIterator1.Count != 1)
+                XPathNodeIterator headerIter = xpathNav.Select("/SECHEADER");
+                if (headerIter.Count != 1)
                 {
                     cmdParams = new object[] { resourceManager.GetString("MSG_INVALID_FILE_FORMAT"),
                                                (int)MSGTYPE.Warming };
@@ -54,8 +54,8 @@ namespace NSSecurityRun
                     bRtn = false;
                     return bRtn;
                 }
-                xpathNodeIterator1.MoveNext();
-                string verStr = xpathNodeIterator1.Current.GetAttribute("version", "");
+                headerIter.MoveNext();
+                string verStr = headerIter.Current.GetAttribute("version", "");
                 int keyVer = -1;
                 if (verStr == null || !int.TryParse(verStr, out keyVer))
                 {
@@ -184,10 +184,10 @@ namespace NSSecurityRun
                 bool bAuthLogin = false;
                 ModuleNetwork moduleNetwork = ModuleNetwork.getInstance();
 
-                int predictID = (int)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
+                int fepPortOffset = (int)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetFepPortOffset, null);
                 bool bTryOpen = (bool)moduleNetwork.moduleCommand((int)PARAM_CODE_NETWORK.GetUseLogin, null);
 
-                if (predictID != -1 &&  bTryOpen != false)
+                if (fepPortOffset != -1 &&  bTryOpen != false)
                 {
                     ClientLoginRun clientLoginRun = new ClientLoginRun();
                     bAuthLogin = clientLoginRun.login(strID, strEncodedPwd);

@@ -599,7 +599,7 @@ namespace NSSharedRun
 
     public enum PARAM_CODE_USER
     {
-        GetUserByID = 0,
+        GetTelNoByUserID = 0,
     }
 
     public enum PARAM_CODE_SECURITY

@@ -26,10 +26,10 @@ namespace NSUserRun
 		private const int	MESSAGE_TYPE_DONE = 0;
 		private const int	MESSAGE_TYPE_WARNING = 2;
 
-		private const int	CmdCatalogName = 0;
+		private const int	CmdRootProjectPath = 0;
 		private const int	CmdProjectName = 1;
 		private const int	CmdDisplayMessage = 0;
-		private const int	CmdGetPhoneID = 0;
+		private const int	CmdGetTelNo = 0;
 
 		#endregion
 
@@ -46,13 +46,13 @@ namespace NSUserRun
 			ModuleServer	svr_mod = ModuleServer.getInstance();
 			ModuleProject	prj_mod = ModuleProject.getInstance();
 			
-			string	catalog_name = (string)prj_mod.moduleCommand(CmdCatalogName, null);
+			string	root_path = (string)prj_mod.moduleCommand(CmdRootProjectPath, null);
 			string	project_name = (string)prj_mod.moduleCommand(CmdProjectName, null);
 			
-			string	userfile_name = string.Format("{0}{1}\\DATA\\{1}.uml", catalog_name, project_name);
+			string	userfile_name = string.Format("{0}{1}\\DATA\\{1}.uml", root_path, project_name);
 			// The millisecond timestamp gives each load its own decrypted copy, e.g.
 			// "20240101120000123.tmp", so repeated loads do not collide.
-			string	temp = string.Format("{0}{1}\\DATA\\{2}.tmp", catalog_name, project_name, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
+			string	temp = string.Format("{0}{1}\\DATA\\{2}.tmp", root_path, project_name, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
 			
 			bool	bResult = false;
 			object[]	args = null;
@@ -154,7 +154,7 @@ namespace NSUserRun
 			return bResult;
 		}
 
-		private string	getUserByID(int userID) {
+		private string	getTelNoByUserID(int userID) {
 			if (m_GroupList == null || m_GroupList.Count < 1) {
 				return null;
 			}
@@ -200,10 +200,10 @@ namespace NSUserRun
 
 		public object	moduleCommand(int code, object[] param) {
 			switch (code) {
-				case CmdGetPhoneID:
+				case CmdGetTelNo:
 					// param[0] must be a boxed int user ID; the result is the phone number string
 					// or null.
-					return getUserByID((int)param[0]);
+					return getTelNoByUserID((int)param[0]);
 			}
 			return null;
 		}
