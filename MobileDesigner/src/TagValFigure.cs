@@ -253,17 +253,17 @@ namespace MobileDesigner
             // When createCtrlFromXML returns an ArrayList, its entries are appended after the
             // search results above and the whole list is returned. In every other case the method
             // returns true.
-            object ctrlCount = createCtrlFromXML(iter, searchPara);
-            if (ctrlCount != null)
+            object ctrlResult = createCtrlFromXML(iter, searchPara);
+            if (ctrlResult != null)
             {
-                if(searchPara != null && ctrlCount.GetType() == typeof(bool))
+                if(searchPara != null && ctrlResult.GetType() == typeof(bool))
                 {
                     return true;
                 }
 
-                if (ctrlCount.GetType() == typeof(System.Collections.ArrayList))
+                if (ctrlResult.GetType() == typeof(System.Collections.ArrayList))
                 {
-                    retArray.AddRange((System.Collections.ArrayList)ctrlCount);
+                    retArray.AddRange((System.Collections.ArrayList)ctrlResult);
                     return retArray;
                 }
             }

@@ -431,7 +431,7 @@ namespace NSDBEdit
 
         private void NodeMouseClick(System.Windows.Forms.TreeNodeMouseClickEventArgs e, System.Windows.Forms.TreeView ctrl, int id)
         {
-            string isTerminate = string.Empty;
+            string rangeState = string.Empty;
 
             // 눌렀던 키가 없을 때 선택된 항목은 검정으로 해제
             if (m_strPressed == "")
@@ -514,29 +514,29 @@ namespace NSDBEdit
                             foreach (TreeNode cChild in cNode)
                             {
                                 // 구해진 태그까지 선택~
-                                if (cChild.FullPath == m_strLastNode[id] || isTerminate == "Go On")
+                                if (cChild.FullPath == m_strLastNode[id] || rangeState == "Go On")
                                 {
                                     // 별다른 처리 사항 없다면, 배경색 Set하고 리스트에 추가
                                     this.m_htNode[id].Add(cChild.FullPath, cChild);
                                     cChild.BackColor = System.Drawing.SystemColors.Highlight;
                                     cChild.ForeColor = System.Drawing.SystemColors.HighlightText;
-                                    isTerminate = "Go On";
+                                    rangeState = "Go On";
                                 }
 
                                 // 마지막 태그 선택도 포함시키기 위한 처리
                                 if (cChild.FullPath == e.Node.FullPath)
-                                    isTerminate = "END";
+                                    rangeState = "END";
                             }
                         }
 
                         // 선택해제인가?
                         // Go On : 선택할 태그가 South에 있어서 모두 선택했는데도 Terminate가 안된 경우,
                         // END : 선택할 태그가 North에 있어서 모두 선택하고나서 Terminate 된 경우
-                        if (isTerminate != "END")
+                        if (rangeState != "END")
                         {
                             // 다시 모두 해제
                             this.m_htNode[id].Clear();
-                            isTerminate = string.Empty;
+                            rangeState = string.Empty;
 
                             // 모두 해제하면서 전체 트리의 색을 기본색으로
                             foreach (TreeNode parentNode in ctrl.Nodes)
@@ -563,18 +563,18 @@ namespace NSDBEdit
 
                                 foreach (TreeNode cChild in cBackNode)
                                 {
-                                    if (cChild.FullPath == m_strLastNode[id] || isTerminate == "Go On")
+                                    if (cChild.FullPath == m_strLastNode[id] || rangeState == "Go On")
                                     {
                                         // 별다른 처리 사항 없다면, 배경색 Set하고 리스트에 추가
                                         cChild.BackColor = System.Drawing.SystemColors.Highlight;
                                         cChild.ForeColor = System.Drawing.SystemColors.HighlightText;
                                         this.m_htNode[id].Add(cChild.FullPath, cChild);
-                                        isTerminate = "Go On";
+                                        rangeState = "Go On";
                                     }
 
                                     // 마지막 태그 선택도 포함시키기 위한 처리
                                     if (cChild.FullPath == e.Node.FullPath)
-                                        isTerminate = "END";
+                                        rangeState = "END";
                                 }
                             }
                         }
@@ -847,7 +847,7 @@ namespace NSDBEdit
         {
             ModuleWelrozaX welroza = ModuleWelrozaX.getInstance();
 
-            if (welroza.m_bird != null)
+            if (welroza.m_comObject != null)
             {
                 string[] Tags = (string[])welroza.GetTagList("*");
                 AddWelrozaXTagList(Tags);

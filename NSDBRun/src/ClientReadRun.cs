@@ -87,7 +87,7 @@ namespace NSDBRun
                             continue;
                         }
 
-                        if (mdWelroza.m_bird != null)
+                        if (mdWelroza.m_comObject != null)
                         {
                             Object obj = mdWelroza.GetTagVal(DBKey);
                             bool isGet = false;

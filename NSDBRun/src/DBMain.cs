@@ -234,7 +234,7 @@ namespace NSDBRun
                         string strVlaue = res[1];
 
                         ModuleWelrozaX mdWelroza = SharedRun.getWelrozaObject();
-                        if (mdWelroza.m_bird != null)
+                        if (mdWelroza.m_comObject != null)
                         {
                             isSuccess = mdWelroza.SetTagVal(strTag, strVlaue);
                         }

@@ -317,10 +317,10 @@ namespace NSNetworkRun
                 }
 
                 // With no server offset, loading succeeds only if the host's shared object has
-                // m_bird set. Otherwise the program-name message is shown and false is returned.
+                // m_comObject set. Otherwise the program-name message is shown and false is returned.
                 if (m_nFepPortOffset == -1)
                 {
-                    if (SharedRun.getWelrozaObject().m_bird == null)
+                    if (SharedRun.getWelrozaObject().m_comObject == null)
                     {
                         strErrorMsg = String.Format(resourceManager.GetString("MSG_NOT_EXECUTE_CIMONX"), NSCommon.Common.getProgramName());
                         param = new object[2];

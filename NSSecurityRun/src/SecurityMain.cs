@@ -199,7 +199,7 @@ namespace NSSecurityRun
                 else
                 {
                     ModuleWelrozaX welrozaObject = SharedRun.getWelrozaObject();
-                    if(welrozaObject.m_bird != null)
+                    if(welrozaObject.m_comObject != null)
                     {
                         bAuthLogin = welrozaObject.UserLogIn(strID, pwdStr);
                         if (bFirstLogin == true)

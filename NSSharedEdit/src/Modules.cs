@@ -43,18 +43,18 @@ namespace NSSharedEdit
         public static int getVersions()
         {
             int version = -1;
-            foreach (DynamicClass class2 in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
-                version += ((IModuleSharedEdit) class2.getObject()).getVersion();
+                version += ((IModuleSharedEdit) dynamicClass.getObject()).getVersion();
             }
             return version;
         }
 
         public static void initModules()
         {
-            foreach (DynamicClass class2 in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
-                ((IModuleSharedEdit) class2.getObject()).initModule();
+                ((IModuleSharedEdit) dynamicClass.getObject()).initModule();
             }
         }
 
@@ -63,10 +63,10 @@ namespace NSSharedEdit
             Type type = loadType(url, clsname);
             if (type != null)
             {
-                DynamicClass class2 = new DynamicClass(type, Activator.CreateInstance(type, null));
+                DynamicClass dynamicClass = new DynamicClass(type, Activator.CreateInstance(type, null));
                 if (!m_modules.ContainsKey(module))
                 {
-                    m_modules.Add(module, class2);
+                    m_modules.Add(module, dynamicClass);
                 }
             }
         }
@@ -138,9 +138,9 @@ namespace NSSharedEdit
 
         public static void releaseModules()
         {
-            foreach (DynamicClass class2 in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
-                ((IModuleSharedEdit) class2.getObject()).releaseModule();
+                ((IModuleSharedEdit) dynamicClass.getObject()).releaseModule();
             }
         }
 
@@ -177,9 +177,9 @@ namespace NSSharedEdit
 
         public static void updateUI(CultureInfo lang)
         {
-            foreach (DynamicClass class2 in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
-                ((IModuleSharedEdit) class2.getObject()).updateUI(lang);
+                ((IModuleSharedEdit) dynamicClass.getObject()).updateUI(lang);
             }
         }
     }

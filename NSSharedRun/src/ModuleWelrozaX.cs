@@ -11,7 +11,7 @@ namespace NSSharedRun {
     // ModuleWelrozaX Class
     public class ModuleWelrozaX : IWelrozaXFunction {   //#region ModuleWelrozaX
         #region public member variable -------------------------------------------------
-        public object m_bird = null;
+        public object m_comObject = null;
         #endregion
 
         #region constructor -------------------------------------------------------------
@@ -21,36 +21,36 @@ namespace NSSharedRun {
 
         #region public IWelrozaXFunction member ------------------------------------------
         /// <summary>
-        /// Brings m_bird in line with the process state. A live handle is kept, a handle to a
+        /// Brings m_comObject in line with the process state. A live handle is kept, a handle to a
         /// process that is gone is released, and a new handle is attached when the process runs but
-        /// none is held. Failures are silent and leave m_bird null. There is no return value, so
-        /// callers check m_bird or a getter afterwards. With a handle held, the process check runs
+        /// none is held. Failures are silent and leave m_comObject null. There is no return value, so
+        /// callers check m_comObject or a getter afterwards. With a handle held, the process check runs
         /// twice, and the process can start or exit between the two checks.
         /// </summary>
         public void WelrozaXConnection() {
-            if (m_bird != null && isWelrozaXRun() == true) {
+            if (m_comObject != null && isWelrozaXRun() == true) {
                 // nothing to do
             }
             else {
-                if (m_bird != null && isWelrozaXRun() == false) {
+                if (m_comObject != null && isWelrozaXRun() == false) {
                     // FinalReleaseComObject drops all runtime-callable-wrapper references to this
                     // object at once. Any other reference to the same object in this process
                     // throws InvalidComObjectException if used afterwards.
-                    Marshal.FinalReleaseComObject(m_bird);
-                    m_bird = null;
+                    Marshal.FinalReleaseComObject(m_comObject);
+                    m_comObject = null;
                 }
-                else if (m_bird == null && isWelrozaXRun() == true) {
+                else if (m_comObject == null && isWelrozaXRun() == true) {
                     try {
                         // The ProgID comes from Common.getProgramRegName. A null Type means it is
                         // not registered on this machine; the throw leads to the catch and leaves
-                        // m_bird null.
+                        // m_comObject null.
                         Type dispType = Type.GetTypeFromProgID(Common.getProgramRegName());
                         if (dispType == null)
                             throw new System.Exception("Invalid ProgID.");
                         // COM Component Create
                         object comObj = Activator.CreateInstance(dispType);
                         // Takes the raw IUnknown and asks for the interface identified by this
-                        // IID, so m_bird wraps that interface, not the object CreateInstance
+                        // IID, so m_comObject wraps that interface, not the object CreateInstance
                         // returned. A negative HRESULT is a COM failure and goes to the catch.
                         IntPtr pUnk = Marshal.GetIUnknownForObject(comObj);
                         Guid iid = new Guid("{00020400-0000-0000-C000-000000000046}");
@@ -59,12 +59,12 @@ namespace NSSharedRun {
                             throw new System.Exception("Invalid QueryInterface.");
                         // All later calls go through InvokeMember late binding on this wrapper, so
                         // member names are checked only at run time.
-                        m_bird = Marshal.GetObjectForIUnknown(pDisp);
+                        m_comObject = Marshal.GetObjectForIUnknown(pDisp);
                     }
                     catch (System.Exception) {
-                        if (m_bird != null) {
-                            Marshal.FinalReleaseComObject(m_bird);
-                            m_bird = null;
+                        if (m_comObject != null) {
+                            Marshal.FinalReleaseComObject(m_comObject);
+                            m_comObject = null;
                         }
                         // Connection failures are reported to no one, unlike the wrappers below,
                         // which show a message box.
@@ -74,7 +74,7 @@ namespace NSSharedRun {
                 else {
                     // Reached with no handle and no single running process, so there is nothing to
                     // release.
-                    m_bird = null;
+                    m_comObject = null;
                 }
             }
         }   // WelrozaXConnection
@@ -82,14 +82,14 @@ namespace NSSharedRun {
         /// <summary>
         /// Always drops the current handle first, even a working one, then attaches only if exactly
         /// one process runs. Returns true only when a new handle was obtained. On every false path
-        /// m_bird is null.
+        /// m_comObject is null.
         /// </summary>
         public bool WelrozaXReConnection() {
-            if (m_bird != null) {
+            if (m_comObject != null) {
                 // The release happens before the process check, so a handle to an exited process
                 // is never carried over.
-                Marshal.FinalReleaseComObject(m_bird);
-                m_bird = null;
+                Marshal.FinalReleaseComObject(m_comObject);
+                m_comObject = null;
             }
 
             // False here covers both no process and several processes, because isWelrozaXRun returns
@@ -106,13 +106,13 @@ namespace NSSharedRun {
                     int hr = Marshal.QueryInterface(pUnk, ref iid, out IntPtr pDisp);
                     if (hr < 0)
                         throw new System.Exception("Invalid QueryInterface.");
-                    m_bird = Marshal.GetObjectForIUnknown(pDisp);
+                    m_comObject = Marshal.GetObjectForIUnknown(pDisp);
                     return true;
                 }
                 catch (System.Exception) {
-                    if (m_bird != null) {
-                        Marshal.FinalReleaseComObject(m_bird);
-                        m_bird = null;
+                    if (m_comObject != null) {
+                        Marshal.FinalReleaseComObject(m_comObject);
+                        m_comObject = null;
                     }
                     return false;
                 }
@@ -127,14 +127,14 @@ namespace NSSharedRun {
         /// </summary>
         public string CurrentProjectName {
             get {
-                if (m_bird == null) return null;
+                if (m_comObject == null) return null;
 
                 try {
-                    string prjName = (string)m_bird.GetType ().InvokeMember (
+                    string prjName = (string)m_comObject.GetType ().InvokeMember (
                         "CurrentProjectName",
                         System.Reflection.BindingFlags.GetProperty,
                         null,
-                        m_bird,
+                        m_comObject,
                         null);
 
                     return prjName;
@@ -160,14 +160,14 @@ namespace NSSharedRun {
         /// </summary>
         public bool Visible {
             get {
-                if (m_bird == null) return false;
+                if (m_comObject == null) return false;
 
                 try {
-                    bool value = (bool)m_bird.GetType ().InvokeMember (
+                    bool value = (bool)m_comObject.GetType ().InvokeMember (
                         "Visible",
                         System.Reflection.BindingFlags.GetProperty,
                         null,
-                        m_bird,
+                        m_comObject,
                         null);
 
                     return value;
@@ -183,11 +183,11 @@ namespace NSSharedRun {
             }
             set {
                 try {
-                    m_bird.GetType ().InvokeMember (
+                    m_comObject.GetType ().InvokeMember (
                         "Visible",
                         System.Reflection.BindingFlags.SetProperty,
                         null,
-                        m_bird,
+                        m_comObject,
                         new object[] { value });
                 }
                 catch (System.Threading.ThreadAbortException) {
@@ -201,14 +201,14 @@ namespace NSSharedRun {
 
         public string CurrentUserName {
             get {
-                if (m_bird == null) return null;
+                if (m_comObject == null) return null;
 
                 try {
-                    string userName = (string)m_bird.GetType ().InvokeMember (
+                    string userName = (string)m_comObject.GetType ().InvokeMember (
                         "CurrentUserName",
                         System.Reflection.BindingFlags.GetProperty,
                         null,
-                        m_bird,
+                        m_comObject,
                         null);
 
                     return userName;
@@ -226,14 +226,14 @@ namespace NSSharedRun {
 
         public string CurrentUserID {
             get {
-                if (m_bird == null) return null;
+                if (m_comObject == null) return null;
 
                 try {
-                    string userID = (string)m_bird.GetType ().InvokeMember (
+                    string userID = (string)m_comObject.GetType ().InvokeMember (
                         "CurrentUserID",
                         System.Reflection.BindingFlags.GetProperty,
                         null,
-                        m_bird,
+                        m_comObject,
                         null);
 
                     return userID;
@@ -251,14 +251,14 @@ namespace NSSharedRun {
 
         public string SystemPath {
             get {
-                if (m_bird == null) return null;
+                if (m_comObject == null) return null;
 
                 try {
-                    string systemPath = (string)m_bird.GetType ().InvokeMember (
+                    string systemPath = (string)m_comObject.GetType ().InvokeMember (
                         "SystemPath",
                         System.Reflection.BindingFlags.GetProperty,
                         null,
-                        m_bird,
+                        m_comObject,
                         null);
 
                     return systemPath;
@@ -276,14 +276,14 @@ namespace NSSharedRun {
 
         public string CurrentProjectPath {
             get {
-                if (m_bird == null) return null;
+                if (m_comObject == null) return null;
 
                 try {
-                    string snapshotPath = (string)m_bird.GetType ().InvokeMember (
+                    string snapshotPath = (string)m_comObject.GetType ().InvokeMember (
                         "CurrentProjectPath",
                         System.Reflection.BindingFlags.GetProperty,
                         null,
-                        m_bird,
+                        m_comObject,
                         null);
 
                     return snapshotPath;
@@ -304,14 +304,14 @@ namespace NSSharedRun {
         /// apart from "not connected" or a failed call.
         /// </summary>
         public object GetTagVal (string TagName) {
-            if (m_bird == null) return null;
+            if (m_comObject == null) return null;
 
             try {
-                object ret = m_bird.GetType ().InvokeMember (
+                object ret = m_comObject.GetType ().InvokeMember (
                     "GetTagVal",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { TagName });
 
                 return ret;
@@ -331,14 +331,14 @@ namespace NSSharedRun {
         /// is reported as a cast failure and returns false.
         /// </summary>
         public bool SetTagVal (string TagName, object Value) {
-            if (m_bird == null) return false;
+            if (m_comObject == null) return false;
 
             try {
-                bool Ret = (bool)m_bird.GetType ().InvokeMember (
+                bool Ret = (bool)m_comObject.GetType ().InvokeMember (
                     "SetTagVal",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { TagName, Value });
 
                 return Ret;
@@ -354,14 +354,14 @@ namespace NSSharedRun {
         }   // SetTagVal
 
         public bool OpenPage (string PageName) {
-            if (m_bird == null) return false;
+            if (m_comObject == null) return false;
 
             try {
-                bool Ret = (bool)m_bird.GetType ().InvokeMember (
+                bool Ret = (bool)m_comObject.GetType ().InvokeMember (
                     "OpenPage",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { PageName });
 
                 return Ret;
@@ -377,14 +377,14 @@ namespace NSSharedRun {
         }   // OpenPage
 
         public bool ClosePage (string PageName) {
-            if (m_bird == null) return false;
+            if (m_comObject == null) return false;
 
             try {
-                bool Ret = (bool)m_bird.GetType ().InvokeMember (
+                bool Ret = (bool)m_comObject.GetType ().InvokeMember (
                     "ClosePage",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { PageName });
 
                 return Ret;
@@ -400,14 +400,14 @@ namespace NSSharedRun {
         }   // ClosePage
 
         public bool OpenProject (string PrjName) {
-            if (m_bird == null) return false;
+            if (m_comObject == null) return false;
 
             try {
-                bool Ret = (bool)m_bird.GetType ().InvokeMember (
+                bool Ret = (bool)m_comObject.GetType ().InvokeMember (
                     "OpenProject",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { PrjName });
 
                 return Ret;
@@ -423,14 +423,14 @@ namespace NSSharedRun {
         }   // OpenProject
 
         public bool CloseProject () {
-            if (m_bird == null) return false;
+            if (m_comObject == null) return false;
 
             try {
-                bool Ret = (bool)m_bird.GetType ().InvokeMember (
+                bool Ret = (bool)m_comObject.GetType ().InvokeMember (
                     "CloseProject",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
 
                 return Ret;
@@ -446,14 +446,14 @@ namespace NSSharedRun {
         }   // CloseProject
 
         public bool RunScript (string ScriptName) {
-            if (m_bird == null) return false;
+            if (m_comObject == null) return false;
 
             try {
-                bool Ret = (bool)m_bird.GetType ().InvokeMember (
+                bool Ret = (bool)m_comObject.GetType ().InvokeMember (
                     "RunScript",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { ScriptName });
 
                 return Ret;
@@ -472,14 +472,14 @@ namespace NSSharedRun {
         /// With no return value, a failure is visible only through the message box.
         /// </summary>
         public void StopScript (string ScriptName) {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
 
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "StopScript",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { ScriptName });
             }
             catch (System.Threading.ThreadAbortException) {
@@ -491,13 +491,13 @@ namespace NSSharedRun {
         }   // StopScript
 
         public void ViewDB () {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "ViewDB",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
             }
             catch (System.Threading.ThreadAbortException) {
@@ -509,13 +509,13 @@ namespace NSSharedRun {
         }   // ViewDB
 
         public void ViewLoginDlg () {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "ViewLoginDlg",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
             }
             catch (System.Threading.ThreadAbortException) {
@@ -527,13 +527,13 @@ namespace NSSharedRun {
         }   // ViewLoginDlg
 
         public void ViewAlarm () {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "ViewAlarm",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
             }
             catch (System.Threading.ThreadAbortException) {
@@ -545,13 +545,13 @@ namespace NSSharedRun {
         }   // ViewAlarm
 
         public void ViewSysStatus () {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "ViewSysStatus",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
             }
             catch (System.Threading.ThreadAbortException) {
@@ -581,14 +581,14 @@ namespace NSSharedRun {
         /// not connected or a failed call.
         /// </summary>
         public bool UserLogIn (string UserName, string Password) {
-            if (m_bird == null) return false;
+            if (m_comObject == null) return false;
 
             try {
-                bool Ret = (bool)m_bird.GetType ().InvokeMember (
+                bool Ret = (bool)m_comObject.GetType ().InvokeMember (
                     "UserLogIn",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { UserName, Password });
 
                 return Ret;
@@ -604,13 +604,13 @@ namespace NSSharedRun {
         }   // UserLogIn
 
         public void UserLogOut () {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "UserLogOut",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
             }
             catch (System.Threading.ThreadAbortException) {
@@ -622,14 +622,14 @@ namespace NSSharedRun {
         }   // UserLogOut
 
         public void ViewChangePasswordDlg () {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
 
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "ViewChangePasswordDlg",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
             }
             catch (System.Threading.ThreadAbortException) {
@@ -646,14 +646,14 @@ namespace NSSharedRun {
         /// asked.
         /// </summary>
         public string GetTagDevName (string TagName) {
-            if (m_bird == null) return null;
+            if (m_comObject == null) return null;
 
             try {
-                string ret = (string)m_bird.GetType ().InvokeMember (
+                string ret = (string)m_comObject.GetType ().InvokeMember (
                     "GetTagDevName",
                     System.Reflection.BindingFlags.GetProperty,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { TagName });
 
                 return ret;
@@ -669,14 +669,14 @@ namespace NSSharedRun {
         }   // GetTagDevName
 
         public string GetTagAddress (string TagName) {
-            if (m_bird == null) return null;
+            if (m_comObject == null) return null;
 
             try {
-                string ret = (string)m_bird.GetType ().InvokeMember (
+                string ret = (string)m_comObject.GetType ().InvokeMember (
                     "GetTagAddress",
                     System.Reflection.BindingFlags.GetProperty,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { TagName });
 
                 return ret;
@@ -692,14 +692,14 @@ namespace NSSharedRun {
         }   // GetTagAddress
 
         public void ViewMenu (bool fView) {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
 
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "ViewMenu",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { fView });
             }
             catch (System.Threading.ThreadAbortException) {
@@ -711,14 +711,14 @@ namespace NSSharedRun {
         }   // ViewMenu
 
         public void ViewToolbar (bool fView) {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
 
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "ViewToolbar",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { fView });
             }
             catch (System.Threading.ThreadAbortException) {
@@ -730,14 +730,14 @@ namespace NSSharedRun {
         }   // ViewToolbar
 
         public void ViewStatusbar (bool fView) {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
 
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "ViewStatusbar",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { fView });
             }
             catch (System.Threading.ThreadAbortException) {
@@ -749,14 +749,14 @@ namespace NSSharedRun {
         }   // ViewStatusbar
 
         public void ViewNetwork () {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
 
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "ViewNetwork",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
             }
             catch (System.Threading.ThreadAbortException) {
@@ -772,14 +772,14 @@ namespace NSSharedRun {
         /// object[] fails the cast and ends in a message box and null.
         /// </summary>
         public string[] GetTagList (string Group) {
-            if (m_bird == null) return null;
+            if (m_comObject == null) return null;
 
             try {
-                string[] lstTag = (string[])m_bird.GetType ().InvokeMember (
+                string[] lstTag = (string[])m_comObject.GetType ().InvokeMember (
                     "GetTagList",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     new object[] { Group });
 
                 return lstTag;
@@ -798,14 +798,14 @@ namespace NSSharedRun {
         /// The result is passed back untyped; callers decide how to read it.
         /// </summary>
         public object InitOpcSvc () {
-            if (m_bird == null) return null;
+            if (m_comObject == null) return null;
 
             try {
-                object Ret = m_bird.GetType ().InvokeMember (
+                object Ret = m_comObject.GetType ().InvokeMember (
                     "InitOpcSvc",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
 
                 return Ret;
@@ -821,14 +821,14 @@ namespace NSSharedRun {
         }   // InitOpcSvc
 
         public object GetOpcData () {
-            if (m_bird == null) return null;
+            if (m_comObject == null) return null;
 
             try {
-                object Ret = m_bird.GetType ().InvokeMember (
+                object Ret = m_comObject.GetType ().InvokeMember (
                     "GetOpcData",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
 
                 return Ret;
@@ -844,14 +844,14 @@ namespace NSSharedRun {
         }   // GetOpcData
 
         public void QuitOpcSvc () {
-            if (m_bird == null) return;
+            if (m_comObject == null) return;
 
             try {
-                m_bird.GetType ().InvokeMember (
+                m_comObject.GetType ().InvokeMember (
                     "QuitOpcSvc",
                     System.Reflection.BindingFlags.InvokeMethod,
                     null,
-                    m_bird,
+                    m_comObject,
                     null);
             }
             catch (System.Threading.ThreadAbortException) {
@@ -867,7 +867,7 @@ namespace NSSharedRun {
         /// <summary>The shared connection object (the tag registration dialog's OLE button).</summary>
         public static ModuleWelrozaX getInstance () { return SharedRun.getWelrozaObject (); }
 
-        public void WelrozaXDisconnection () { if (m_bird != null) Marshal.FinalReleaseComObject (m_bird); m_bird = null; }
+        public void WelrozaXDisconnection () { if (m_comObject != null) Marshal.FinalReleaseComObject (m_comObject); m_comObject = null; }
 
         /// <summary>
         /// True only when exactly one process named Common.getProgramName() is running. Zero

@@ -73,13 +73,13 @@ namespace NSSharedRun
         /// <summary>
         /// A single shared connection object is created when the class is first used.
         /// </summary>
-        private static ModuleWelrozaX m_cmClass=new ModuleWelrozaX();
+        private static ModuleWelrozaX m_welrozaX=new ModuleWelrozaX();
         public static ModuleWelrozaX getWelrozaObject()
         {
             // Connects again on every call before the shared object is returned.
-            m_cmClass.WelrozaXConnection();
+            m_welrozaX.WelrozaXConnection();
 
-            return m_cmClass;
+            return m_welrozaX;
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace NSSharedRun
         /// </summary>
         public static bool reConnectionWelrozaX()
         {
-            return m_cmClass.WelrozaXReConnection();
+            return m_welrozaX.WelrozaXReConnection();
         }
     }
     #endregion
@@ -145,13 +145,13 @@ namespace NSSharedRun
                 // Needs a public parameterless constructor. Exceptions from the constructor are
                 // not caught here and reach the caller of loadModules.
                 object obj = Activator.CreateInstance(type, null);
-                DynamicClass dynodel = new DynamicClass(type, obj);
+                DynamicClass dynamicClass = new DynamicClass(type, obj);
 
                 // A module that is already loaded keeps its first instance. The object created
                 // above is then discarded rather than stored.
                 if (!m_modules.ContainsKey(module))
                 {
-                    m_modules.Add(module, dynodel);
+                    m_modules.Add(module, dynamicClass);
                 }
             }
         }
@@ -181,12 +181,12 @@ namespace NSSharedRun
 
             // Goes through every module stored by loadModules. Modules that failed to load do not
             // count.
-            foreach (DynamicClass model in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
 
                 // The cast throws InvalidCastException if a loaded object does not implement
                 // IModuleSharedRun. initModules and releaseModules make the same assumption.
-                IModuleSharedRun imodule = (IModuleSharedRun)model.getObject();
+                IModuleSharedRun imodule = (IModuleSharedRun)dynamicClass.getObject();
 
                 // Starts at -1 and adds each module's version, so the result is the sum of
                 // versions minus one. With no modules loaded it is -1, and with versions 3 and 4
@@ -204,9 +204,9 @@ namespace NSSharedRun
 
             // Hashtable enumeration order does not follow the order in which loadModules added the
             // modules, so the initialisation order is not fixed.
-            foreach (DynamicClass model in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
-                IModuleSharedRun imodule = (IModuleSharedRun)model.getObject();
+                IModuleSharedRun imodule = (IModuleSharedRun)dynamicClass.getObject();
 
                 if (!imodule.initModule())
                 {
@@ -223,9 +223,9 @@ namespace NSSharedRun
 
         public static void releaseModules()
         {
-            foreach (DynamicClass model in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
-                IModuleSharedRun imodule = (IModuleSharedRun)model.getObject();
+                IModuleSharedRun imodule = (IModuleSharedRun)dynamicClass.getObject();
 
                 imodule.releaseModule();               
             }
@@ -233,13 +233,13 @@ namespace NSSharedRun
 
         public static void updateUI(CultureInfo lang)
         {
-            foreach (DynamicClass model in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
                 // Only modules implementing IRunning are told about the language change. The rest
                 // are skipped.
-                if (model.getObject() is IRunning)
+                if (dynamicClass.getObject() is IRunning)
                 {
-                    IRunning module = (model.getObject() as IRunning);
+                    IRunning module = (dynamicClass.getObject() as IRunning);
                     module.updateUI(lang);
                 }
             }
@@ -247,13 +247,13 @@ namespace NSSharedRun
 
         public static void startModules()
         {
-            foreach (DynamicClass model in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
                 // Modules that do not implement IRunning are not started, and stopModules below
                 // skips them the same way.
-                if (model.getObject() is IRunning)
+                if (dynamicClass.getObject() is IRunning)
                 {
-                    IRunning module = (model.getObject() as IRunning);
+                    IRunning module = (dynamicClass.getObject() as IRunning);
                     module.startModule();                    
                 }
             }
@@ -262,11 +262,11 @@ namespace NSSharedRun
         public static void stopModules()
         {
 
-            foreach (DynamicClass model in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
-                if (model.getObject() is IRunning)
+                if (dynamicClass.getObject() is IRunning)
                 {
-                    IRunning module = (model.getObject() as IRunning);
+                    IRunning module = (dynamicClass.getObject() as IRunning);
                     module.stopModule();
                 }
             }
@@ -274,13 +274,13 @@ namespace NSSharedRun
 
         public static void notiTagVal(object taginfo)
         {
-            foreach (DynamicClass model in m_modules.Values)
+            foreach (DynamicClass dynamicClass in m_modules.Values)
             {
                 // Tag values reach only modules that implement IDBCommon. An exception from one
                 // module stops delivery to the modules after it.
-                if (model.getObject() is IDBCommon)
+                if (dynamicClass.getObject() is IDBCommon)
                 {
-                    IDBCommon module = (model.getObject() as IDBCommon);
+                    IDBCommon module = (dynamicClass.getObject() as IDBCommon);
                     module.notiTagVal(taginfo);
                 }
             }
@@ -301,10 +301,10 @@ namespace NSSharedRun
         {
             // Throws NullReferenceException if the Server module failed to load, because getModule
             // then returns null. getInstance must therefore only be called after loadModules.
-            DynamicClass model = DynamicLoader.getModule(MODULES.Server);
+            DynamicClass dynamicClass = DynamicLoader.getModule(MODULES.Server);
 
-            m_type = model.getType();
-            m_object = model.getObject();
+            m_type = dynamicClass.getType();
+            m_object = dynamicClass.getObject();
             
         }
 
@@ -414,9 +414,9 @@ namespace NSSharedRun
         /// </summary>
         private ModuleProject()
         {
-            DynamicClass model = DynamicLoader.getModule(MODULES.Project);
-            m_type = model.getType();
-            m_object = model.getObject();
+            DynamicClass dynamicClass = DynamicLoader.getModule(MODULES.Project);
+            m_type = dynamicClass.getType();
+            m_object = dynamicClass.getObject();
         }
 
         public static ModuleProject getInstance()
