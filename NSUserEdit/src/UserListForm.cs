@@ -1,4 +1,4 @@
-// SelectUser.cs
+// UserListForm.cs
 // class UserListForm(); user list form
 
 using System;
