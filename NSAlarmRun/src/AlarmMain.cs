@@ -570,18 +570,11 @@ namespace NSAlarmRun
 
         private static void writeFile(ref System.Xml.XmlDocument xmlDom, string file)
         {
-            try
-            {
-                System.Xml.XmlTextWriter writer = new System.Xml.XmlTextWriter(file, Common.getEUCKREncoding());
-                writer.Formatting = System.Xml.Formatting.Indented;
+            System.Xml.XmlTextWriter writer = new System.Xml.XmlTextWriter(file, Common.getEUCKREncoding());
+            writer.Formatting = System.Xml.Formatting.Indented;
 
-                xmlDom.WriteContentTo(writer);
-                writer.Close();
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            xmlDom.WriteContentTo(writer);
+            writer.Close();
         }
     } // class
 }
