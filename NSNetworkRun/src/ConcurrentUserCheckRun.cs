@@ -22,7 +22,7 @@ namespace NSNetworkRun
         /// Room left for text once the two header bytes and the checksum byte are taken out: 1024 -
         /// 3 = 1021.
         /// </summary>
-        public const int DATA_FRAME_SIZE = (1024 - 3);
+        public const int DATA_FRAME_SIZE = (TOTAL_FRAME_BYTES - 3);
 
         private System.Net.Sockets.Socket   _UdpClientSocket;
         private System.Net.EndPoint         _WelrozaXServerEP;

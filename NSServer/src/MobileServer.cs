@@ -864,7 +864,7 @@ namespace NSServer
             fileListSize += (ulong)(2 + (nFileCount * 12) + eucStringBytes.Length);
 
             int offset = 0x03;
-            ushort frameSize = 1024 - 6;
+            ushort frameSize = FRAME_TOTAL_BYTES - 6;
             byte nFrameTotCount = (byte)(fileListSize / frameSize);
             int nRestSize = (int)(fileListSize % frameSize);
             if (nRestSize != 0) nFrameTotCount++;
@@ -1055,7 +1055,7 @@ namespace NSServer
             fileListSize += (ulong)(2 + (nFileCount * 4) + eucStringBytes.Length);
 
             int offset = 0x03;
-            ushort frameSize = 1024 - 6;
+            ushort frameSize = FRAME_TOTAL_BYTES - 6;
             byte nFrameTotCount = (byte)(fileListSize / frameSize);
             int nRestSize = (int)(fileListSize % frameSize);
             if (nRestSize != 0) nFrameTotCount++;
