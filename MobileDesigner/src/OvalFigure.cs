@@ -142,11 +142,7 @@ namespace MobileDesigner
                 }
             }
 
-            if (a.Count > 0)
-            {
-                return a;
-            }
-            return true;
+            return a.Count > 0 ? (object)a : true;
         }
 
 

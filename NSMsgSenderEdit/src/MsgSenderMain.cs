@@ -332,13 +332,6 @@ namespace NSMsgSenderEdit
 						createMsgSenderFile(ref root, ref prjName);
 					}
 				}
-				
-				// The plaintext temporary copy is removed here; the finally block also removes it
-				// after an exception.
-				if(File.Exists(strOriginalDecrypt))
-				{
-					File.Delete(strOriginalDecrypt);
-				}
 			}
 			catch(SystemException)
 			{

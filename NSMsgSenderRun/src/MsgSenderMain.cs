@@ -323,12 +323,6 @@ namespace NSMsgSenderRun
 						nav2.MoveToParent();
 					}
 
-					// The decrypted temp file is deleted here; the finally block also deletes it on
-					// the exception and bad-format paths.
-					if(File.Exists(strMMLTFileName))
-					{
-						File.Delete(strMMLTFileName);
-					}
 					return true;
 				}
 			}

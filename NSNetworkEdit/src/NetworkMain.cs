@@ -757,12 +757,6 @@ namespace NSNetworkEdit
                         modifyNetworkFile();
                     }
                 }
-
-                // temp file delete
-                if (File.Exists(tempName))
-                {
-                    File.Delete(tempName);
-                }
             }
             catch (SystemException)
             {

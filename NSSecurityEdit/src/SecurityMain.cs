@@ -154,11 +154,6 @@ namespace NSSecurityEdit
                         }
                     }
 
-                    if (File.Exists(fileNameTmp))
-                    {
-                        File.Delete(fileNameTmp);
-                    }
-
                     if (matched)
                         modifySecurityFile();
                 }

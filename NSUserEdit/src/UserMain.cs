@@ -361,13 +361,6 @@ namespace NSUserEdit
                         }
                     }
 
-                    // The plaintext copy is removed before any rewrite. createUserFile makes its
-                    // own temporary file.
-                    if (System.IO.File.Exists(strTempXmlPath) == true)
-                    {
-                        System.IO.File.Delete(strTempXmlPath);
-                    }
-
                     // The file is rewritten only when a REPLACE actually changed a value. A plain
                     // search leaves it untouched.
                     if (needToSaveChanges == true)

@@ -133,12 +133,6 @@ namespace NSUserRun
 					sl.Add(id, null);
 				}
 				
-				// The decrypted copy is removed once parsing completes; the finally block also
-				// removes it after an early return or exception.
-				if (File.Exists(temp)) {
-					File.Delete(temp);
-				}
-				
 				bResult = true;
 			} catch (SystemException) {
 				string	err = string.Format("{0}({1})", resourceManager.GetString("MSG_READING_ERROR"), NSSharedEdit.EXCEPTION_CODE.InitUser);
