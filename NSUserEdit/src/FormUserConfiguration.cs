@@ -92,6 +92,9 @@ namespace NSUserEdit
 				this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			}
 
+			// A search hit refers to the object in UserMain.m_GroupList; its node, which shows the
+			// clone, is the one edited.
+			TreeNode searchedNode = null;
 			TreeNode root = new TreeNode();
 			root.Text = rootName;
 			root.ImageIndex = UserMain.INDEX_ROOT; 
@@ -112,6 +115,8 @@ namespace NSUserEdit
 					groupNode.Text = grp.getGroupName();
 					groupNode.ImageIndex = UserMain.INDEX_GROUP; 
 					groupNode.SelectedImageIndex = UserMain.INDEX_GROUP;
+					if (mainGrp == searchedRef)
+						searchedNode = groupNode;
 					SortedList list = grp.getUserList();
 					foreach(UserInfo info in list.Values)
 					{
@@ -128,6 +133,8 @@ namespace NSUserEdit
 						treeNode.Tag = info;
 						treeNode.ImageIndex = UserMain.INDEX_USER; 
 						treeNode.SelectedImageIndex = UserMain.INDEX_USER;
+						if (mainGrp.getUserList()[id] == searchedRef)
+							searchedNode = treeNode;
 						groupNode.Nodes.Add(treeNode);
 					}
 					root.Nodes.Add(groupNode);
@@ -144,6 +151,8 @@ namespace NSUserEdit
 				treeNode.Tag = info;
 				treeNode.ImageIndex = UserMain.INDEX_USER; 
 				treeNode.SelectedImageIndex = UserMain.INDEX_USER;
+				if (((GroupInfo)mainGrpList.GetByIndex(0)).getUserList()[info.getID()] == searchedRef)
+					searchedNode = treeNode;
 				root.Nodes.Add(treeNode);
 			}
 			
@@ -155,8 +164,9 @@ namespace NSUserEdit
 			if (searchedRef != null)
 			{
 				// BeginInvoke posts the edit, so its dialog opens after Load returns and this form
-				// is on screen.
-				BeginInvoke(new EditConfigDelegate(EditConfig), new Object[] {searchedRef});
+				// is on screen. It runs as the edit button on the selected node does.
+				treeUserList.SelectedNode = searchedNode;
+				BeginInvoke(searchedRef is UserInfo ? (EventHandler)menuItemEditUser_Click : menuItemEditGroup_Click, new Object[] {this, EventArgs.Empty});
 			}
 		}
 

@@ -24,6 +24,9 @@ namespace NSUserEdit
 
         private static int m_NextID = 0;
         public static SortedList m_GroupList = new SortedList();
+        // Set when the last read of the user file failed, so Save All does not write the partial
+        // list over it.
+        private static bool m_bReadFailed = false;
         public static string getRootText
         {
             get
@@ -100,6 +103,7 @@ namespace NSUserEdit
 			// Everything in memory is rebuilt from the file. The root group always exists, even if
 			// the file lists no groups.
 			m_NextID = 0;
+			m_bReadFailed = false;
 			m_GroupList.Clear();
 			GroupInfo rootGroupInfo = new GroupInfo(getRootText);
 			m_GroupList.Add(getRootText, rootGroupInfo);
@@ -371,6 +375,7 @@ namespace NSUserEdit
             }
             catch (SystemException)
             {
+                m_bReadFailed = true;
                 if (searchPara == null)
                 {
                     MessageBox.Show(resourceManager.GetString("MSG_READING_ERROR") + "(" + EXCEPTION_CODE.InitUser + ")");
@@ -580,14 +585,16 @@ namespace NSUserEdit
             this.readFile(null);
         }
         /// <summary>
-        /// Saves the in-memory groups and users on every project save, whether or not they changed.
+        /// Saves the in-memory groups and users on every project save, whether or not they changed,
+        /// unless the last read of the file failed.
         /// </summary>
         public void notiSaved()
         {
 			var projectInstance = ModuleProject.getInstance();
 			string strRootProjectPath = (string)projectInstance.moduleCommand(0, null);
 			string strProjectName = (string)projectInstance.moduleCommand(1, null);
-			this.createUserFile(ref strRootProjectPath, ref strProjectName);
+			if (m_bReadFailed == false)
+				this.createUserFile(ref strRootProjectPath, ref strProjectName);
         }
         /// <summary>
         /// Runs a full reload with the search info. This also resets m_GroupList from the file on

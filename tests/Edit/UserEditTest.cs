@@ -1,4 +1,5 @@
 using System.Collections;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using EditHost;
@@ -94,6 +95,46 @@ namespace Tests.Edit
                 Ui.Box(NSUserEdit.UserMain.resourceManager.GetString("MSG_REMOVE_GROUP"), DialogResult.Yes),
                 f => Ui.Click(f, "btnOK"));
             Assert.Contains("name=\"KIM\" group=\"B\"", Prj.Read(Prj.Data("DRAG", "uml"), "UMLFILES"));
+        }
+
+        // An edit opened from a search hit changes the dialog's copy: its node shows it and OK saves it.
+        [Fact]
+        public void SearchHitEditedInDialogAndSaved()
+        {
+            string pml = Prj.Make("HIT");
+            Prj.Write(Prj.Data("HIT", "uml"), "UMLFILES", "<USRHEADER version=\"1\"><GROUPBASE><GROUP name=\"(DEFAULT)\"/><GROUP name=\"OPS\"/></GROUPBASE><USERBASE>"
+                + "<USER id=\"1\" name=\"KIM\" group=\"OPS\"><INFO type=\"0\" value=\"0101\"/><DESC/></USER></USERBASE></USRHEADER>");
+            Host.Open(pml);
+            Ui.Run(() => Host.ShowDialog("user", Hit("KIM")),
+                f => User(f, "KIM2", null, null),
+                f => { Assert.NotNull(Node(f, "KIM2")); Ui.Click(f, "btnOK"); });
+            Ui.Run(() => Host.ShowDialog("user", Hit("OPS")),
+                f => { Ui.Set(f, "txtName", "TEAM"); Ui.Click(f, "btnOK"); },
+                f => { Assert.NotNull(Node(f, "TEAM")); Ui.Click(f, "btnOK"); });
+            Assert.Contains("name=\"KIM2\" group=\"TEAM\"", Prj.Read(Prj.Data("HIT", "uml"), "UMLFILES"));
+        }
+
+        static object Hit(string text)
+        {
+            SEARCH_AND_REPLACE_INFO info = new SEARCH_AND_REPLACE_INFO();
+            info.Operation = (int)SEARCH_AND_REPLACE_OPERATION.Search;
+            info.FindString = text;
+            foreach (SEARCH_AND_REPLACE_RESULT r in (ArrayList)SharedEdit.SearchAndReplace(info))
+                if (r.Module == (int)MODULES.User) return r;
+            return null;
+        }
+
+        // A user file that cannot be read (here: held open by another reader) is not overwritten by Save All.
+        [Fact]
+        public void UnreadableUserFileKeptOnSave()
+        {
+            string pml = Prj.Make("HELD");
+            Prj.Write(Prj.Data("HELD", "uml"), "UMLFILES", "<USRHEADER version=\"1\"><GROUPBASE><GROUP name=\"(DEFAULT)\"/></GROUPBASE><USERBASE>"
+                + "<USER id=\"1\" name=\"KIM\" group=\"(DEFAULT)\"><INFO type=\"0\" value=\"0101\"/><DESC/></USER></USERBASE></USRHEADER>");
+            using (new FileStream(Prj.Data("HELD", "uml"), FileMode.Open, FileAccess.Read, FileShare.None))
+                Ui.Run(() => Host.Open(pml), Ui.Box(NSUserEdit.UserMain.resourceManager.GetString("MSG_READING_ERROR") + "(InitUser)"));
+            SharedEdit.notiSaved();
+            Assert.Contains("name=\"KIM\"", Prj.Read(Prj.Data("HELD", "uml"), "UMLFILES"));
         }
     }
 }
